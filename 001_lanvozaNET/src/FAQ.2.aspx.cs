@@ -1,0 +1,109 @@
+using System;
+using System.Data;
+using System.Drawing;
+using System.Web;
+using System.Web.SessionState;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.HtmlControls;
+using lanvoza.NET.tables;
+using lanvoza.NET.shop;
+
+namespace lanvoza.NET
+{
+	/// <summary>
+	/// FAQ 的摘要说明。
+	/// </summary>
+	public class FAQ : System.Web.UI.Page
+	{
+        protected System.Web.UI.HtmlControls.HtmlGenericControl css;
+        protected System.Web.UI.HtmlControls.HtmlGenericControl titli;
+        protected System.Web.UI.HtmlControls.HtmlTable allpage;
+		protected System.Web.UI.HtmlControls.HtmlGenericControl nogoods;
+		protected System.Web.UI.WebControls.Label Err;
+		protected System.Web.UI.WebControls.DataGrid questionlist;
+		protected System.Web.UI.WebControls.Label biaoti;
+		protected System.Web.UI.HtmlControls.HtmlGenericControl processed;
+	
+		private void Page_Load(object sender, System.EventArgs e)
+		{
+			// 在此处放置用户代码以初始化页面
+			if(!Page.IsPostBack)
+			{
+                //css
+                string sls = System.Configuration.ConfigurationSettings.AppSettings["-1"];
+				ctables table=new ctables();
+                sls = table.lanvoza_GetStylePath(sls, "GMycss.css");
+                css.InnerHtml = "<LINK href=\"style/" + sls + "\" type=\"text/css\" rel=\"stylesheet\">";
+				titli.InnerHtml="<title>"+System.Configuration.ConfigurationSettings.AppSettings["shopname"]+" - 问答集</title>";
+				bindlist();
+			}
+		}
+		private void bindlist()
+		{
+			shopfanction fanction=new shopfanction();
+			DataSet ds=fanction.fanctiondataset("select * from lanvoza_question where isembody=1 order by id desc");
+			if(ds.Tables[0].Rows.Count<=0)
+			{
+				Err.Visible=true;
+				Err.Text="当前尚无问答集,我们会尽快整理发布的!";
+				biaoti.Visible=false;
+			}
+			else
+			{
+				Err.Visible=false;
+				questionlist.DataSource=ds;
+				questionlist.DataBind();
+			}
+		}
+
+		#region Web 窗体设计器生成的代码
+		override protected void OnInit(EventArgs e)
+		{
+			//
+			// CODEGEN: 该调用是 ASP.NET Web 窗体设计器所必需的。
+			//
+			InitializeComponent();
+			base.OnInit(e);
+		}
+		
+		/// <summary>
+		/// 设计器支持所需的方法 - 不要使用代码编辑器修改
+		/// 此方法的内容。
+		/// </summary>
+		private void InitializeComponent()
+		{    
+			this.questionlist.PageIndexChanged += new System.Web.UI.WebControls.DataGridPageChangedEventHandler(this.questionlist_PageIndexChanged);
+			this.questionlist.ItemDataBound += new System.Web.UI.WebControls.DataGridItemEventHandler(this.questionlist_ItemDataBound);
+			this.Load += new System.EventHandler(this.Page_Load);
+
+		}
+		#endregion
+
+		private void questionlist_ItemDataBound(object sender, DataGridItemEventArgs e)
+		{
+			if(e.Item.ItemType==ListItemType.Item||e.Item.ItemType==ListItemType.AlternatingItem)
+			{
+				DataRowView rv=(DataRowView)e.Item.DataItem;
+				Label question=(Label)e.Item.FindControl("question");
+				Label answer=(Label)e.Item.FindControl("answer");
+				question.Text="问: "+rv.Row["question"].ToString()+"<font color=DarkGray>[整理时间: "+rv.Row["datetime"].ToString()+"]<font>";
+				if(rv.Row["answer"].ToString()=="")
+				{
+					answer.Text="尚未回复";
+					answer.ForeColor=Color.DarkGray;
+					answer.Width=200;
+				}
+				else
+					answer.Text="答: "+rv.Row["answer"].ToString();
+								
+			}
+		}
+
+		private void questionlist_PageIndexChanged(object source, DataGridPageChangedEventArgs e)
+		{
+			questionlist.CurrentPageIndex=e.NewPageIndex;
+			bindlist();
+		}
+	}
+}

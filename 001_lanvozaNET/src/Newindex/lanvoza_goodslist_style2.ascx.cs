@@ -1,0 +1,53 @@
+using System;
+using System.Web;
+using System.Web.UI.WebControls;
+using System.Web.UI.HtmlControls;
+using lanvoza.NET.hishopascx;
+using lanvoza.NET.shop;
+
+namespace lanvoza.NET.Newindex
+{
+	/// <summary>
+	///	goodslist_style2 的摘要说明。
+	/// </summary>
+	public class goodslist_style2 : goodslist_style
+	{
+		protected System.Web.UI.WebControls.DataList DataList1;
+	
+
+		private void Page_Load(object sender, System.EventArgs e)
+		{
+
+		}
+	
+
+	
+
+		public override void lanvoza_bind_list()
+		{
+			bindlist(DataList1);
+		}
+	
+
+		#region Web 窗体设计器生成的代码
+		protected override void OnInit(EventArgs e)
+		{
+			//
+			// CODEGEN: 该调用是 ASP.NET Web 窗体设计器所必需的。
+			//
+			InitializeComponent();
+			base.OnInit(e);
+		}
+		
+		/// <summary>
+		/// 设计器支持所需的方法 - 不要使用代码编辑器修改
+		/// 此方法的内容。
+		/// </summary>
+		private void InitializeComponent()
+		{    
+			this.Load += new System.EventHandler(this.Page_Load);
+
+		}
+		#endregion
+	}
+}

@@ -1,0 +1,45 @@
+namespace lanvoza.NET.Newindex
+{
+    using System;
+    using System.Web;
+    using System.Web.Security;
+    using System.Web.UI;
+    using System.Web.UI.WebControls;
+    using System.Web.UI.HtmlControls;
+
+    public class reguser2_mail : cs.myascx
+    {
+        protected RegularExpressionValidator Regularexpressionvalidator2;
+        protected TextBox mail;
+
+        private void Page_Load(object sender, EventArgs e)
+        {
+        }
+
+        override protected void OnInit(EventArgs e)
+        {
+            //
+            // CODEGEN: esta llamada es exigida por el Diseñador de Web Forms ASP.NET.
+            //
+            InitializeComponent();
+            base.OnInit(e);
+        }
+		
+		/// <summary>
+		/// Método necesario para admitir el Diseñador. No se puede modificar
+		/// el contenido del método con el editor de código.
+		/// </summary>
+		private void InitializeComponent()
+		{    
+            this.Load += new System.EventHandler(this.Page_Load);
+
+		}
+
+
+        public string lanvoza_get_set_mail
+        {
+            get { return this.mail.Text; }
+            set { this.mail.Text = value; }
+        }
+    }
+}

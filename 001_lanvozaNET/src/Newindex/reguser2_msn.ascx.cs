@@ -1,0 +1,47 @@
+namespace lanvoza.NET.Newindex
+{
+    using System;
+    using System.Web;
+    using System.Web.Security;
+    using System.Web.UI;
+    using System.Web.UI.WebControls;
+    using System.Web.UI.HtmlControls;
+
+    public class reguser2_msn : cs.myascx
+    {
+        protected TextBox msn;
+        protected RegularExpressionValidator RegularExpressionValidator1;
+
+        private void Page_Load(object sender, EventArgs e)
+        {
+            
+        }
+
+        public string lanvoza_get_set_msn
+        {
+            get { return msn.Text.Trim(); }
+            set { msn.Text = value; }
+        }
+
+        override protected void OnInit(EventArgs e)
+        {
+            //
+            // CODEGEN: esta llamada es exigida por el Diseñador de Web Forms ASP.NET.
+            //
+            InitializeComponent();
+            base.OnInit(e);
+        }
+		
+		/// <summary>
+		/// Método necesario para admitir el Diseñador. No se puede modificar
+		/// el contenido del método con el editor de código.
+		/// </summary>
+		private void InitializeComponent()
+		{    
+            this.Load += new System.EventHandler(this.Page_Load);
+
+		}
+
+
+    }
+}

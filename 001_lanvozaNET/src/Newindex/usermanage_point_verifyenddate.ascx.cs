@@ -1,0 +1,39 @@
+using System;
+using System.Web;
+using System.Web.Security;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+using System.Web.UI.HtmlControls;
+namespace lanvoza.NET.Newindex {
+	public class usermanage_point_verifyenddate : System.Web.UI.UserControl {
+		protected System.Web.UI.WebControls.Literal verifyenddate;
+
+		private void Page_Load(object sender, System.EventArgs e) {
+		}
+
+		// lanvoza function begin
+		public string lanvoza_get_set_verifyenddate {
+			get { return verifyenddate.Text; }
+			set { verifyenddate.Text = value; }
+		}
+		// lanvoza function end
+
+		#region Web 窗体设计器生成的代码
+		override protected void OnInit(EventArgs e) {
+			//
+			// CODEGEN: 该调用是 ASP.NET Web 窗体设计器所必需的。
+			//
+			InitializeComponent();
+			base.OnInit(e);
+		}
+		/// <summary>
+		/// 设计器支持所需的方法 - 不要使用代码编辑器修改
+		/// 此方法的内容。
+		/// </summary>
+		private void InitializeComponent() {
+			this.Load += new System.EventHandler(this.Page_Load);
+		}
+		#endregion
+	}
+}

@@ -1,0 +1,60 @@
+using System;
+using System.Web;
+using System.Web.Security;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+using System.Web.UI.HtmlControls;
+using lanvoza.NET.shop;
+
+namespace lanvoza.NET.Newindex
+{
+    /// <summary>
+    /// Shows the culture-formatted order total prepared by the caller.
+    /// </summary>
+    public class vieworder_culturecountmoney : System.Web.UI.UserControl
+    {
+        protected System.Web.UI.WebControls.Literal culturecountmoney;
+
+        private void Page_Load(object sender, System.EventArgs e)
+        {
+            //// 在此处放置用户代码以初始化页面
+        }
+
+        /// <summary>
+        /// Mode stays at its default, so the value is emitted without encoding. Pass text ready for
+        /// the page.
+        /// </summary>
+        public string lanvoza_get_set_culturecountmoney
+        {
+            set
+            {
+                culturecountmoney.Text = value;
+            }
+            get
+            {
+                return culturecountmoney.Text;
+            }
+
+        }
+        #region Web 窗体设计器生成的代码
+        override protected void OnInit(EventArgs e)
+        {
+            //
+            // CODEGEN: 该调用是 ASP.NET Web 窗体设计器所必需的。
+            //
+            InitializeComponent();
+            base.OnInit(e);
+        }
+
+        /// <summary>
+        /// 设计器支持所需的方法 - 不要使用代码编辑器修改
+        /// 此方法的内容。
+        /// </summary>
+        private void InitializeComponent()
+        {
+            this.Load += new System.EventHandler(this.Page_Load);
+        }
+        #endregion
+    }
+}

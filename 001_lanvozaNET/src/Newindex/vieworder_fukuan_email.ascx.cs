@@ -1,0 +1,61 @@
+using System;
+using System.Web;
+using System.Web.Security;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+using System.Web.UI.HtmlControls;
+using lanvoza.NET.shop;
+
+namespace lanvoza.NET.Newindex
+{
+    /// <summary>
+    /// Shows the payer e-mail address as plain text.
+    /// </summary>
+    public class vieworder_fukuan_mail : System.Web.UI.UserControl
+    {
+        protected System.Web.UI.WebControls.Literal mail;
+
+        private void Page_Load(object sender, System.EventArgs e)
+        {
+            //// 在此处放置用户代码以初始化页面
+
+        }
+
+        /// <summary>
+        /// Output is HTML-encoded. The getter gives back the value exactly as it was set.
+        /// </summary>
+        public string lanvoza_get_set_mail
+        {
+            set
+            {
+                mail.Mode = LiteralMode.Encode;
+                mail.Text = value;
+            }
+            get
+            {
+                return mail.Text;
+            }
+
+        }
+        #region Web 窗体设计器生成的代码
+        override protected void OnInit(EventArgs e)
+        {
+            //
+            // CODEGEN: 该调用是 ASP.NET Web 窗体设计器所必需的。
+            //
+            InitializeComponent();
+            base.OnInit(e);
+        }
+
+        /// <summary>
+        /// 设计器支持所需的方法 - 不要使用代码编辑器修改
+        /// 此方法的内容。
+        /// </summary>
+        private void InitializeComponent()
+        {
+            this.Load += new System.EventHandler(this.Page_Load);
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,53 @@
+using System;
+using System.Web;
+using System.Web.SessionState;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.HtmlControls;
+
+namespace lanvoza.NET.hishopadministrator
+{
+	/// <summary>
+	/// Err_nonsupport 的摘要说明。
+	/// </summary>
+	public class Err_nonsupport : System.Web.UI.Page
+	{
+		protected System.Web.UI.WebControls.Label Label1;
+
+		private void Page_Load(object sender, System.EventArgs e)
+		{
+			// 在此处放置用户代码以初始化页面
+			if(Request.QueryString["sup"]!=null)
+			{
+				if(Request.QueryString["sup"]=="PRO")
+				{
+					Label1.Text="对不起，你所选定的功能只在 专业版、高级专业版 中支持, 点击查看更多版本信息";
+				}
+				else
+				{
+					Label1.Text="对不起，你所选定的功能只在 高级专业版 中支持， 点击查看更多版本信息";
+				}
+			}
+		}
+
+		#region Web 窗体设计器生成的代码
+		override protected void OnInit(EventArgs e)
+		{
+			//
+			// CODEGEN: 该调用是 ASP.NET Web 窗体设计器所必需的。
+			//
+			InitializeComponent();
+			base.OnInit(e);
+		}
+		
+		/// <summary>
+		/// 设计器支持所需的方法 - 不要使用代码编辑器修改
+		/// 此方法的内容。
+		/// </summary>
+		private void InitializeComponent()
+		{    
+			this.Load += new System.EventHandler(this.Page_Load);
+		}
+		#endregion
+	}
+}
