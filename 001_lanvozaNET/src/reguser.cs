@@ -29,11 +29,11 @@ namespace lanvoza.NET
 			rm=new System.Resources.ResourceManager("lanvoza.NET.reguser_lanvoza",typeof(reguser).Assembly);
 			if(!Page.IsPostBack)
 			{
-				string style=lanvoza.NET.config.hishopwebconfig.lanvoza_static_Gethishopwebconfig("-1");
+				string style=hishopwebconfig.lanvoza_static_Gethishopwebconfig("-1");
 				lanvoza.NET.tables.ctables mytable=new lanvoza.NET.tables.ctables();
 				style=mytable.lanvoza_GetStylePath(style,"GMycss.css");
 				css.InnerHtml="<LINK href=\"style/"+style+"\" type=\"text/css\" rel=\"stylesheet\">";
-				titli.InnerHtml=	"<title>"+ lanvoza.NET.config.hishopwebconfig.lanvoza_static_Gethishopwebconfig("shopname")+" - "+rm.GetString("regnewuser")+"</title>";
+				titli.InnerHtml=	"<title>"+ hishopwebconfig.lanvoza_static_Gethishopwebconfig("shopname")+" - "+rm.GetString("regnewuser")+"</title>";
 			}
 		}
 

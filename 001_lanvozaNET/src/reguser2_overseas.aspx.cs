@@ -3,7 +3,6 @@ using System.Web.Security;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
-using lanvoza.NET.config;
 using lanvoza.NET.tables;
 using lanvoza.NET.shop;
 using lanvoza.NET.check;

@@ -4,7 +4,6 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 using System.Xml;
-using lanvoza.NET.config;
 using lanvoza.NET.tables;
 using lanvoza.NET.shop;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Web.UI;
 using System.Web.UI.HtmlControls;
-using lanvoza.NET.config;
 using lanvoza.NET.tables;
 
 namespace lanvoza.NET

@@ -96,7 +96,7 @@ namespace lanvoza.NET
 				cb=(CheckBox)((System.Web.UI.WebControls.TableRow)dgi).Cells[0].Controls[1];
 				if(cb.Checked)
 				{
-					gwc.addgoodstogwc(((System.Web.UI.WebControls.TableRow)dgi).Cells[2].Text.Trim());
+					gwc.addgoodstogwc(((System.Web.UI.WebControls.TableRow)dgi).Cells[2].Text.Trim(),"");
 				}
 			}
 			Err.Visible=true;

@@ -36,7 +36,7 @@ namespace lanvoza.NET.Newindex
             }
             hishopcheck hishopcheckmoney = new hishopcheck();
             decimal myyufukuan = 0;
-            if (myshop.lanvoza_getsession("id") != null && myshop.lanvoza_getsession("id").ToString() != "")
+            if (Session["id"] != null && Session["id"].ToString() != "")
             {
                 myyufukuan = hishopcheckmoney.hishoppass_getUserAdvance(Session["id"].ToString());
             }

@@ -2,6 +2,7 @@ using System;
 using System.Data;
 using System.Web;
 using System.Web.Security;
+using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 using lanvoza.NET.shop;

@@ -4,7 +4,6 @@ using System.Web;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 using lanvoza.NET.shop;
-using lanvoza.NET.configmanage;
 using lanvoza.NET.hishopascx;
 namespace lanvoza.NET.Newindex
 {

@@ -3,7 +3,6 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
-using lanvoza.NET.user;
 using lanvoza.NET.check;
 
 namespace lanvoza.NET.Newindex

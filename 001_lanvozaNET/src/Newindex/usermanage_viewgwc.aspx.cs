@@ -4,7 +4,6 @@ namespace lanvoza.NET.Newindex
 	using System.Web;
 	using System.Web.UI.WebControls;
 	using System.Web.UI.HtmlControls;
-using lanvoza.NET.sqlcommand;
 using lanvoza.NET.gwc;
 	public class usermanage_viewgwc : lanvoza.NET.Newindex.cs.myascx
 	{

@@ -319,7 +319,7 @@ namespace lanvoza.NET.Newindex
                 {
                     mygwc.delgoodstogwc(((System.Web.UI.WebControls.TableRow)(e.Item)).Cells[0].Text, ((System.Web.UI.WebControls.TableRow)(e.Item)).Cells[6].Text);
                 }
-                else if (number <= Convert.ToInt32(lanvoza.plugins.config.hishopwebconfig.lanvoza_static_Gethishopwebconfig("gwcmaxgoodsnum")))
+                else if (number <= Convert.ToInt32(hishopwebconfig.lanvoza_static_Gethishopwebconfig("gwcmaxgoodsnum")))
                 {
                     mygwc.getsessionid = Session.SessionID;
                     returntype= mygwc.upgoodstogwc(((System.Web.UI.WebControls.TableRow)(e.Item)).Cells[6].Text, ((System.Web.UI.WebControls.TableRow)(e.Item)).Cells[0].Text, number);
@@ -333,7 +333,7 @@ namespace lanvoza.NET.Newindex
                 else
                 {
                     Err.Visible = true;
-                    Err.Text = "<br>"+rm.GetString("grid1_update_err2")+lanvoza.plugins.config.hishopwebconfig.lanvoza_static_Gethishopwebconfig("gwcmaxgoodsnum");
+                    Err.Text = "<br>"+rm.GetString("grid1_update_err2")+hishopwebconfig.lanvoza_static_Gethishopwebconfig("gwcmaxgoodsnum");
                 }
             }
 			catch
@@ -720,7 +720,7 @@ namespace lanvoza.NET.Newindex
             {
                 HyperLink myhyperlink =(HyperLink)((System.Web.UI.WebControls.TableRow)(e.Item)).Cells[9].Controls[0];
                 System.Data.Common.DbDataRecord mydr = (System.Data.Common.DbDataRecord)e.Item.DataItem;
-                myhyperlink.Text = lanvoza.plugins.config.hishopwebconfig.lanvoza_static_Gethishopwebconfig("shopname");
+                myhyperlink.Text = hishopwebconfig.lanvoza_static_Gethishopwebconfig("shopname");
             }
         }
 

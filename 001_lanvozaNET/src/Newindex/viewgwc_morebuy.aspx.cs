@@ -6,7 +6,6 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using lanvoza.NET.shop;
-using lanvoza.NET.caching;
 using lanvoza.NET.check;
 namespace lanvoza.NET.Newindex
 {

@@ -394,11 +394,11 @@ namespace lanvoza.NET.hishopadministrator
 			for(int i=0;i<20000;i++)
 			{
 				int jj=hs.fanctiondatabase("insert into lanvoza_orderitem (userid,goodsid,islipin,orderid) values "
-					+"('zhangsan',10001011,0,"+(i+aa)+")");
+					+"('zhangsan',10001011,0,"+(i+aa)+")",true);
 				jj=hs.fanctiondatabase("insert into lanvoza_orderitem (userid,goodsid,islipin,orderid) values "
-					+"('zhangsan',10001213,0,"+(i+aa)+")");
+					+"('zhangsan',10001213,0,"+(i+aa)+")",true);
 				jj=hs.fanctiondatabase("insert into lanvoza_orderitem (userid,goodsid,islipin,orderid) values "
-					+"('zhangsan',10001233,0,"+(i+aa)+")");
+					+"('zhangsan',10001233,0,"+(i+aa)+")",true);
 
 			}
 

@@ -20,7 +20,7 @@ namespace lanvoza.NET.hishopadministrator
 		{
 			if(!Page.IsPostBack)
 			{bind();
-			lanvoza.NET.com.fentaria.www.hishopwebservice hws=new lanvoza.NET.com.fentaria.www.hishopwebservice();
+			lanvoza.NET.hishopwebservice hws=new lanvoza.NET.hishopwebservice();
 				string GGTOP=hws.HI_GetggTOP();
 				if(GGTOP!="")
 				{
@@ -32,7 +32,7 @@ namespace lanvoza.NET.hishopadministrator
 
 		private void bind() 
 		{
-			lanvoza.NET.com.fentaria.www.hishopwebservice hws=new lanvoza.NET.com.fentaria.www.hishopwebservice();
+			lanvoza.NET.hishopwebservice hws=new lanvoza.NET.hishopwebservice();
 			DataSet hds=hws.HI_Getgg();
 			if(hds!=null)
 			{

@@ -8,10 +8,6 @@ using System.Data.OleDb;
 using System.IO;
 using lanvoza.NET.tables;
 using lanvoza.NET.shop;
-using lanvoza.NET.basepage;
-using lanvoza.NET.logs;
-using lanvoza.NET.webcontrol;
-using lanvoza.NET.image;
 
 namespace lanvoza.NET.hishopadministrator
 {

@@ -6,9 +6,6 @@ using System.Data.SqlClient;
 using System.Data.OleDb;
 using lanvoza.NET.tables;
 using lanvoza.NET.shop;
-using lanvoza.NET.basepage;
-using lanvoza.NET.logs;
-using lanvoza.NET.webcontrol;
 
 namespace lanvoza.NET.hishopadministrator
 {

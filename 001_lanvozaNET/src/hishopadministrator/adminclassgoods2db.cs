@@ -2,6 +2,7 @@ namespace lanvoza.NET.hishopadministrator
 {
 	using System;
 	using System.Web;
+	using System.Web.UI;
 	using System.Web.UI.WebControls;
 	using System.Web.UI.HtmlControls;
 	

@@ -29,10 +29,10 @@ namespace lanvoza.NET.hishopadministrator
 
 			if (Page.IsPostBack)
 			{
-				lanvoza.NET.shop.shopfanction sf=new lanvoza.NET.shop.shopfanction();
-				lanvoza.NET.tables.ctables ct=new lanvoza.NET.tables.ctables();
+				lanvoza.NET.shop.shopfanction sf0=new lanvoza.NET.shop.shopfanction();
+				lanvoza.NET.tables.ctables ct0=new lanvoza.NET.tables.ctables();
 
-				DataGrid1.DataSource=sf.fanctiondataset("select id,fieldname,fieldtypechina,fieldsize,fieldnamechina,fieldtext,fieldtype,type from lanvoza_goodstable where goodstypeid="+ct.lanvoza_GetExtProID(this.Label4.Text,"0")+" order by id");
+				DataGrid1.DataSource=sf0.fanctiondataset("select id,fieldname,fieldtypechina,fieldsize,fieldnamechina,fieldtext,fieldtype,type from lanvoza_goodstable where goodstypeid="+ct0.lanvoza_GetExtProID(this.Label4.Text,"0")+" order by id");
 				DataGrid1.DataBind();
 				return;
 			}

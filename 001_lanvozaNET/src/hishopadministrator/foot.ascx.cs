@@ -4,7 +4,6 @@ namespace lanvoza.NET.hishopadministrator
 	using System.Web;
 	using System.Web.UI.WebControls;
 	using System.Web.UI.HtmlControls;
-	using lanvoza.NET.Components;
 
 	/// <summary>
 	///		foot 的摘要说明。

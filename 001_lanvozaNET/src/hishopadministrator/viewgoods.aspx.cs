@@ -9,7 +9,6 @@ using System.Web.UI.HtmlControls;
 using lanvoza.NET;
 using lanvoza.NET.check;
 using lanvoza.NET.shop;
-using lanvoza.NET.contorl;
 using lanvoza.NET.tables;
 
 namespace lanvoza.NET.hishopadministrator

@@ -7,10 +7,8 @@ namespace lanvoza.NET.hishopadministrator
 	using System.Web;
 	using System.Web.UI.WebControls;
 	using System.Web.UI.HtmlControls;
-	using lanvoza.NET.Components;
 	using lanvoza.NET.check;
 	using lanvoza.NET.shop;
-	using lanvoza.NET.DataFactory;
 
 	/// <summary>
 	///		youhui_selectgoods 的摘要说明。

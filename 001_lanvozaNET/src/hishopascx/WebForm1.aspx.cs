@@ -7,7 +7,6 @@ namespace lanvoza.NET.hishopascx
 	using System.Web.UI;
 	using System.Web.UI.WebControls;
 	using System.Web.UI.HtmlControls;
-	using lanvoza.NET.DataFactory ;
 	using lanvoza.NET.shop;
 
 	

@@ -2,7 +2,6 @@ namespace lanvoza.NET.hishopascx
 {
     using System;
     using System.Web;
-    using lanvoza.NET.DataFactory;
     using lanvoza.NET.Newindex;
 
     /// <summary>

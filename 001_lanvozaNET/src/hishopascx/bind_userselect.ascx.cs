@@ -3,7 +3,6 @@ namespace lanvoza.NET.hishopascx
     using System;
     using System.Web;
     using System.Web.UI.WebControls;
-    using lanvoza.NET.DataFactory;
     using lanvoza.NET.Newindex;
 
     /// <summary>

@@ -9,7 +9,7 @@ namespace lanvoza.NET.hishopascx
 
     public class Viewgoods_gift : UserControl
     {
-        protected viewgoods_gift Viewgoods_gift1;
+        protected lanvoza.NET.Newindex.viewgoods_gift Viewgoods_gift1;
 
         private void InitializeComponent()
         {
