@@ -1,0 +1,2 @@
+<%@ Page language="c#" AutoEventWireup="false" %>
+<html><body>x</body></html>
