@@ -28,7 +28,6 @@ namespace lanvoza.NET.Setup {
 		protected System.Web.UI.HtmlControls.HtmlTable setup_2;
 		protected System.Web.UI.WebControls.Label sqllink;
 
-		private string err;
 
 		private void Page_Load(object sender, System.EventArgs e) {
 			// 在此处放置用户代码以初始化页面
@@ -70,6 +69,7 @@ namespace lanvoza.NET.Setup {
 		}
 
 		private void ImageButton1_Click(object sender, System.Web.UI.ImageClickEventArgs e) {
+			string err;
 			ERR.Visible=true;
 			//测试数据库设置是否正确
 			lanvoza.NET.check.hishopcheck check=new  lanvoza.NET.check.hishopcheck();

@@ -1,0 +1,1 @@
+setup_1.aspx
