@@ -157,7 +157,7 @@ sealed class TdsConnection
                 if (st.Columns is { Count: > 0 })
                 {
                     var rows = st.Rows ?? new List<object[]>();
-                    var cols = TdsColumn.Plan(st.Columns, rows);
+                    var cols = TdsColumn.Plan(st.Columns, ref rows);
                     Flush();
                     o.U8(0x81); o.U16(cols.Length);
                     foreach (var c in cols) c.WriteMeta(o);

@@ -16,16 +16,16 @@ sealed class TdsColumn
     static readonly DateTime Base = new(1900, 1, 1);
     static TdsColumn() { Encoding.RegisterProvider(CodePagesEncodingProvider.Instance); Ansi = Encoding.GetEncoding(936); }
 
-    /// <summary>Picks the wire type from the declared SQL type (or the values when unknown) and converts the rows' values in place.</summary>
-    public static TdsColumn[] Plan(List<ResultColumn> cols, List<object[]> rows)
+    /// <summary>Picks the wire type from the declared SQL type (or the values when unknown); rows becomes a copy with values converted to it.</summary>
+    public static TdsColumn[] Plan(List<ResultColumn> cols, ref List<object[]> rows)
     {
+        rows = rows.Select(x => x == null ? Array.Empty<object>() : (object[])x.Clone()).ToList();
         var r = new TdsColumn[cols.Count];
         for (int i = 0; i < r.Length; i++)
         {
             var rc = cols[i]; var c = r[i] = new TdsColumn { Name = rc.Name ?? "" };
             string t = (rc.SqlType ?? "").ToLowerInvariant().Trim(); int p = t.IndexOf('('); if (p >= 0) t = t[..p].Trim();
-            if (!c.FromName(t, rc)) c.FromValue(rows?.Select(x => i < x.Length ? x[i] : null).FirstOrDefault(v => v != null && v is not DBNull), rc);
-            if (rows == null) continue;
+            if (!c.FromName(t, rc)) c.FromValue(rows.Select(x => i < x.Length ? x[i] : null).FirstOrDefault(v => v != null && v is not DBNull), rc);
             int maxBytes = 0; int digits = 0;
             foreach (var row in rows)
             {
@@ -38,7 +38,7 @@ sealed class TdsColumn
                 else if (v is byte[] b) maxBytes = Math.Max(maxBytes, b.Length);
                 else if (v is decimal d && c.Kind == TdsKind.Decimal) digits = Math.Max(digits, BigInteger.Abs(Scaled(d, c.Scale)).ToString().Length);
             }
-            if (c.Kind is TdsKind.NVarChar or TdsKind.VarChar or TdsKind.VarBinary && maxBytes > 8000) c.Plp = true;
+            if (c.Kind is TdsKind.NVarChar or TdsKind.VarChar or TdsKind.VarBinary) { if (maxBytes > 8000) c.Plp = true; else c.Len = Math.Max(c.Len, maxBytes); }
             if (c.Kind == TdsKind.Decimal && digits > c.Prec) c.Prec = digits <= 38 ? (byte)digits : throw new SqlStubException(8115, "Arithmetic overflow error converting numeric to data type numeric.");
         }
         return r;
@@ -259,7 +259,7 @@ static class TdsParamReader
             case 0x6F: len = r.U8(); type = len == 4 ? "smalldatetime" : "datetime"; len = r.U8(); return len == 0 ? null : DateTimeV(r, len);
             case 0x6A: case 0x6C:
                 {
-                    r.U8(); byte prec = r.U8(), scale = r.U8(); type = $"{(t == 0x6A ? "decimal" : "numeric")}({prec},{scale})";
+                    r.U8(); byte prec = r.U8(), scale = r.U8(); type = t == 0x6A ? "decimal" : "numeric";
                     len = r.U8(); if (len == 0) return null;
                     bool pos = r.U8() != 0; var m = new BigInteger(r.Take(len - 1), isUnsigned: true);
                     if (!pos) m = -m;
@@ -284,7 +284,7 @@ static class TdsParamReader
                 {
                     bool uni = t is 0xE7 or 0xEF, bin = t is 0xA5 or 0xAD;
                     int max = r.U16(); byte[] coll = bin ? null : r.Take(5);
-                    type = (uni ? "nvarchar" : bin ? "varbinary" : "varchar") + (max == 0xFFFF ? "(max)" : $"({(uni ? max / 2 : max)})");
+                    type = t switch { 0xE7 => "nvarchar", 0xEF => "nchar", 0xA7 => "varchar", 0xAF => "char", 0xA5 => "varbinary", _ => "binary" };
                     byte[] b;
                     if (max == 0xFFFF) b = Plp(r);
                     else { len = r.U16(); b = len == 0xFFFF ? null : r.Take(len); }
