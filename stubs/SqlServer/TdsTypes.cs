@@ -24,7 +24,7 @@ sealed class TdsColumn
         for (int i = 0; i < r.Length; i++)
         {
             var rc = cols[i]; var c = r[i] = new TdsColumn { Name = rc.Name ?? "" };
-            string t = (rc.SqlType ?? "").ToLowerInvariant().Trim(); int p = t.IndexOf('('); if (p >= 0) t = t[..p].Trim();
+            string t = new string((rc.SqlType ?? "").Trim().ToLowerInvariant().TakeWhile(char.IsLetterOrDigit).ToArray());
             if (!c.FromName(t, rc)) c.FromValue(rows.Select(x => i < x.Length ? x[i] : null).FirstOrDefault(v => v != null && v is not DBNull), rc);
             int maxBytes = 0; int digits = 0;
             foreach (var row in rows)
@@ -53,7 +53,7 @@ sealed class TdsColumn
             case "smallint": Kind = TdsKind.Int; Len = 2; break;
             case "tinyint": Kind = TdsKind.Int; Len = 1; break;
             case "bit": Kind = TdsKind.Bit; Len = 1; break;
-            case "float": Kind = TdsKind.Float; Len = rc.Size is > 0 and <= 24 ? 4 : 8; break;
+            case "float": Kind = TdsKind.Float; Len = 8; break;
             case "real": Kind = TdsKind.Float; Len = 4; break;
             case "money": Kind = TdsKind.Money; Len = 8; break;
             case "smallmoney": Kind = TdsKind.Money; Len = 4; break;
