@@ -29,6 +29,34 @@ namespace Shop.Tests
             c.DefaultRequestHeaders.Add("Accept-Language", "zh-CN");
             return c;
         }
+        public string Get(HttpClient c, string path) => c.GetStringAsync(Url(path)).Result;
+
+        /// <summary>Posts a WebForms form back: the hidden fields of the page's html plus the given fields.</summary>
+        public string Post(HttpClient c, string path, string html, params (string, string)[] fields)
+        {
+            var form = new System.Collections.Generic.Dictionary<string, string>();
+            foreach (System.Text.RegularExpressions.Match m in System.Text.RegularExpressions.Regex.Matches(html, "<input[^>]*type=\"hidden\"[^>]*>"))
+            {
+                var name = System.Text.RegularExpressions.Regex.Match(m.Value, "name=\"([^\"]*)\"").Groups[1].Value;
+                var value = System.Text.RegularExpressions.Regex.Match(m.Value, "value=\"([^\"]*)\"").Groups[1].Value;
+                if (name != "") form[name] = WebUtility.HtmlDecode(value);
+            }
+            foreach (var (k, v) in fields) form[k] = v;
+            return c.PostAsync(Url(path), new FormUrlEncodedContent(form)).Result.Content.ReadAsStringAsync().Result;
+        }
+
+        /// <summary>Runs SQL against the shop's database (the DSN the install wizard wrote into the copy's web.config).</summary>
+        public System.Data.DataTable Sql(string sql)
+        {
+            var dsn = System.Text.RegularExpressions.Regex.Match(File.ReadAllText(Path.Combine(WebRoot, "web.config")), "key=\"DSN\" value=\"([^\"]*)\"").Groups[1].Value;
+            using (var conn = new System.Data.SqlClient.SqlConnection(dsn))
+            {
+                var t = new System.Data.DataTable();
+                new System.Data.SqlClient.SqlDataAdapter(sql, conn).Fill(t);
+                return t;
+            }
+        }
+
         public void Dispose() { Run(Path.Combine(Root, "stop.sh"), "", ("RUN_DIR", RunDir)); }
 
         static string FindRoot()
@@ -55,6 +83,23 @@ namespace Shop.Tests
             }
         }
     }
+
+    /// <summary>The shop installed through its own wizard (step 4 with the stand-in's address, then step 5).</summary>
+    public sealed class Shop : IDisposable
+    {
+        public readonly Site Site = new Site();
+        public readonly string InstallPage;
+        public Shop()
+        {
+            var c = Site.Client();
+            var html = Site.Get(c, "Setup/setup_4.aspx");
+            InstallPage = Site.Post(c, "Setup/setup_4.aspx", html, ("servername", "127.0.0.1"), ("serverkou", Site.SqlPort.ToString()),
+                ("datebase", "shop"), ("user", "sa"), ("pass", "x"), ("ImageButton1.x", "1"), ("ImageButton1.y", "1"));
+        }
+        public void Dispose() => Site.Dispose();
+    }
+
+    [CollectionDefinition("shop")] public class ShopCollection : ICollectionFixture<Shop> { }
 
     [CollectionDefinition("site")] public class SiteCollection : ICollectionFixture<Site> { }
 }
