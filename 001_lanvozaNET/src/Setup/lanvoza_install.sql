@@ -389,7 +389,7 @@ CREATE TABLE [dbo].[lanvoza_order] (
 	[thetext] [nvarchar] (2000) NULL ,
 	[biaoti] [nvarchar] (200) NULL ,
 	[message] [nvarchar] (4000) NULL ,
-	[isnew] [bit] NULL DEFAULT (0) ,
+	[isnew] [bit] NULL DEFAULT (1) ,
 	[isreader] [bit] NULL DEFAULT (0) ,
 	[inowfukuan] [bit] NULL DEFAULT (0) ,
 	[agentone] [int] NULL DEFAULT (0) ,
