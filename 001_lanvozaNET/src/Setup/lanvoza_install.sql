@@ -307,7 +307,8 @@ CREATE TABLE [dbo].[lanvoza_gwc] (
 	[thetext] [nvarchar] (2000) NULL ,
 	[gwcyouhuiid] [int] NULL ,
 	[point] [int] NULL DEFAULT (0) ,
-	[stoneid] [int] NULL DEFAULT (0)
+	[stoneid] [int] NULL DEFAULT (0) ,
+	[enhash] [varchar] (100) NULL
 ) ON [PRIMARY]
 GO
 CREATE TABLE [dbo].[lanvoza_gwc_userselect] (
@@ -396,7 +397,8 @@ CREATE TABLE [dbo].[lanvoza_order] (
 	[agenttwo] [int] NULL DEFAULT (0) ,
 	[agentthree] [int] NULL DEFAULT (0) ,
 	[stoneid] [int] NULL DEFAULT (0) ,
-	[stonemoney] [money] NULL DEFAULT (0)
+	[stonemoney] [money] NULL DEFAULT (0) ,
+	[enhash] [varchar] (100) NULL
 ) ON [PRIMARY]
 GO
 CREATE TABLE [dbo].[lanvoza_orderext] (
