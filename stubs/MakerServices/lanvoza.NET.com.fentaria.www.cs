@@ -1,11 +1,11 @@
-// Stand-in for an outside web service that can't be had here (see README).
-using System;
-using System.Data;
+// Stand-in for the maker's second web service proxy "Miremex_gettodate" (a generated Web Reference;
+// the maker's server can't be had). Its one called member is the developer test page's
+// multiplication (hishopadministrator/WebForm1.aspx.cs), computed here; nothing is sent.
 namespace lanvoza.NET.com.fentaria.www
 {
-    public class hishopwebservice : System.Web.Services.Protocols.SoapHttpClientProtocol
+    [System.Web.Services.WebServiceBinding(Name = "Miremex_gettodateSoap", Namespace = "http://tempuri.org/")]
+    public class Miremex_gettodate : System.Web.Services.Protocols.SoapHttpClientProtocol
     {
-        public string HI_GetggTOP() => ""; public DataSet HI_Getgg() => null;
+        public int HI_getcheng(int a, int b) => a * b;
     }
-    public class Miremex_gettodate : System.Web.Services.Protocols.SoapHttpClientProtocol { public int HI_getcheng(int a, int b) => 0; }
 }
