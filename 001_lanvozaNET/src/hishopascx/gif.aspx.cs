@@ -27,6 +27,7 @@ namespace lanvoza.NET.hishopascx
                 checkSource = getnum2(6);
 
                 Session.Add("nowimagestring", checkSource);
+                Session.Add("thenowimagestring", checkSource);
                 writegif2(checkSource);
             }
             else

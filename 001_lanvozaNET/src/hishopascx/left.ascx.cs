@@ -45,7 +45,7 @@ namespace lanvoza.NET.hishopascx
         protected lanvoza.NET.Newindex.ads ADS4;
         protected lanvoza.NET.Newindex.ads ADS5;
 
-        protected hishopcache myhishopcache;
+        protected hishopcache myhishopcache = new hishopcache();
         /// <summary>
         /// Must be set through lanvoza_set_theparameter before Load, since Page_Load and bindimg
         /// read it without a null check.

@@ -1408,6 +1408,7 @@ namespace lanvoza.NET.tables {
 		/// <param name="pathfilename"></param>
 		/// <returns></returns>
 		public string configset(string key,string newvalues,string pathfilename) {
+			if(pathfilename=="LanvozaWebSet.config") pathfilename="hishopwebset.config";
 			string retstr="ok";
 			DataSet myDataSet=new DataSet();
 			myDataSet.ReadXml(mycontext.Server.MapPath("~/"+pathfilename));
