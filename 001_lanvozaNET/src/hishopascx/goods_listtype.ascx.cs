@@ -62,7 +62,6 @@ namespace lanvoza.NET.hishopascx
     protected System.Web.UI.HtmlControls.HtmlImage IMG1;
     private System.Data.DataSet myset;
     protected System.Web.UI.WebControls.DataList _datalist3;
-    protected System.Web.UI.HtmlControls.HtmlImage Img3;
     protected System.Web.UI.WebControls.HyperLink _goodsname3;
     protected System.Web.UI.WebControls.Label _goodsmoney_2;
     protected System.Web.UI.WebControls.Label _goodsmoney2_2;

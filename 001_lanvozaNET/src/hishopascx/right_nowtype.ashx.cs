@@ -19,9 +19,9 @@ namespace lanvoza.NET.hishopascx
 
 		protected System.Resources.ResourceManager rm;
 		protected string pagename;
-		protected string goodstype;
-		protected string goodstype2;
-		protected string goodstype3;
+		protected string thegoodstype;
+		protected string thegoodstype2;
+		protected string thegoodstype3;
         protected string configname;
 
         protected System.Web.UI.WebControls.Image imagenowtype;
@@ -81,7 +81,7 @@ namespace lanvoza.NET.hishopascx
 		/// </summary>
 		public string lanvoza_set_goodstype
 		{
-			set{goodstype = value;}
+			set{thegoodstype = value;}
 		}
 
 		/// <summary>
@@ -89,7 +89,7 @@ namespace lanvoza.NET.hishopascx
 		/// </summary>
 		public string lanvoza_set_goodstype2
 		{
-			set{goodstype2 = value;}
+			set{thegoodstype2 = value;}
 		}
 
 		/// <summary>
@@ -97,7 +97,7 @@ namespace lanvoza.NET.hishopascx
 		/// </summary>
 		public string lanvoza_set_goodstype3
 		{
-			set{goodstype3 = value;}
+			set{thegoodstype3 = value;}
 		}
 
 		/// <summary>

@@ -1,0 +1,2 @@
+<%@ Control Language="c#" AutoEventWireup="false" Codebehind="usermanage.ascx.cs" Inherits="lanvoza.NET.hishopascx.usermanage" %>
+<a href="usermanage.aspx">会员中心</a> | <a href="usermanage_info.aspx">个人资料</a> | <a href="usermanage_changepass.aspx">修改密码</a> | <a href="usermanage_moreconsignee.aspx">收货地址</a> | <a href="usermanage_order.aspx">我的订单</a> | <a href="usermanage_ordertemp.aspx">收藏夹</a> | <a href="usermanage_point.aspx">积分</a> | <a href="usermanage_advance.aspx">预付款</a> | <a href="usermanage_question.aspx">留言</a> | <a href="usermanage_exit.aspx">退出</a>

@@ -1,0 +1,30 @@
+<%@ Page language="c#" Codebehind="reguser2.aspx.cs" AutoEventWireup="false" Inherits="lanvoza.NET.reguser2" %>
+<%@ Register TagPrefix="uc1" TagName="top_nav" Src="~/hishopascx/Top/top_nav.ascx" %>
+<%@ Register TagPrefix="uc1" TagName="reguser2_userid" Src="~/Newindex/reguser2_userid.ascx" %>
+<%@ Register TagPrefix="uc1" TagName="reguser2_pass" Src="~/Newindex/reguser2_pass.ascx" %>
+<%@ Register TagPrefix="uc1" TagName="reguser2_repass" Src="~/Newindex/reguser2_repass.ascx" %>
+<%@ Register TagPrefix="uc1" TagName="reguser2_question" Src="~/Newindex/reguser2_question.ascx" %>
+<%@ Register TagPrefix="uc1" TagName="reguser2_answer" Src="~/Newindex/reguser2_answer.ascx" %>
+<%@ Register TagPrefix="uc1" TagName="reguser2_name" Src="~/Newindex/reguser2_name.ascx" %>
+<%@ Register TagPrefix="uc1" TagName="reguser2_country" Src="~/Newindex/reguser2_country.ascx" %>
+<%@ Register TagPrefix="uc1" TagName="reguser2_address" Src="~/Newindex/reguser2_address.ascx" %>
+<%@ Register TagPrefix="uc1" TagName="reguser2_postalcode" Src="~/Newindex/reguser2_postalcode.ascx" %>
+<%@ Register TagPrefix="uc1" TagName="reguser2_phone" Src="~/Newindex/reguser2_phone.ascx" %>
+<%@ Register TagPrefix="uc1" TagName="reguser2_mail" Src="~/Newindex/reguser2_mail.ascx" %>
+<%@ Register TagPrefix="uc1" TagName="reguser2_qq" Src="~/Newindex/reguser2_qq.ascx" %>
+<%@ Register TagPrefix="uc1" TagName="reguser2_msn" Src="~/Newindex/reguser2_msn.ascx" %>
+<%@ Register TagPrefix="uc1" TagName="reguser2_birthday" Src="~/Newindex/reguser2_birthday.ascx" %>
+<%@ Register TagPrefix="uc1" TagName="reguser2_sex" Src="~/Newindex/reguser2_sex.ascx" %>
+<%@ Register TagPrefix="uc1" TagName="reguser2_err" Src="~/Newindex/reguser2_err.ascx" %>
+<%@ Register TagPrefix="uc1" TagName="reguser2_click" Src="~/Newindex/reguser2_click.ascx" %>
+<html><head><span id="css" runat="server"></span></head>
+<body><form id="Form1" method="post" runat="server">
+<uc1:top_nav id="Top_nav1" runat="server"/>
+<table id="allpage" runat="server"><tr><td>
+<table id="Table1" runat="server"><tr><td><table><tr><td>用户名</td><td><uc1:reguser2_userid id="reguser2_userid" runat="server"/></td></tr><tr><td>密码</td><td><uc1:reguser2_pass id="reguser2_pass" runat="server"/></td></tr><tr><td>确认密码</td><td><uc1:reguser2_repass id="reguser2_repass" runat="server"/></td></tr><tr><td>密码问题</td><td><uc1:reguser2_question id="reguser2_question" runat="server"/></td></tr><tr><td>答案</td><td><uc1:reguser2_answer id="reguser2_answer" runat="server"/></td></tr></table>
+</td></tr></table>
+<table id="reg_zh" runat="server"><tr><td><table><tr><td>姓名</td><td><uc1:reguser2_name id="reguser2_name" runat="server"/></td></tr><tr><td>地区</td><td><uc1:reguser2_country id="reguser2_country" runat="server"/></td></tr><tr><td>地址</td><td><uc1:reguser2_address id="reguser2_address" runat="server"/></td></tr><tr><td>邮编</td><td><uc1:reguser2_postalcode id="reguser2_postalcode" runat="server"/></td></tr><tr><td>电话</td><td><uc1:reguser2_phone id="reguser2_phone" runat="server"/></td></tr><tr><td>电子邮件</td><td><uc1:reguser2_mail id="reguser2_mail" runat="server"/></td></tr><tr><td>QQ</td><td><uc1:reguser2_qq id="reguser2_qq" runat="server"/></td></tr><tr><td>MSN</td><td><uc1:reguser2_msn id="reguser2_msn" runat="server"/></td></tr><tr><td>生日</td><td><uc1:reguser2_birthday id="reguser2_birthday" runat="server"/></td></tr><tr><td>性别</td><td><uc1:reguser2_sex id="reguser2_sex" runat="server"/></td></tr></table>
+</td></tr></table>
+<uc1:reguser2_err id="reguser2_err" runat="server"/>
+<uc1:reguser2_click id="reguser2_click" runat="server"/></td></tr></table>
+</form></body></html>

@@ -1,0 +1,26 @@
+<%@ Page language="c#" Codebehind="usermanage_advance.aspx.cs" AutoEventWireup="false" Inherits="lanvoza.NET.usermanage_advance" %>
+<%@ Register TagPrefix="uc1" TagName="top_nav" Src="~/hishopascx/Top/top_nav.ascx" %>
+<%@ Register TagPrefix="uc1" TagName="usermanage" Src="~/hishopascx/usermanage.ascx" %>
+<%@ Register TagPrefix="uc1" TagName="usermanage_err" Src="~/Newindex/usermanage_err.ascx" %>
+<%@ Register TagPrefix="uc1" TagName="usermanage_advance_countmoney" Src="~/Newindex/usermanage_advance_countmoney.ascx" %>
+<%@ Register TagPrefix="uc1" TagName="System_SelectFromdate" Src="~/Newindex/System_SelectFromdate.ascx" %>
+<%@ Register TagPrefix="uc1" TagName="System_SelectTodate" Src="~/Newindex/System_SelectTodate.ascx" %>
+<%@ Register TagPrefix="uc1" TagName="usermanage_advance_selecttype" Src="~/Newindex/usermanage_advance_selecttype.ascx" %>
+<%@ Register TagPrefix="uc1" TagName="usermanage_advance_click" Src="~/Newindex/usermanage_advance_click.ascx" %>
+<%@ Register TagPrefix="uc1" TagName="usermanage_advance_list" Src="~/Newindex/usermanage_advance_list.ascx" %>
+<%@ Register TagPrefix="uc1" TagName="add2order_paymentarea" Src="~/Newindex/add2order_paymentarea.ascx" %>
+<%@ Register TagPrefix="uc1" TagName="add2order_paymentmode" Src="~/Newindex/add2order_paymentmode.ascx" %>
+<%@ Register TagPrefix="uc1" TagName="usermanage_advance_addadvance_money" Src="~/Newindex/usermanage_advance_addadvance_money.ascx" %>
+<%@ Register TagPrefix="uc1" TagName="usermanage_advance_addadvance" Src="~/Newindex/usermanage_advance_addadvance.ascx" %>
+<%@ Register TagPrefix="uc1" TagName="usermanage_advance_addadvance_list" Src="~/Newindex/usermanage_advance_addadvance_list.ascx" %>
+<html><head><span id="titli" runat="server"></span><span id="css" runat="server"></span></head>
+<body><form id="Form1" method="post" runat="server">
+<uc1:top_nav id="Top_nav1" runat="server"/>
+<uc1:usermanage id="Usermanage1" runat="server"/>
+<table id="allpage" runat="server"><tr><td><uc1:usermanage_err id="usermanage_err" runat="server"/>
+<uc1:usermanage_advance_countmoney id="usermanage_advance_countmoney" runat="server"/>
+<uc1:System_SelectFromdate id="System_SelectFromdate" runat="server"/> <uc1:System_SelectTodate id="System_SelectTodate" runat="server"/> <uc1:usermanage_advance_selecttype id="usermanage_advance_selecttype" runat="server"/> <uc1:usermanage_advance_click id="usermanage_advance_click" runat="server"/>
+<uc1:usermanage_advance_list id="usermanage_advance_list" runat="server"/>
+<uc1:add2order_paymentarea id="add2order_paymentarea" runat="server"/> <uc1:add2order_paymentmode id="add2order_paymentmode" runat="server"/> <uc1:usermanage_advance_addadvance_money id="usermanage_advance_addadvance_money" runat="server"/> <uc1:usermanage_advance_addadvance id="usermanage_advance_addadvance" runat="server"/>
+<uc1:usermanage_advance_addadvance_list id="usermanage_advance_addadvance_list" runat="server"/></td></tr></table>
+</form></body></html>
