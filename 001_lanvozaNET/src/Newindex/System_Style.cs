@@ -19,7 +19,7 @@ namespace lanvoza.NET.Newindex
 			defaultstyle=lanvoza.NET.hishopwebconfig.lanvoza_static_Gethishopwebconfig("-1");
 			myuri=Request.Url;
 			nowstyle=System.IO.Path.GetDirectoryName(Request.Path);
-			int i=nowstyle.LastIndexOf('\\')+1;
+			int i=nowstyle.LastIndexOfAny(new char[]{'\\','/'})+1;
 			nowstyle=nowstyle.Substring(i,nowstyle.Length-i);
 			string filename=System.IO.Path.GetFileNameWithoutExtension(Request.Path);
 			filename=filename.ToLower();

@@ -1,0 +1,18 @@
+<%@ Register TagPrefix="lanvoza" TagName="System_Title" Src="../Newindex/System_Title.ascx" %><%@ Register TagPrefix="lanvoza" TagName="System_Keyword" Src="../Newindex/System_Keyword.ascx" %><%@ Register TagPrefix="lanvoza" TagName="System_Description" Src="../Newindex/System_Description.ascx" %><%@ Register TagPrefix="lanvoza" TagName="all_setpage" Src="../Newindex/all_setpage.ascx" %><%@ Register TagPrefix="lanvoza" TagName="navigation_default" Src="../Newindex/navigation_default.ascx" %><%@ Register TagPrefix="lanvoza" TagName="reguser_username" Src="../Newindex/reguser_username.ascx" %><%@ Register TagPrefix="lanvoza" TagName="reguser_err" Src="../Newindex/reguser_err.ascx" %><%@ Register TagPrefix="lanvoza" TagName="reguser_clicknext" Src="../Newindex/reguser_clicknext.ascx" %><%@ Register TagPrefix="lanvoza" TagName="foot_help" Src="../Newindex/foot_help.ascx" %><%@ Register TagPrefix="lanvoza" TagName="System_Style" Src="../Newindex/System_Style.ascx" %><%@ Page language="c#" %>
+<html>
+<head>
+<meta http-equiv="Content-Type" content="text/html; charset=utf-8">
+
+<lanvoza:System_Title id="System_Title" runat="server"/><lanvoza:System_Keyword id="System_Keyword" runat="server"/><lanvoza:System_Description id="System_Description" runat="server"/>
+</head>
+<body><form id="Form1" method="post" runat="Server"><lanvoza:System_Style id='System_Style' runat='Server' />
+<lanvoza:all_setpage id="all_setpage1" runat="server" type="1"/>
+<a href="default.aspx">首页</a> | <a href="loggin.aspx">登录</a> | <a href="reguser.aspx">注册</a> | <a href="usermanage.aspx">会员中心</a> | <a href="viewgwc.aspx">购物车</a> | <a href="faq.aspx">常见问题</a>
+<hr>
+<lanvoza:navigation_default id="navigation_default" runat="server"/>
+<h3>注册新用户</h3>用户名：<lanvoza:reguser_username id="reguser_username" runat="server"/><br><lanvoza:reguser_err id="reguser_err" runat="server"/><br><lanvoza:reguser_clicknext id="reguser_clicknext" runat="server"/>
+<hr>
+<lanvoza:foot_help id="foot_help" runat="server"/>
+<lanvoza:all_setpage id="all_setpage4" runat="server" type="4"/>
+</form></body>
+</html>

@@ -1,0 +1,19 @@
+<%@ Register TagPrefix="lanvoza" TagName="System_Title" Src="../Newindex/System_Title.ascx" %><%@ Register TagPrefix="lanvoza" TagName="System_Keyword" Src="../Newindex/System_Keyword.ascx" %><%@ Register TagPrefix="lanvoza" TagName="System_Description" Src="../Newindex/System_Description.ascx" %><%@ Register TagPrefix="lanvoza" TagName="all_setpage" Src="../Newindex/all_setpage.ascx" %><%@ Register TagPrefix="lanvoza" TagName="navigation_default" Src="../Newindex/navigation_default.ascx" %><%@ Register TagPrefix="lanvoza" TagName="loggin_username" Src="../Newindex/loggin_username.ascx" %><%@ Register TagPrefix="lanvoza" TagName="loggin_password" Src="../Newindex/loggin_password.ascx" %><%@ Register TagPrefix="lanvoza" TagName="loggin_verify" Src="../Newindex/loggin_verify.ascx" %><%@ Register TagPrefix="lanvoza" TagName="loggin_err" Src="../Newindex/loggin_err.ascx" %><%@ Register TagPrefix="lanvoza" TagName="loggin_click" Src="../Newindex/loggin_click.ascx" %><%@ Register TagPrefix="lanvoza" TagName="speedreguser_userid" Src="../Newindex/speedreguser_userid.ascx" %><%@ Register TagPrefix="lanvoza" TagName="speedreguser_pass" Src="../Newindex/speedreguser_pass.ascx" %><%@ Register TagPrefix="lanvoza" TagName="speedreguser_repass" Src="../Newindex/speedreguser_repass.ascx" %><%@ Register TagPrefix="lanvoza" TagName="speedreguser_err" Src="../Newindex/speedreguser_err.ascx" %><%@ Register TagPrefix="lanvoza" TagName="speedreguser_click" Src="../Newindex/speedreguser_click.ascx" %><%@ Register TagPrefix="lanvoza" TagName="speedreguser_noreg_click" Src="../Newindex/speedreguser_noreg_click.ascx" %><%@ Register TagPrefix="lanvoza" TagName="foot_help" Src="../Newindex/foot_help.ascx" %><%@ Register TagPrefix="lanvoza" TagName="System_Style" Src="../Newindex/System_Style.ascx" %><%@ Page language="c#" %>
+<html>
+<head>
+<meta http-equiv="Content-Type" content="text/html; charset=utf-8">
+
+<lanvoza:System_Title id="System_Title" runat="server"/><lanvoza:System_Keyword id="System_Keyword" runat="server"/><lanvoza:System_Description id="System_Description" runat="server"/>
+</head>
+<body><form id="Form1" method="post" runat="Server"><lanvoza:System_Style id='System_Style' runat='Server' />
+<lanvoza:all_setpage id="all_setpage1" runat="server" type="1"/>
+<a href="default.aspx">首页</a> | <a href="loggin.aspx">登录</a> | <a href="reguser.aspx">注册</a> | <a href="usermanage.aspx">会员中心</a> | <a href="viewgwc.aspx">购物车</a> | <a href="faq.aspx">常见问题</a>
+<hr>
+<lanvoza:navigation_default id="navigation_default" runat="server"/>
+<h3>会员登录</h3>用户名：<lanvoza:loggin_username id="loggin_username" runat="server"/><br>密码：<lanvoza:loggin_password id="loggin_password" runat="server"/><br>校验码：<lanvoza:loggin_verify id="loggin_verify" runat="server"/><br><lanvoza:loggin_err id="loggin_err" runat="server"/><br><lanvoza:loggin_click id="loggin_click" runat="server"/> <a href="reguser.aspx">注册</a> <a href="findpass.aspx">忘记密码</a>
+<h3>快速注册</h3>用户名：<lanvoza:speedreguser_userid id="speedreguser_userid" runat="server"/><br>密码：<lanvoza:speedreguser_pass id="speedreguser_pass" runat="server"/><br>确认密码：<lanvoza:speedreguser_repass id="speedreguser_repass" runat="server"/><br><lanvoza:speedreguser_err id="speedreguser_err" runat="server"/><br><lanvoza:speedreguser_click id="speedreguser_click" runat="server"/> <lanvoza:speedreguser_noreg_click id="speedreguser_noreg_click" runat="server"/>
+<hr>
+<lanvoza:foot_help id="foot_help" runat="server"/>
+<lanvoza:all_setpage id="all_setpage4" runat="server" type="4"/>
+</form></body>
+</html>

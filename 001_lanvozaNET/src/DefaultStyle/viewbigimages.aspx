@@ -1,0 +1,1 @@
+<%@ Page language="c#" Codebehind="../viewbigimages.aspx.cs" AutoEventWireup="false" Inherits="lanvoza.NET.viewbigimages" %><a href="javascript:history.back(1)"><DIV runat="Server" id="imageurl" align="center"></DIV></a>

@@ -1,0 +1,1 @@
+<%@ Page language="c#" Codebehind="../viewmoreimages.aspx.cs" AutoEventWireup="false" Inherits="lanvoza.NET.viewmoreimages" %><a href="javascript:history.back(1)"><DIV runat="Server" id="mylabel" align="center"></DIV></a>

@@ -1,0 +1,1 @@
+<%@ Page language="c#" Codebehind="../welcome.aspx.cs" AutoEventWireup="false" Inherits="lanvoza.NET.Welcome" %>

@@ -1,0 +1,2 @@
+<%@ Control Language="c#" AutoEventWireup="false" Codebehind="System_Selectdate.ascx.cs" Inherits="lanvoza.NET.Newindex.System_Selectdate" %>
+<asp:TextBox id="datetime" runat="server" MaxLength="10" Columns="10"></asp:TextBox><asp:CompareValidator id="datetime_check" runat="server" ControlToValidate="datetime" Operator="DataTypeCheck" Type="Date" Text="*" ErrorMessage="yyyy-MM-dd"></asp:CompareValidator>

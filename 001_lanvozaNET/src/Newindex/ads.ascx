@@ -1,0 +1,2 @@
+<%@ Control Language="c#" AutoEventWireup="false" Codebehind="_ads.ascx.cs" Inherits="lanvoza.NET.Newindex.ads" %>
+<asp:Literal id="adstext" runat="server"></asp:Literal>

@@ -1,0 +1,2 @@
+<%@ Control Language="c#" AutoEventWireup="false" Codebehind="all_foot_help_style2_list.ascx.cs" Inherits="lanvoza.NET.Newindex.all_foot_help_style2_list" %>
+<asp:DataList id="DataList1" runat="server"><ItemTemplate><img src='<%# ResolveUrl(icon) %>'><a href='viewhelp.aspx?id=<%# DataBinder.Eval(Container.DataItem,"id") %>'><%# DataBinder.Eval(Container.DataItem,"helpbiaoti") %></a><%# separator %></ItemTemplate></asp:DataList>

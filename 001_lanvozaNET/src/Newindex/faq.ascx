@@ -1,0 +1,2 @@
+<%@ Control Language="c#" AutoEventWireup="false" Codebehind="faq.ascx.cs" Inherits="lanvoza.NET.Newindex.faq" %>
+<asp:DataGrid id="questionlist" runat="server" AutoGenerateColumns="false" AllowPaging="true" PageSize="10" ShowHeader="false"><Columns><asp:TemplateColumn><ItemTemplate><asp:Label id="question" runat="server"></asp:Label><br><asp:Label id="answer" runat="server"></asp:Label></ItemTemplate></asp:TemplateColumn></Columns></asp:DataGrid>

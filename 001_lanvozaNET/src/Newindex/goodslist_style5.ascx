@@ -1,0 +1,2 @@
+<%@ Control Language="c#" AutoEventWireup="false" Codebehind="lanvoza_goodslist_style5.ascx.cs" Inherits="lanvoza.NET.Newindex.goodslist_style5" %>
+<asp:DataList id="DataList1" runat="server" RepeatDirection="Horizontal"><ItemTemplate><a href='viewgoods.aspx?goodsid=<%# DataBinder.Eval(Container.DataItem,"goodsid") %>'><asp:Literal id="goodsname" runat="server"></asp:Literal></a></ItemTemplate></asp:DataList>

@@ -1,0 +1,2 @@
+<%@ Control Language="c#" AutoEventWireup="false" Codebehind="lanvoza_goodslist_style6.ascx.cs" Inherits="lanvoza.NET.Newindex.goodslist_style6" %>
+<asp:DataList id="DataList1" runat="server" RepeatDirection="Horizontal"><ItemTemplate><a href='viewgoods.aspx?goodsid=<%# DataBinder.Eval(Container.DataItem,"goodsid") %>'><img src='../<%# DataBinder.Eval(Container.DataItem,"goodsimage") %>' border="0" width="100"></a></ItemTemplate></asp:DataList>

@@ -1,0 +1,2 @@
+<%@ Control Language="c#" AutoEventWireup="false" Codebehind="reguser2_birthday.ascx.cs" Inherits="lanvoza.NET.Newindex.reguser2_birthday" %>
+<asp:RangeValidator id="RangeValidator1" runat="server" ControlToValidate="birthday" Display="Dynamic" Text="*" Type="Date" MinimumValue="1900-01-01" MaximumValue="2100-12-31" ErrorMessage="日期格式为yyyy-MM-dd"></asp:RangeValidator><asp:TextBox id="birthday" runat="server"></asp:TextBox>

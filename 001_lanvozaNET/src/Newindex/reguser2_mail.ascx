@@ -1,0 +1,2 @@
+<%@ Control Language="c#" AutoEventWireup="false" Codebehind="reguser2_mail.ascx.cs" Inherits="lanvoza.NET.Newindex.reguser2_mail" %>
+<asp:RegularExpressionValidator id="Regularexpressionvalidator2" runat="server" ControlToValidate="mail" Display="Dynamic" Text="*" ValidationExpression="\w+([-+.']\w+)*@\w+([-.]\w+)*\.\w+([-.]\w+)*" ErrorMessage="邮箱格式不正确"></asp:RegularExpressionValidator><asp:TextBox id="mail" runat="server"></asp:TextBox>

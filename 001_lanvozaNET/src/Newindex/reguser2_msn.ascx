@@ -1,0 +1,2 @@
+<%@ Control Language="c#" AutoEventWireup="false" Codebehind="reguser2_msn.ascx.cs" Inherits="lanvoza.NET.Newindex.reguser2_msn" %>
+<asp:TextBox id="msn" runat="server"></asp:TextBox><asp:RegularExpressionValidator id="RegularExpressionValidator1" runat="server" ControlToValidate="msn" Display="Dynamic" Text="*" ValidationExpression="\w+([-+.']\w+)*@\w+([-.]\w+)*\.\w+([-.]\w+)*" ErrorMessage="MSN格式不正确"></asp:RegularExpressionValidator>

@@ -1,0 +1,2 @@
+<%@ Control Language="c#" AutoEventWireup="false" Codebehind="reguser2_qq.ascx.cs" Inherits="lanvoza.NET.Newindex.reguser2_qq" %>
+<asp:TextBox id="qq" runat="server"></asp:TextBox><asp:RegularExpressionValidator id="RegularExpressionValidator1" runat="server" ControlToValidate="qq" Display="Dynamic" Text="*" ValidationExpression="\d{5,12}" ErrorMessage="QQ号码格式不正确"></asp:RegularExpressionValidator>

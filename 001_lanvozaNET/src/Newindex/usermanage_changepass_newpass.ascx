@@ -1,0 +1,2 @@
+<%@ Control Language="c#" AutoEventWireup="false" Codebehind="usermanage_changepass_newpass.ascx.cs" Inherits="lanvoza.NET.Newindex.usermanage_changepass_newpass" %>
+<asp:TextBox id="pass" runat="server" TextMode="Password"></asp:TextBox><asp:RequiredFieldValidator id="Requiredfieldvalidator2" runat="server" ControlToValidate="pass" Display="Dynamic" Text="*" ErrorMessage="ÇëÌîÐ´ÃÜÂë"></asp:RequiredFieldValidator>

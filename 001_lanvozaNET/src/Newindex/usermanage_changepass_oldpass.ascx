@@ -1,0 +1,2 @@
+<%@ Control Language="c#" AutoEventWireup="false" Codebehind="usermanage_changepass_oldpass.ascx.cs" Inherits="lanvoza.NET.Newindex.usermanage_changepass_oldpass" %>
+<asp:TextBox id="oldpass" runat="server" TextMode="Password"></asp:TextBox><asp:RequiredFieldValidator id="Requiredfieldvalidator3" runat="server" ControlToValidate="oldpass" Display="Dynamic" Text="*" ErrorMessage="ÇëÌîÐ´Ô­ÃÜÂë"></asp:RequiredFieldValidator>

@@ -1,0 +1,2 @@
+<%@ Control Language="c#" AutoEventWireup="false" Codebehind="usermanage_changepass_renewpass.ascx.cs" Inherits="lanvoza.NET.Newindex.usermanage_changepass_renewpass" %>
+<asp:RequiredFieldValidator id="RequiredFieldValidator1" runat="server" ControlToValidate="repass" Display="Dynamic" Text="*" ErrorMessage="ÇëÔÙ´ÎÊäÈëÃÜÂë"></asp:RequiredFieldValidator><asp:TextBox id="repass" runat="server" TextMode="Password"></asp:TextBox>

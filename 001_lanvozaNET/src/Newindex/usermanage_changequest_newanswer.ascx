@@ -1,0 +1,2 @@
+<%@ Control Language="c#" AutoEventWireup="false" Codebehind="usermanage_changequest_newanswer.ascx.cs" Inherits="lanvoza.NET.Newindex.usermanage_changequest_newanswer" %>
+<asp:RequiredFieldValidator id="Requiredfieldvalidator6" runat="server" ControlToValidate="answer" Display="Dynamic" Text="*" ErrorMessage="ÇëÌîÐ´´ð°¸"></asp:RequiredFieldValidator><asp:TextBox id="answer" runat="server"></asp:TextBox>

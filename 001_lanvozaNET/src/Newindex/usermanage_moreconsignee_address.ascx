@@ -1,0 +1,2 @@
+<%@ Control Language="c#" AutoEventWireup="false" Codebehind="usermanage_moreconsignee_address.ascx.cs" Inherits="lanvoza.NET.Newindex.usermanage_moreconsignee_address" %>
+<asp:RequiredFieldValidator id="RequiredFieldValidator1" runat="server" ControlToValidate="address" Display="Dynamic" Text="*" ErrorMessage="ÇëÌîÐ´µØÖ·"></asp:RequiredFieldValidator><asp:TextBox id="address" runat="server"></asp:TextBox>

@@ -1,0 +1,2 @@
+<%@ Control Language="c#" AutoEventWireup="false" Codebehind="usermanage_moreconsignee_click.ascx.cs" Inherits="lanvoza.NET.Newindex.usermanage_moreconsignee_click" %>
+<asp:Button id="addconsignee" runat="server" Text="Ìí¼Ó"></asp:Button><input type="button" id="go2add2order_one" runat="server" value="·µ»Ø"><asp:ImageButton id="ImageButton1" runat="server"></asp:ImageButton><asp:ImageButton id="ImageButton2" runat="server"></asp:ImageButton>

@@ -1,0 +1,2 @@
+<%@ Control Language="c#" AutoEventWireup="false" Codebehind="usermanage_moreconsignee_mail.ascx.cs" Inherits="lanvoza.NET.Newindex.usermanage_moreconsignee_mail" %>
+<asp:TextBox id="mail" runat="server"></asp:TextBox><asp:RegularExpressionValidator id="RegularExpressionValidator1" runat="server" ControlToValidate="mail" Display="Dynamic" Text="*" ValidationExpression="\w+([-+.']\w+)*@\w+([-.]\w+)*\.\w+([-.]\w+)*" ErrorMessage="邮箱格式不正确"></asp:RegularExpressionValidator>

@@ -1,0 +1,2 @@
+<%@ Control Language="c#" AutoEventWireup="false" Codebehind="usermanage_moreconsignee_postalcode.ascx.cs" Inherits="lanvoza.NET.Newindex.usermanage_moreconsignee_postalcode" %>
+<asp:RequiredFieldValidator id="Requiredfieldvalidator5" runat="server" ControlToValidate="youbian" Display="Dynamic" Text="*" ErrorMessage="ÇëÌîÐ´ÓÊ±à"></asp:RequiredFieldValidator><asp:TextBox id="youbian" runat="server"></asp:TextBox>

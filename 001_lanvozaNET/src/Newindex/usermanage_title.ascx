@@ -1,0 +1,2 @@
+<%@ Control Language="c#" AutoEventWireup="false" Codebehind="usermanage_title.ascx.cs" Inherits="lanvoza.NET.Newindex.usermanage_title" %>
+<asp:DataList id="DataList1" runat="server"><ItemTemplate><a href='<%# DataBinder.Eval(Container.DataItem,"links") %>' <%# DataBinder.Eval(Container.DataItem,"other") %>><%# showimage ? DataBinder.Eval(Container.DataItem,"icon") : "" %><%# showtext ? DataBinder.Eval(Container.DataItem,"text") : "" %></a></ItemTemplate></asp:DataList>

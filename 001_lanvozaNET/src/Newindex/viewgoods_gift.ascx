@@ -1,0 +1,2 @@
+<%@ Control Language="c#" AutoEventWireup="false" Codebehind="viewgoods_gift.ascx.cs" Inherits="lanvoza.NET.Newindex.viewgoods_gift" %>
+<asp:DataList id="giftlist" runat="server"><ItemTemplate><%# DataBinder.Eval(Container.DataItem,"youhuiname") %> <a href='viewlipin.aspx?id=<%# DataBinder.Eval(Container.DataItem,"giftid") %>'><asp:Image id="Image1" runat="server" ImageUrl='<%# "../"+DataBinder.Eval(Container.DataItem,"giftimage") %>'></asp:Image><%# DataBinder.Eval(Container.DataItem,"giftname") %></a></ItemTemplate></asp:DataList>

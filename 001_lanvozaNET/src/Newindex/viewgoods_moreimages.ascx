@@ -1,0 +1,2 @@
+<%@ Control Language="c#" AutoEventWireup="false" Codebehind="viewgoods_moreimages.ascx.cs" Inherits="lanvoza.NET.Newindex.viewgoods_moreimages" %>
+<asp:DataList id="DataList1" runat="server" RepeatDirection="Horizontal"><ItemTemplate><a id="href1" runat="server"><asp:Image id="Images1" runat="server"></asp:Image></a></ItemTemplate></asp:DataList><asp:HyperLink id="viewmoreimages" runat="server" Visible="false"></asp:HyperLink>

@@ -1,0 +1,2 @@
+<%@ Control Language="c#" AutoEventWireup="false" Codebehind="viewvote_list.ascx.cs" Inherits="lanvoza.NET.Newindex.viewvote_list" %>
+<asp:Repeater id="Repeater1" runat="server" OnItemDataBound="repeater1_itembind"><ItemTemplate><%# DataBinder.Eval(Container.DataItem,"voteselect") %> <asp:Image id="bar" runat="server"></asp:Image> <asp:Label id="bili" runat="server"></asp:Label> (<%# DataBinder.Eval(Container.DataItem,"num") %>)<br></ItemTemplate></asp:Repeater>

@@ -1,0 +1,2 @@
+<%@ Control Language="c#" AutoEventWireup="false" Codebehind="viewyouhui_area.ascx.cs" Inherits="lanvoza.NET.Newindex.viewyouhui_area" %>
+<asp:DataGrid id="DataGrid1" runat="server" AutoGenerateColumns="false" ShowHeader="false"><Columns><asp:BoundColumn DataField="classtype" HeaderText=""></asp:BoundColumn><asp:BoundColumn DataField="classid" HeaderText=""></asp:BoundColumn></Columns></asp:DataGrid>

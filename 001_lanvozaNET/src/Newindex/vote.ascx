@@ -1,0 +1,2 @@
+<%@ Control Language="c#" AutoEventWireup="false" Codebehind="vote.ascx.cs" Inherits="lanvoza.NET.Newindex.vote" %>
+<asp:DataList id="DataList1" runat="server"><ItemTemplate><%# icon %><%# DataBinder.Eval(Container.DataItem,"name") %><asp:RadioButtonList id="voteselectlist" runat="server"></asp:RadioButtonList><asp:Button id="addvote" runat="server" Text="ͶƱ" CausesValidation="false" OnClick="myaddvote_Click"></asp:Button></ItemTemplate></asp:DataList>
