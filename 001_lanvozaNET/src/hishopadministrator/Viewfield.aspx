@@ -1,0 +1,1 @@
+viewfield.aspx

@@ -1,0 +1,1 @@
+fieldadd_11.ascx
