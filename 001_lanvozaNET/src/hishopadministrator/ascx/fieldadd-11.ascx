@@ -1,1 +1,0 @@
-fieldadd_11.ascx
