@@ -39,6 +39,13 @@ namespace lanvoza.NET.hishopadministrator
 
 		private void Page_Load(object sender, System.EventArgs e)
 		{
+			rm2 = new ResourceManager("lanvoza.NET.hishopadministrator.advance_Lanvoza", typeof(advance).Assembly);
+			if (!IsPostBack)
+			{
+				ViewState["strsql"] = "select lanvoza_user.id,lanvoza_user.userid,lanvoza_user.name,lanvoza_advance.advance,lanvoza_advance.enhash from lanvoza_advance join lanvoza_user on lanvoza_user.id=lanvoza_advance.userid order by lanvoza_advance.id desc";
+				databind();
+				databind2();
+			}
 			// 在此处放置用户代码以初始化页面
 			
 		}

@@ -22,6 +22,7 @@
 <asp:TemplateColumn HeaderText="锁定"><ItemTemplate> <asp:Label runat="server"></asp:Label></ItemTemplate><EditItemTemplate> <asp:CheckBox runat="server"></asp:CheckBox></EditItemTemplate></asp:TemplateColumn>
 <asp:TemplateColumn HeaderText="价格类型"><ItemTemplate> <asp:Label runat="server"></asp:Label></ItemTemplate><EditItemTemplate> <asp:DropDownList runat="server"><asp:ListItem Value="0">优惠价</asp:ListItem><asp:ListItem Value="1">一级代理价</asp:ListItem><asp:ListItem Value="2">二级代理价</asp:ListItem><asp:ListItem Value="-1">市场价</asp:ListItem><asp:ListItem Value="-2">进价</asp:ListItem><asp:ListItem Value="-3">VIP价</asp:ListItem></asp:DropDownList></EditItemTemplate></asp:TemplateColumn>
 <asp:ButtonColumn Text="删除" CommandName="Delete" CausesValidation="False"></asp:ButtonColumn>
+<asp:HyperLinkColumn Text="资料" DataNavigateUrlField="id" DataNavigateUrlFormatString="viewuser_xx.aspx?userid={0}"></asp:HyperLinkColumn>
 </Columns>
 </asp:DataGrid>
 <asp:Panel id="Panel1" runat="server" Visible="False">
