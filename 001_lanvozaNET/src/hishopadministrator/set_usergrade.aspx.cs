@@ -222,7 +222,7 @@ namespace lanvoza.NET.hishopadministrator
 				vdays = verifydate.Text.Trim();
 			}
 			ctables myset = new ctables();
-			myset.configset("verifydate",vdays);
+			myset.configset("verifydate",vdays,"LanvozaWebSet.config");
 		}
 		private string getusermonetype(string type)
 		{
