@@ -1,0 +1,2 @@
+<%@ Control Language="c#" AutoEventWireup="false" Codebehind="add2order_consignee_mail.ascx.cs" Inherits="lanvoza.NET.Newindex.add2order_consignee_mail" %>
+<asp:TextBox id="mail" runat="server"></asp:TextBox><asp:RegularExpressionValidator id="RegularExpressionValidator1" runat="server" ControlToValidate="mail" ValidationExpression="\w+([-+.']\w+)*@\w+([-.]\w+)*\.\w+([-.]\w+)*" ErrorMessage="邮箱格式不对" Display="Dynamic">*</asp:RegularExpressionValidator>

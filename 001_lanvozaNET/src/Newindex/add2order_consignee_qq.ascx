@@ -1,0 +1,2 @@
+<%@ Control Language="c#" AutoEventWireup="false" Codebehind="add2order_consignee_qq.ascx.cs" Inherits="lanvoza.NET.Newindex.add2order_consignee_qq" %>
+<asp:TextBox id="QQ" runat="server"></asp:TextBox><asp:RegularExpressionValidator id="RegularExpressionValidator1" runat="server" ControlToValidate="QQ" ValidationExpression="\d{5,12}" ErrorMessage="QQ格式不对" Display="Dynamic">*</asp:RegularExpressionValidator>

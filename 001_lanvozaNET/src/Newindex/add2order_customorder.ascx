@@ -1,0 +1,2 @@
+<%@ Control Language="c#" AutoEventWireup="false" Codebehind="add2order_customorder.ascx.cs" Inherits="lanvoza.NET.Newindex.add2order_customorder" %>
+<asp:DataList id="DataList1" runat="server"><ItemTemplate><%# DataBinder.Eval(Container.DataItem,"biaoti") %> <asp:CheckBoxList id="check1" runat="server" Visible="False"></asp:CheckBoxList><asp:RadioButtonList id="radio1" runat="server" Visible="False"></asp:RadioButtonList></ItemTemplate></asp:DataList>

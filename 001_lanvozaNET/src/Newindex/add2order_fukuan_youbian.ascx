@@ -1,0 +1,2 @@
+<%@ Control Language="c#" AutoEventWireup="false" Codebehind="_add2order_fukuan_youbian.ascx.cs" Inherits="lanvoza.NET.Newindex.add2order_fukuan_youbian" %>
+<asp:RegularExpressionValidator id="RegularExpressionValidator1" runat="server" ControlToValidate="youbian" ValidationExpression="\d{6}" ErrorMessage="邮编格式不对" Display="Dynamic">*</asp:RegularExpressionValidator><asp:TextBox id="youbian" runat="server"></asp:TextBox>

@@ -1,0 +1,2 @@
+<%@ Control Language="c#" AutoEventWireup="false" Codebehind="usermanage_register_click.ascx.cs" Inherits="lanvoza.NET.Newindex.usermanage_register_click" %>
+<asp:Button id="addRuestion" runat="server" Text="Ìá½»"></asp:Button><asp:ImageButton id="ImageButton1" runat="server" Visible="False"></asp:ImageButton>
