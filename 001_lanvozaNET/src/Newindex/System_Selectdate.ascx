@@ -1,0 +1,1 @@
+<%@ Control Language="c#" AutoEventWireup="false" Inherits="lanvoza.NET.Newindex.System_Selectdate" %>
