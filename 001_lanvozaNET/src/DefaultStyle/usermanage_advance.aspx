@@ -1,0 +1,16 @@
+<%@ Register TagPrefix="lanvoza" TagName="System_Title" Src="../Newindex/System_Title.ascx" %><%@ Register TagPrefix="lanvoza" TagName="usermanage_title" Src="../Newindex/usermanage_title.ascx" %><%@ Register TagPrefix="lanvoza" TagName="usermanage_err" Src="../Newindex/usermanage_err.ascx" %><%@ Register TagPrefix="lanvoza" TagName="usermanage_advance_countmoney" Src="../Newindex/usermanage_advance_countmoney.ascx" %><%@ Register TagPrefix="lanvoza" TagName="System_SelectFromdate" Src="../Newindex/System_SelectFromdate.ascx" %><%@ Register TagPrefix="lanvoza" TagName="System_SelectTodate" Src="../Newindex/System_SelectTodate.ascx" %><%@ Register TagPrefix="lanvoza" TagName="usermanage_advance_selecttype" Src="../Newindex/usermanage_advance_selecttype.ascx" %><%@ Register TagPrefix="lanvoza" TagName="usermanage_advance_click" Src="../Newindex/usermanage_advance_click.ascx" %><%@ Register TagPrefix="lanvoza" TagName="usermanage_advance_list" Src="../Newindex/usermanage_advance_list.ascx" %><%@ Register TagPrefix="lanvoza" TagName="System_Style" Src="../Newindex/System_Style.ascx" %><%@ Page language="c#" %>
+<html>
+<head>
+<meta http-equiv="Content-Type" content="text/html; charset=utf-8">
+
+<lanvoza:System_Title id="System_Title" runat="server"/>
+</head>
+<body><form id="Form1" method="post" runat="Server"><lanvoza:System_Style id='System_Style' runat='Server' />
+<a href="default.aspx">首页</a> | <a href="usermanage.aspx">会员中心</a> | <a href="viewgwc.aspx">购物车</a> | <a href="usermanage_order.aspx">我的订单</a>
+<hr>
+<table><tr><td valign="top"><lanvoza:usermanage_title id="usermanage_title" runat="server"/></td><td valign="top"><lanvoza:usermanage_err id="usermanage_err" runat="server"/>
+预付款余额: <lanvoza:usermanage_advance_countmoney id="usermanage_advance_countmoney" runat="server"/> <a href="usermanage_addadvance.aspx">充值</a>
+<br><lanvoza:System_SelectFromdate id="System_SelectFromdate" runat="server"/> - <lanvoza:System_SelectTodate id="System_SelectTodate" runat="server"/> <lanvoza:usermanage_advance_selecttype id="usermanage_advance_selecttype" runat="server"/> <lanvoza:usermanage_advance_click id="usermanage_advance_click" runat="server"/>
+<lanvoza:usermanage_advance_list id="usermanage_advance_list" runat="server"/></td></tr></table>
+</form></body>
+</html>
