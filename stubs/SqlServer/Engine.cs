@@ -114,7 +114,7 @@ sealed class Session : ISession
     void AddCol(string tbl, Col c, int ord) => Exec("INSERT INTO __cols VALUES(@a0,@a1,@a2,@a3,@a4,@a5,@a6,@a7,@a8,@a9,@a10)", tbl, c.Name, ord, c.Type, c.Size, (int)c.Prec, (int)c.Scale, c.Ident ? 1 : 0, c.Seed, c.NotNull ? 1 : 0, c.Default);
     static string Affinity(Col c) => Engine.Cat(c.Type) switch
     {
-        "n" => Engine.IsInt(c.Type) || c.Type == "bit" ? "INT" : c.Type is "float" or "real" ? "REAL" : "NUMERIC",
+        "n" => Engine.IsInt(c.Type) || c.Type == "bit" ? "INT" : "REAL",
         "s" => "TEXT COLLATE NOCASE", "b" => "BLOB", _ => "TEXT"
     };
     void Atomic(Action a)
@@ -170,7 +170,11 @@ sealed class Session : ISession
         var m = e.Message; var q = m.IndexOf('\''); if (q >= 0 && m.EndsWith("'.")) m = m[(q + 1)..^2];
         if (m.StartsWith('#')) return MapMsg(m);
         string After(string p) => m[(m.IndexOf(p) + p.Length)..].Trim();
-        if (m.Contains("UNIQUE constraint failed")) { var tc = After("failed:").Split(',')[0].Split('.'); return Engine.Err(2627, $"Violation of PRIMARY KEY constraint 'PK_{tc[0]}'. Cannot insert duplicate key in object 'dbo.{tc[0]}'."); }
+        if (m.Contains("UNIQUE constraint failed"))
+        {
+            var tc = After("failed:").Split(',')[0].Split('.'); var t = Table(tc[0]); var pk = t == null || t.Cols.Any(k => k.Ident && k.Name.Equals(tc[^1], StringComparison.OrdinalIgnoreCase)) || !t.Cols.Any(k => k.Ident);
+            return Engine.Err(pk ? 2627 : 2627, $"Violation of {(pk ? "PRIMARY" : "UNIQUE")} KEY constraint '{(pk ? "PK" : "UQ")}_{tc[0]}'. Cannot insert duplicate key in object 'dbo.{tc[0]}'.");
+        }
         if (m.Contains("NOT NULL constraint failed")) { var tc = After("failed:").Split('.'); return Engine.Err(515, $"Cannot insert the value NULL into column '{tc[^1]}', table '{Database}.dbo.{tc[0]}'; column does not allow nulls. INSERT fails."); }
         if (m.Contains("no such table")) return Engine.Err(208, $"Invalid object name '{After("table:")}'.");
         if (m.Contains("no such column")) return Engine.Err(207, $"Invalid column name '{After("column:")}'.");

@@ -70,7 +70,7 @@ public static partial class Engine
     /// <summary>SQLite storage form of a .NET value.</summary>
     internal static object ToDb(object v) => v switch
     {
-        null => DBNull.Value, bool b => b ? 1L : 0L, DateTime d => DtText(d), decimal m => m == decimal.Truncate(m) && Math.Abs(m) < long.MaxValue ? (object)(long)m : (double)m,
+        null => DBNull.Value, bool b => b ? 1L : 0L, DateTime d => DtText(d), decimal m => (double)m,
         int or short or byte or sbyte or ushort or uint => Convert.ToInt64(v), float f => (double)f, Guid g => g.ToString(), char ch => ch.ToString(), _ => v
     };
 
@@ -214,6 +214,15 @@ public static partial class Engine
         return sb.ToString();
     }
 
+    static object Num(object o) => o is string s ? (long.TryParse(s.Trim(), NumberStyles.Integer, Inv, out var l) ? l : double.TryParse(s.Trim(), NumberStyles.Float, Inv, out var d) ? d : throw ConvErr(s, "int")) : o;
+    static object Arith(object a, object b, bool div)
+    {
+        if (a is null or DBNull || b is null or DBNull) return null;
+        a = Num(a); b = Num(b);
+        if (b is long lb ? lb == 0 : Convert.ToDouble(b, Inv) == 0) throw Err(8134, "Divide by zero error encountered.");
+        if (a is long x && b is long y) return div ? x / y : x % y;
+        double p = Convert.ToDouble(a, Inv), q = Convert.ToDouble(b, Inv); return div ? p / q : Math.IEEERemainder(p, q) is var r && Math.Sign(r) != Math.Sign(p) && r != 0 ? r + Math.Abs(q) * Math.Sign(p) : r;
+    }
     static string Str(object o) => o is DBNull or null ? null : o is string s ? s : Convert.ToString(o, Inv);
     static object N(object o) => o ?? DBNull.Value;
     static object Wrap(Func<object> f)
@@ -230,42 +239,44 @@ public static partial class Engine
         c.CreateFunction("getutcdate", () => DtText(DateTime.UtcNow));
         c.CreateFunction("newid", () => Guid.NewGuid().ToString().ToUpperInvariant());
         c.CreateFunction("rand", () => rnd.NextDouble());
-        c.CreateFunction("rand", (object s) => s is DBNull ? rnd.NextDouble() : new Random(Convert.ToInt32(s, Inv)).NextDouble());
-        c.CreateFunction("__dt", (object v) => Wrap(() => v is DBNull ? null : DtText(ToDate(v))), true);
-        c.CreateFunction("__bit", (object v) => Wrap(() => v is DBNull ? null : (bool)Coerce(v, Col.Of("bit")) ? 1L : 0L), true);
+        c.CreateFunction("rand", (object s) => s is null or DBNull ? rnd.NextDouble() : new Random(Convert.ToInt32(s, Inv)).NextDouble());
+        c.CreateFunction("__div", (object a, object b) => Wrap(() => Arith(a, b, true)), true);
+        c.CreateFunction("__mod", (object a, object b) => Wrap(() => Arith(a, b, false)), true);
+        c.CreateFunction("__dt", (object v) => Wrap(() => v is null or DBNull ? null : DtText(ToDate(v))), true);
+        c.CreateFunction("__bit", (object v) => Wrap(() => v is null or DBNull ? null : (bool)Coerce(v, Col.Of("bit")) ? 1L : 0L), true);
         c.CreateFunction("__str", (object v, string src, long style, long scale) => Wrap(() => ToText(v, src, style, scale)), true);
-        c.CreateFunction("dateadd", (string p, object n, object d) => Wrap(() => n is DBNull || d is DBNull ? null : DtText(DateAdd(p.ToLowerInvariant(), Convert.ToInt64(n, Inv), ToDate(d)))), true);
-        c.CreateFunction("datediff", (string p, object a, object b) => Wrap(() => a is DBNull || b is DBNull ? null : DateDiff(p.ToLowerInvariant(), ToDate(a), ToDate(b))), true);
-        c.CreateFunction("datepart", (string p, object d) => Wrap(() => d is DBNull ? null : DatePartOf(p.ToLowerInvariant(), ToDate(d))), true);
-        c.CreateFunction("datename", (string p, object d) => Wrap(() => d is DBNull ? null : p.ToLowerInvariant() is "month" or "mm" or "m" ? ToDate(d).ToString("MMMM", Inv) : p.ToLowerInvariant() is "weekday" or "dw" ? ToDate(d).DayOfWeek.ToString() : DatePartOf(p.ToLowerInvariant(), ToDate(d)).ToString(Inv)), true);
-        c.CreateFunction("len", (object v) => v is DBNull ? DBNull.Value : (object)(long)Str(v).TrimEnd(' ').Length, true);
-        c.CreateFunction("datalength", (object v) => v is DBNull ? DBNull.Value : (object)(long)(v is byte[] b ? b.Length : Encoding.UTF8.GetByteCount(Str(v))), true);
-        c.CreateFunction("__left", (object v, object n) => v is DBNull || n is DBNull ? DBNull.Value : (object)new string(Str(v).Take((int)Math.Max(0, Convert.ToInt64(n, Inv))).ToArray()), true);
-        c.CreateFunction("__right", (object v, object n) => { if (v is DBNull || n is DBNull) return (object)DBNull.Value; var s = Str(v); var k = (int)Math.Min(s.Length, Math.Max(0, Convert.ToInt64(n, Inv))); return s.Substring(s.Length - k); }, true);
+        c.CreateFunction("dateadd", (string p, object n, object d) => Wrap(() => n is null or DBNull || d is null or DBNull ? null : DtText(DateAdd(p.ToLowerInvariant(), Convert.ToInt64(n, Inv), ToDate(d)))), true);
+        c.CreateFunction("datediff", (string p, object a, object b) => Wrap(() => a is null or DBNull || b is null or DBNull ? null : DateDiff(p.ToLowerInvariant(), ToDate(a), ToDate(b))), true);
+        c.CreateFunction("datepart", (string p, object d) => Wrap(() => d is null or DBNull ? null : DatePartOf(p.ToLowerInvariant(), ToDate(d))), true);
+        c.CreateFunction("datename", (string p, object d) => Wrap(() => d is null or DBNull ? null : p.ToLowerInvariant() is "month" or "mm" or "m" ? ToDate(d).ToString("MMMM", Inv) : p.ToLowerInvariant() is "weekday" or "dw" ? ToDate(d).DayOfWeek.ToString() : DatePartOf(p.ToLowerInvariant(), ToDate(d)).ToString(Inv)), true);
+        c.CreateFunction("len", (object v) => v is null or DBNull ? DBNull.Value : (object)(long)Str(v).TrimEnd(' ').Length, true);
+        c.CreateFunction("datalength", (object v) => v is null or DBNull ? DBNull.Value : (object)(long)(v is byte[] b ? b.Length : Encoding.UTF8.GetByteCount(Str(v))), true);
+        c.CreateFunction("__left", (object v, object n) => v is null or DBNull || n is null or DBNull ? DBNull.Value : (object)new string(Str(v).Take((int)Math.Max(0, Convert.ToInt64(n, Inv))).ToArray()), true);
+        c.CreateFunction("__right", (object v, object n) => { if (v is null or DBNull || n is null or DBNull) return (object)DBNull.Value; var s = Str(v); var k = (int)Math.Min(s.Length, Math.Max(0, Convert.ToInt64(n, Inv))); return s.Substring(s.Length - k); }, true);
         c.CreateFunction("__substring", (object v, object st, object n) =>
         {
-            if (v is DBNull || st is DBNull || n is DBNull) return (object)DBNull.Value; var s = Str(v); long a = Convert.ToInt64(st, Inv), e = a + Convert.ToInt64(n, Inv);
+            if (v is null or DBNull || st is null or DBNull || n is null or DBNull) return (object)DBNull.Value; var s = Str(v); long a = Convert.ToInt64(st, Inv), e = a + Convert.ToInt64(n, Inv);
             a = Math.Max(1, a); e = Math.Min(s.Length + 1, e); return e <= a ? "" : s.Substring((int)a - 1, (int)(e - a));
         }, true);
-        c.CreateFunction("charindex", (object f, object v) => f is DBNull || v is DBNull ? DBNull.Value : (object)(long)(Str(v).IndexOf(Str(f), StringComparison.OrdinalIgnoreCase) + 1), true);
-        c.CreateFunction("charindex", (object f, object v, object st) => f is DBNull || v is DBNull ? DBNull.Value : (object)(long)(Str(v).IndexOf(Str(f), (int)Math.Min(Str(v).Length, Math.Max(0, Convert.ToInt64(st is DBNull ? 1L : st, Inv) - 1)), StringComparison.OrdinalIgnoreCase) + 1), true);
-        c.CreateFunction("__replace", (object v, object a, object b) => v is DBNull || a is DBNull || b is DBNull ? DBNull.Value : (object)(Str(a) == "" ? Str(v) : Str(v).Replace(Str(a), Str(b), StringComparison.OrdinalIgnoreCase)), true);
-        c.CreateFunction("space", (object n) => n is DBNull ? DBNull.Value : (object)new string(' ', (int)Math.Max(0, Convert.ToInt64(n, Inv))), true);
-        c.CreateFunction("replicate", (object s, object n) => s is DBNull || n is DBNull ? DBNull.Value : (object)string.Concat(Enumerable.Repeat(Str(s), (int)Math.Max(0, Convert.ToInt64(n, Inv)))), true);
-        c.CreateFunction("reverse", (object s) => s is DBNull ? DBNull.Value : (object)new string(Str(s).Reverse().ToArray()), true);
-        c.CreateFunction("__floor", (object v) => v is DBNull ? DBNull.Value : v is long ? v : (object)Math.Floor(Convert.ToDouble(v, Inv)), true);
-        c.CreateFunction("__ceiling", (object v) => v is DBNull ? DBNull.Value : v is long ? v : (object)Math.Ceiling(Convert.ToDouble(v, Inv)), true);
-        c.CreateFunction("__round", (object v, object n) => v is DBNull || n is DBNull ? DBNull.Value : v is long l && Convert.ToInt64(n, Inv) >= 0 ? l : (object)((double)Math.Round((decimal)Convert.ToDouble(v, Inv) * (decimal)Math.Pow(10, Convert.ToInt64(n, Inv)), MidpointRounding.AwayFromZero) / Math.Pow(10, Convert.ToInt64(n, Inv))), true);
-        c.CreateFunction("power", (object a, object b) => a is DBNull || b is DBNull ? DBNull.Value : (object)Math.Pow(Convert.ToDouble(a, Inv), Convert.ToDouble(b, Inv)), true);
-        c.CreateFunction("sqrt", (object a) => a is DBNull ? DBNull.Value : (object)Math.Sqrt(Convert.ToDouble(a, Inv)), true);
+        c.CreateFunction("charindex", (object f, object v) => f is null or DBNull || v is null or DBNull ? DBNull.Value : (object)(long)(Str(v).IndexOf(Str(f), StringComparison.OrdinalIgnoreCase) + 1), true);
+        c.CreateFunction("charindex", (object f, object v, object st) => f is null or DBNull || v is null or DBNull ? DBNull.Value : (object)(long)(Str(v).IndexOf(Str(f), (int)Math.Min(Str(v).Length, Math.Max(0, Convert.ToInt64(st is null or DBNull ? 1L : st, Inv) - 1)), StringComparison.OrdinalIgnoreCase) + 1), true);
+        c.CreateFunction("__replace", (object v, object a, object b) => v is null or DBNull || a is null or DBNull || b is null or DBNull ? DBNull.Value : (object)(Str(a) == "" ? Str(v) : Str(v).Replace(Str(a), Str(b), StringComparison.OrdinalIgnoreCase)), true);
+        c.CreateFunction("space", (object n) => n is null or DBNull ? DBNull.Value : (object)new string(' ', (int)Math.Max(0, Convert.ToInt64(n, Inv))), true);
+        c.CreateFunction("replicate", (object s, object n) => s is null or DBNull || n is null or DBNull ? DBNull.Value : (object)string.Concat(Enumerable.Repeat(Str(s), (int)Math.Max(0, Convert.ToInt64(n, Inv)))), true);
+        c.CreateFunction("reverse", (object s) => s is null or DBNull ? DBNull.Value : (object)new string(Str(s).Reverse().ToArray()), true);
+        c.CreateFunction("__floor", (object v) => v is null or DBNull ? DBNull.Value : v is long ? v : (object)Math.Floor(Convert.ToDouble(v, Inv)), true);
+        c.CreateFunction("__ceiling", (object v) => v is null or DBNull ? DBNull.Value : v is long ? v : (object)Math.Ceiling(Convert.ToDouble(v, Inv)), true);
+        c.CreateFunction("__round", (object v, object n) => v is null or DBNull || n is null or DBNull ? DBNull.Value : v is long l && Convert.ToInt64(n, Inv) >= 0 ? l : (object)((double)Math.Round((decimal)Convert.ToDouble(v, Inv) * (decimal)Math.Pow(10, Convert.ToInt64(n, Inv)), MidpointRounding.AwayFromZero) / Math.Pow(10, Convert.ToInt64(n, Inv))), true);
+        c.CreateFunction("power", (object a, object b) => a is null or DBNull || b is null or DBNull ? DBNull.Value : (object)Math.Pow(Convert.ToDouble(a, Inv), Convert.ToDouble(b, Inv)), true);
+        c.CreateFunction("sqrt", (object a) => a is null or DBNull ? DBNull.Value : (object)Math.Sqrt(Convert.ToDouble(a, Inv)), true);
         c.CreateFunction("isnumeric", (object v) => v is long or double ? 1L : v is string s && double.TryParse(s.Trim(), NumberStyles.Float | NumberStyles.AllowThousands | NumberStyles.AllowCurrencySymbol, Inv, out _) && s.Trim() != "" ? 1L : 0L, true);
         c.CreateFunction("isdate", (object v) => v is string s && TryDate(s, out _) && s.Trim() != "" ? 1L : 0L, true);
         c.CreateFunction("__strfn", (object v, object n, object d) =>
         {
-            if (v is DBNull) return (object)DBNull.Value; int len = n is DBNull ? 10 : Convert.ToInt32(n, Inv), dec = d is DBNull ? 0 : Convert.ToInt32(d, Inv);
+            if (v is null or DBNull) return (object)DBNull.Value; int len = n is null or DBNull ? 10 : Convert.ToInt32(n, Inv), dec = d is null or DBNull ? 0 : Convert.ToInt32(d, Inv);
             var s = Math.Round(Convert.ToDouble(v, Inv), dec, MidpointRounding.AwayFromZero).ToString("F" + dec, Inv); return s.Length > len ? new string('*', len) : s.PadLeft(len);
         }, true);
-        c.CreateFunction("F_GetHelpCode", (object v) => v is DBNull ? DBNull.Value : (object)HelpCode(Str(v)), true);
-        c.CreateFunction("__objname", (object v) => v is DBNull ? DBNull.Value : (object)Str(v).Split('.').Last().Trim().Trim('[', ']', '"'), true);
+        c.CreateFunction("F_GetHelpCode", (object v) => v is null or DBNull ? DBNull.Value : (object)HelpCode(Str(v)), true);
+        c.CreateFunction("__objname", (object v) => v is null or DBNull ? DBNull.Value : (object)Str(v).Split('.').Last().Trim().Trim('[', ']', '"'), true);
     }
 }

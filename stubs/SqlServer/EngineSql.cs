@@ -25,10 +25,25 @@ sealed class Tr
     internal static Col TypeOf(DataTypeReference d) =>
         ParseType(d.Name.BaseIdentifier.Value, (d as ParameterizedDataTypeReference)?.Parameters.Select(l => l is MaxLiteral ? "max" : l.Value).ToList());
 
+    static Col CastType(DataTypeReference d) { var t = TypeOf(d); if (Cat(t.Type) == "s" && (d as ParameterizedDataTypeReference)?.Parameters.Count is null or 0 && t.Size == 1) t.Size = 30; return t; }
+    static (int p, int s) PS(Col t) => t.Type switch { "decimal" or "numeric" => (t.Prec, t.Scale), "money" => (19, 4), "smallmoney" => (10, 4), "bigint" => (19, 0), "smallint" => (5, 0), "tinyint" => (3, 0), "bit" => (1, 0), _ => (10, 0) };
+    /// <summary>SQL Server's result precision and scale of decimal arithmetic.</summary>
+    static Col DecResult(BinaryExpressionType op, Col a, Col b)
+    {
+        var (p1, s1) = PS(a); var (p2, s2) = PS(b); int p, sc;
+        switch (op)
+        {
+            case BinaryExpressionType.Multiply: p = p1 + p2 + 1; sc = s1 + s2; break;
+            case BinaryExpressionType.Divide: sc = Math.Max(6, s1 + p2 + 1); p = p1 - s1 + s2 + sc; break;
+            default: sc = Math.Max(s1, s2); p = Math.Max(p1 - s1, p2 - s2) + sc + 1; break;
+        }
+        if (p > 38) { sc = Math.Max(Math.Min(sc, 6), sc - (p - 38)); p = 38; }
+        return Col.Of("decimal", 17, (byte)p, (byte)sc);
+    }
     Tbl Table(string name) => S.Table(name) ?? throw Err(208, $"Invalid object name '{name}'.");
 
     // ---------- expressions ----------
-    static string Num(object v) => v switch { double d => d.ToString("R", Inv), decimal m => m.ToString(Inv), bool b => b ? "1" : "0", _ => Convert.ToString(v, Inv) };
+    static string Num(object v) => v switch { double d => d.ToString("R", Inv), decimal m => m.ToString(Inv) is var ms && ms.Contains('.') ? ms : ms + ".0", bool b => b ? "1" : "0", _ => Convert.ToString(v, Inv) };
     static X LitX(object v, Col t) => new X(v is string s ? L(s) : v is DBNull ? "NULL" : Num(v), t) { Lit = v };
 
     public X Expr(ScalarExpression e, Scope s)
@@ -68,10 +83,10 @@ sealed class Tr
             case FunctionCall f: return Func(f, s);
             case LeftFunctionCall lf: return Fn("__left", lf.Parameters, s, 2, Expr(lf.Parameters[0], s).T);
             case RightFunctionCall rf: return Fn("__right", rf.Parameters, s, 2, Expr(rf.Parameters[0], s).T);
-            case CastCall cc: return Cvt(TypeOf(cc.DataType), Expr(cc.Parameter, s), null, s);
-            case ConvertCall cv: return Cvt(TypeOf(cv.DataType), Expr(cv.Parameter, s), cv.Style, s);
-            case TryCastCall tc: return Cvt(TypeOf(tc.DataType), Expr(tc.Parameter, s), null, s);
-            case TryConvertCall tv: return Cvt(TypeOf(tv.DataType), Expr(tv.Parameter, s), tv.Style, s);
+            case CastCall cc: return Cvt(CastType(cc.DataType), Expr(cc.Parameter, s), null, s);
+            case ConvertCall cv: return Cvt(CastType(cv.DataType), Expr(cv.Parameter, s), cv.Style, s);
+            case TryCastCall tc: return Cvt(CastType(tc.DataType), Expr(tc.Parameter, s), null, s);
+            case TryConvertCall tv: return Cvt(CastType(tv.DataType), Expr(tv.Parameter, s), tv.Style, s);
             case SearchedCaseExpression sc:
                 return Case(null, sc.WhenClauses.Select(w => (Bool(w.WhenExpression, s), Expr(w.ThenExpression, s))).ToList(), sc.ElseExpression == null ? null : Expr(sc.ElseExpression, s));
             case SimpleCaseExpression sc:
@@ -125,7 +140,9 @@ sealed class Tr
         };
         var t = Higher(Cat(a.T.Type) == "n" ? a.T : null, Cat(c.T.Type) == "n" ? c.T : null) ?? Col.Of("");
         if (t.Type == "bit") t = Col.Of("int", 4);
+        if (t.Type is "decimal" or "numeric" && Cat(a.T.Type) == "n" && Cat(c.T.Type) == "n" && op != null) t = DecResult(b.BinaryExpressionType, a.T, c.T);
         if (b.BinaryExpressionType == BinaryExpressionType.BitwiseXor) return new X($"(({a.S}) | ({c.S})) - (({a.S}) & ({c.S}))", t);
+        if (op is "/" or "%") return new X((op == "/" ? "__div(" : "__mod(") + a.S + ", " + c.S + ")", Col.Of(t.Type, t.Size, t.Prec, t.Scale));
         return new X("(" + a.S + " " + op + " " + c.S + ")", Col.Of(t.Type, t.Size, t.Prec, t.Scale));
     }
     static string AsText(X x) => Cat(x.T.Type) switch { "n" when x.T.Type is "money" or "smallmoney" or "decimal" or "numeric" or "float" or "real" => $"__str({x.S}, '{x.T.Type}', 0, {x.T.Scale})", "d" => $"__str({x.S}, 'datetime', 0, 0)", _ => x.S };
