@@ -231,11 +231,12 @@ sealed class Session : ISession
             }
             cols[i] = t;
         }
-        foreach (var r in raw) res.Rows.Add(r.Select((v, i) => Engine.Coerce(v, cols[i])).ToArray());
+        foreach (var r in raw) res.Rows.Add(r.Select((v, i) => Engine.Coerce(v, cols[i]) is string s && cols[i].Type is "char" or "nchar" && s.Length < cols[i].Size ? s.PadRight(cols[i].Size) : Engine.Coerce(v, cols[i])).ToArray());
         for (int i = 0; i < cols.Count; i++)
         {
             var t = cols[i]; int size = t.Size;
-            if (t.Type == "uniqueidentifier") { t = Col.Of("nvarchar", 36).Named(t.Name); cols[i] = t; size = 36; }
+            var nt = t.Type switch { "uniqueidentifier" => Col.Of("nvarchar", 36), "numeric" => Col.Of("decimal", t.Size, t.Prec, t.Scale), "smallmoney" => Col.Of("money", 8, 19, 4), "smalldatetime" or "date" or "datetime2" => Col.Of("datetime", 8, 23, 3), "xml" => Col.Of("ntext", int.MaxValue), "timestamp" or "binary" => Col.Of("varbinary", t.Size), _ => null };
+            if (nt != null) { t = nt.Named(t.Name); cols[i] = t; size = t.Size; }
             if (Engine.Cat(t.Type) == "s" && t.Size >= 0 && t.Type is not ("text" or "ntext"))
                 size = Math.Max(size <= 0 ? 1 : size, res.Rows.Select(r => r[i] is string s ? s.Length : 0).DefaultIfEmpty(0).Max());
             res.Columns.Add(new ResultColumn { Name = t.Name ?? "", SqlType = t.Type, Size = size, Precision = t.Prec, Scale = t.Scale });

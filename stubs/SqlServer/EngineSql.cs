@@ -236,10 +236,10 @@ sealed class Tr
         {
             case "s":
                 {
-                    if (t.Type is "varchar" or "nvarchar" or "char" or "nchar" && style == null && t.Size == 1 && x.T.Type != "null") { }
                     int len = t.Size == -1 || t.Type is "text" or "ntext" ? 0 : t.Size;
                     string txt = cx == "s" || cx == "" ? x.S : cx == "n" && (IsInt(x.T.Type) ) ? $"CAST({x.S} AS TEXT)" : $"__str({x.S}, '{x.T.Type}', {st}, {x.T.Scale})";
-                    if (x.Lit is string ls) return LitX(len > 0 && ls.Length > len ? ls[..len] : ls, t);
+                    if (x.Lit is string ls) return LitX(len > 0 && ls.Length > len ? ls[..len] : t.Type is "char" or "nchar" && len > 0 ? ls.PadRight(len) : ls, t);
+                    if (t.Type is "char" or "nchar" && len > 0) txt = $"({txt} || '{new string(' ', len)}')";
                     return new X(len > 0 ? $"substr({txt}, 1, {len})" : txt, t);
                 }
             case "n":
