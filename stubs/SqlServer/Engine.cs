@@ -132,6 +132,7 @@ sealed class Session : ISession
         foreach (var p in parameters ?? Array.Empty<SqlParam>())
         {
             var t = string.IsNullOrEmpty(p.SqlType) ? Engine.TypeOfValue(p.Value) : Engine.ParseTypeText(p.SqlType);
+            if (t.Type is "decimal" or "numeric" && p.Value is decimal m && !p.SqlType.Contains('(')) t = Col.Of("decimal", 17, 38, (byte)((decimal.GetBits(m)[3] >> 16) & 0xFF));
             c.Vars[p.Name.StartsWith('@') ? p.Name : "@" + p.Name] = new Var { T = t, V = Engine.Coerce(p.Value, t) };
         }
         RunText(sql, c); return c.Res;
@@ -451,6 +452,7 @@ sealed class Session : ISession
     {
         var t = Tbl(a.SchemaObjectName.BaseIdentifier.Value); var pk = new List<string>(); var uniques = new List<List<string>>();
         var cols = a.Definition.ColumnDefinitions.Select(cd => ColumnDef(cd, c, pk, uniques)).ToList();
+        var withValues = cols.Where((x, i) => a.Definition.ColumnDefinitions[i].DefaultConstraint?.WithValues == true).ToHashSet();
         Atomic(() =>
         {
             int ord = t.Cols.Count;
@@ -462,11 +464,10 @@ sealed class Session : ISession
                     throw Engine.Err(4901, $"ALTER TABLE only allows columns to be added that can contain nulls, or have a DEFAULT definition specified, or the column being added is an identity or timestamp column, or alternatively if none of the previous conditions are satisfied the table must be empty to allow addition of this column. Column '{col.Name}' cannot be added to non-empty table '{t.Name}' because it does not satisfy these conditions.");
                 Exec($"ALTER TABLE {Tr.Q(t.Name)} ADD COLUMN {Tr.Q(col.Name)} {Affinity(col)}");
                 AddCol(t.Name, col, ++ord);
-                if (col.Default != null && (col.NotNull || a.Definition.ColumnDefinitions.Any(cd => cd.DefaultConstraint?.WithValues == true)))
+                if (col.Default != null && (col.NotNull || withValues.Contains(col)))
                 {
-                    cache.Clear(); var tr = new Tr(this, c); var tb = Table(t.Name);
-                    var up = tr.Update(new UpdateSpecification { Target = new NamedTableReference { SchemaObject = new SchemaObjectName() }.With(t.Name), SetClauses = { new AssignmentSetClause { Column = ColRef(col.Name), NewValue = new DefaultLiteral(), AssignmentKind = AssignmentKind.Equals } } });
-                    using var cmd = Cmd(up.Sql, tr, c); cmd.ExecuteNonQuery();
+                    cache.Clear(); var tr = new Tr(this, c); var sql = $"UPDATE {Tr.Q(t.Name)} SET {Tr.Q(col.Name)} = {tr.DefaultOf(col)}";
+                    using var cmd = Cmd(sql, tr, c); cmd.ExecuteNonQuery();
                 }
             }
             foreach (var k in a.Definition.TableConstraints)
@@ -483,7 +484,6 @@ sealed class Session : ISession
                 }
         });
     }
-    static ColumnReferenceExpression ColRef(string n) => new() { MultiPartIdentifier = new MultiPartIdentifier { Identifiers = { new Identifier { Value = n } } } };
 
     void AlterDrop(AlterTableDropTableElementStatement a)
     {
@@ -500,7 +500,7 @@ sealed class Session : ISession
                 var col = t.Cols.Find(k => k.Name.Equals(e.Name.Value, StringComparison.OrdinalIgnoreCase)) ?? throw Engine.Err(4924, $"ALTER TABLE DROP COLUMN failed because column '{e.Name.Value}' does not exist in table '{t.Name}'.");
                 Exec($"ALTER TABLE {Tr.Q(t.Name)} DROP COLUMN {Tr.Q(col.Name)}");
                 Exec("DELETE FROM __cols WHERE tbl=@a0 AND col=@a1", t.Name, col.Name);
-                Exec("UPDATE __cols SET ord = ord - 1 WHERE tbl=@a0 AND ord > (SELECT count(*) FROM __cols c2 WHERE 0) + @a1", t.Name, t.Cols.IndexOf(col) + 1);
+                Exec("UPDATE __cols SET ord = ord - 1 WHERE tbl=@a0 AND ord > @a1", t.Name, t.Cols.IndexOf(col) + 1);
                 t.Cols.Remove(col);
             }
         });
@@ -633,9 +633,4 @@ sealed class Session : ISession
         try { Run(proc.StatementList?.Statements ?? new List<TSqlStatement>(), pc); } finally { nocount = saved; }
         return 0;
     }
-}
-
-static class FragmentExt
-{
-    public static NamedTableReference With(this NamedTableReference r, string name) { r.SchemaObject.Identifiers.Add(new Identifier { Value = name }); return r; }
 }

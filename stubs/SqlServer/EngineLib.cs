@@ -63,7 +63,7 @@ public static partial class Engine
     internal static Col TypeOfValue(object v) => v switch
     {
         int => Col.Of("int", 4), long => Col.Of("bigint", 8), short => Col.Of("smallint", 2), byte => Col.Of("tinyint", 1), bool => Col.Of("bit", 1),
-        double => Col.Of("float", 8), float => Col.Of("real", 4), decimal => Col.Of("decimal", 17, 38, 10), DateTime => Col.Of("datetime", 8),
+        double => Col.Of("float", 8), float => Col.Of("real", 4), decimal m => Col.Of("decimal", 17, 38, (byte)((decimal.GetBits(m)[3] >> 16) & 0xFF)), DateTime => Col.Of("datetime", 8),
         byte[] b => Col.Of("varbinary", b.Length), string s => Col.Of("nvarchar", Math.Max(1, s.Length)), Guid => Col.Of("uniqueidentifier", 16), _ => Col.Of("")
     };
 
@@ -95,7 +95,6 @@ public static partial class Engine
     }
     internal static DateTime ToDate(object v) => TryDate(v, out var d) ? d : throw Err(241, "Conversion failed when converting date and/or time from character string.");
 
-    static string TypeDesc(Col t) => t.Type + (t.Type is "varchar" or "nvarchar" or "char" or "nchar" ? "" : "");
     /// <summary>Converts a raw SQLite or .NET value to the .NET value of SQL Server type t (errors like SQL Server's conversion errors).</summary>
     internal static object Coerce(object v, Col t)
     {
@@ -123,7 +122,7 @@ public static partial class Engine
         }
         catch (OverflowException) { throw Err(8115, $"Arithmetic overflow error converting expression to data type {ty}."); }
     }
-    static SqlStubException ConvErr(object v, string ty) => Err(245, $"Conversion failed when converting the {(v is string ? "varchar" : "")} value '{v}' to data type {ty}.".Replace("the  value", "the value"));
+    static SqlStubException ConvErr(object v, string ty) => Err(245, $"Conversion failed when converting the varchar value '{v}' to data type {ty}.");
     static long ToLong(object v, string ty) => v switch
     {
         long l => l, double d => checked((long)Math.Truncate(d)), bool b => b ? 1 : 0, decimal m => checked((long)decimal.Truncate(m)),

@@ -523,7 +523,7 @@ sealed class Tr
         }
         return new Sel { Sql = "INSERT INTO " + Q(ti.Name) + (body == null ? " DEFAULT VALUES" : " (" + names + ") " + body), Insert = ti };
     }
-    string DefaultOf(Col c)
+    internal string DefaultOf(Col c)
     {
         if (c.Default == null) return "NULL";
         var e = new TSql160Parser(true).ParseExpression(new StringReader(c.Default), out var errs);
