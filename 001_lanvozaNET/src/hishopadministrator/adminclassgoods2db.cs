@@ -37,7 +37,7 @@ namespace lanvoza.NET.hishopadministrator
 		public int goodstype2=1;
 		public int goodstype3=1;
 		public int goods=1;
-		public bool baohanxiaji=true;
+		public bool baohanxiaji { get; set; } = true;
 		public bool baohanxiajiChange=true;
 
         private lanvoza.NET.shop.shopfanction myshop = new shopfanction();

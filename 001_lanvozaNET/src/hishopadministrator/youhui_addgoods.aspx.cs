@@ -324,7 +324,7 @@ if(File2.Value.Trim()!="")
 			if(Err.Text=="")
 			{
 		     string strSql;
-         strSql="update lanvoza_gift set goodsname='"+name1+"',goodsmoney="+money1+",Goodsinc="+inc1+",visible="+Visible1+" where id="+goodsid;	
+         strSql="update lanvoza_gift set goodsname='"+name1+"',goodsmoney="+money1+",Goodsinc='"+inc1+"',visible="+Visible1+" where id="+goodsid;	
      string res=myfanction.fanctiondatabase(strSql);
 		 if(res=="ok")
 		 {

@@ -1,0 +1,29 @@
+<%@ Page language="c#" Codebehind="youhui_onetonum.aspx.cs" AutoEventWireup="false" Inherits="lanvoza.NET.hishopadministrator.youhui_onetonum" %>
+<%@ Register TagPrefix="uc1" TagName="adminleft" Src="adminleft.ascx" %>
+<%@ Register TagPrefix="uc1" TagName="select_datetime" Src="select_datetime.ascx" %>
+<%@ Register TagPrefix="uc1" TagName="youhui_selectgoods" Src="youhui_selectgoods.ascx" %>
+<%@ Register TagPrefix="uc1" TagName="adminclassgoods2db" Src="adminclassgoods2db.ascx" %>
+<html><head><title>买一送几</title></head><body><form runat="server"><uc1:adminleft id="Adminleft1" runat="server"></uc1:adminleft>
+<asp:Label id="Label5" runat="server" Visible="False"></asp:Label>
+<asp:DataGrid id="DataGrid3" runat="server" AutoGenerateColumns="False" OnEditCommand="datagrid2_edit" OnCancelCommand="datagrid2_cancel" OnUpdateCommand="datagrid2_update" OnDeleteCommand="datagrid2_del">
+<Columns>
+<asp:BoundColumn DataField="id" HeaderText="ID" ReadOnly="True"></asp:BoundColumn>
+<asp:BoundColumn DataField="youhuiname" HeaderText="名称"></asp:BoundColumn>
+<asp:TemplateColumn HeaderText="金额"><ItemTemplate><%# DataBinder.Eval(Container.DataItem,"youhuimoney") %></ItemTemplate><EditItemTemplate><asp:TextBox id="TextBox1" runat="server" Text='<%# DataBinder.Eval(Container.DataItem,"youhuimoney") %>'></asp:TextBox></EditItemTemplate></asp:TemplateColumn>
+<asp:TemplateColumn HeaderText="开始"><ItemTemplate><%# DataBinder.Eval(Container.DataItem,"youhuitime") %></ItemTemplate><EditItemTemplate><asp:TextBox id="TextBox2" runat="server" Text='<%# DataBinder.Eval(Container.DataItem,"youhuitime") %>'></asp:TextBox></EditItemTemplate></asp:TemplateColumn>
+<asp:TemplateColumn HeaderText="结束"><ItemTemplate><%# DataBinder.Eval(Container.DataItem,"youhuitime2") %></ItemTemplate><EditItemTemplate><asp:TextBox id="TextBox3" runat="server" Text='<%# DataBinder.Eval(Container.DataItem,"youhuitime2") %>'></asp:TextBox></EditItemTemplate></asp:TemplateColumn>
+<asp:TemplateColumn HeaderText="赠送方式"><ItemTemplate> <asp:Label runat="server" Text='<%# DataBinder.Eval(Container.DataItem,"youhuizengsongtype") %>'></asp:Label></ItemTemplate><EditItemTemplate> <asp:DropDownList id="DropDownList1" runat="server"><asp:ListItem Value="0">全部赠送</asp:ListItem><asp:ListItem Value="1">只选其一</asp:ListItem></asp:DropDownList></EditItemTemplate></asp:TemplateColumn>
+<asp:HyperLinkColumn Text="详细" DataNavigateUrlField="id" DataNavigateUrlFormatString="youhui_onetonum_edit.aspx?youhuiid={0}"></asp:HyperLinkColumn>
+<asp:EditCommandColumn EditText="编辑" UpdateText="更新" CancelText="取消"></asp:EditCommandColumn>
+<asp:ButtonColumn Text="删除" CommandName="Delete"></asp:ButtonColumn>
+</Columns>
+</asp:DataGrid>
+<p>名称 <asp:TextBox id="youhuiname" runat="server"></asp:TextBox><asp:RequiredFieldValidator id="RequiredFieldValidator1" runat="server" ControlToValidate="youhuiname" ErrorMessage="请输入名称">*</asp:RequiredFieldValidator><br>
+金额 <asp:TextBox id="youhuimoney" runat="server"></asp:TextBox><asp:RequiredFieldValidator id="RequiredFieldValidator2" runat="server" ControlToValidate="youhuimoney" ErrorMessage="请输入金额">*</asp:RequiredFieldValidator><asp:RegularExpressionValidator id="RegularExpressionValidator1" runat="server" ControlToValidate="youhuimoney" ValidationExpression="\d+(\.\d{1,4})?" ErrorMessage="金额必须为一个数字">*</asp:RegularExpressionValidator><br>
+<asp:RadioButtonList id="youhuizengsongtype" runat="server" RepeatDirection="Horizontal" RepeatLayout="Flow"><asp:ListItem Value="0" Selected="True">全部赠送</asp:ListItem><asp:ListItem Value="1">只选其一</asp:ListItem></asp:RadioButtonList><br>
+<uc1:select_datetime id="Select_datetime1" runat="server"></uc1:select_datetime><br>
+<uc1:youhui_selectgoods id="Youhui_selectgoods1" runat="server"></uc1:youhui_selectgoods><br>
+<uc1:adminclassgoods2db id="Adminclassgoods2db1" runat="server"></uc1:adminclassgoods2db><br>
+<asp:Button id="addyouhui" runat="server" Text="添加"></asp:Button> <asp:Label id="Err" runat="server"></asp:Label>
+<asp:ValidationSummary id="ValidationSummary1" runat="server" ShowMessageBox="True" ShowSummary="False"></asp:ValidationSummary></p>
+</form></body></html>

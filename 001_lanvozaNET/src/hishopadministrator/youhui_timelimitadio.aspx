@@ -1,0 +1,25 @@
+<%@ Page language="c#" Codebehind="youhui_timelimitadio.aspx.cs" AutoEventWireup="false" Inherits="lanvoza.NET.hishopadministrator.youhui_timelimitadio" %>
+<%@ Register TagPrefix="uc1" TagName="adminleft" Src="adminleft.ascx" %>
+<%@ Register TagPrefix="uc1" TagName="select_datetime" Src="select_datetime.ascx" %>
+<%@ Register TagPrefix="uc1" TagName="adminclassgoods2db" Src="adminclassgoods2db.ascx" %>
+<html><head><title>限时打折</title></head><body><form runat="server"><uc1:adminleft id="Adminleft1" runat="server"></uc1:adminleft>
+<asp:Label id="Label5" runat="server" Visible="False"></asp:Label>
+<asp:DataGrid id="DataGrid2" runat="server" AutoGenerateColumns="False" OnEditCommand="datagrid2_edit" OnCancelCommand="datagrid2_cancel" OnUpdateCommand="datagrid2_update" OnDeleteCommand="datagrid2_del">
+<Columns>
+<asp:BoundColumn DataField="id" HeaderText="ID" ReadOnly="True"></asp:BoundColumn>
+<asp:BoundColumn DataField="youhuiname" HeaderText="名称"></asp:BoundColumn>
+<asp:TemplateColumn HeaderText="折率"><ItemTemplate><%# DataBinder.Eval(Container.DataItem,"youhuimoney") %></ItemTemplate><EditItemTemplate> <asp:TextBox runat="server" Text='<%# DataBinder.Eval(Container.DataItem,"youhuimoney") %>'></asp:TextBox></EditItemTemplate></asp:TemplateColumn>
+<asp:TemplateColumn HeaderText="开始"><ItemTemplate><%# DataBinder.Eval(Container.DataItem,"youhuitime") %></ItemTemplate><EditItemTemplate><asp:TextBox id="TextBox2" runat="server" Text='<%# DataBinder.Eval(Container.DataItem,"youhuitime") %>'></asp:TextBox></EditItemTemplate></asp:TemplateColumn>
+<asp:TemplateColumn HeaderText="结束"><ItemTemplate><%# DataBinder.Eval(Container.DataItem,"youhuitime2") %></ItemTemplate><EditItemTemplate><asp:TextBox id="TextBox3" runat="server" Text='<%# DataBinder.Eval(Container.DataItem,"youhuitime2") %>'></asp:TextBox></EditItemTemplate></asp:TemplateColumn>
+<asp:HyperLinkColumn Text="详细" DataNavigateUrlField="id" DataNavigateUrlFormatString="youhui_timelimitadio_edit.aspx?youhuiid={0}"></asp:HyperLinkColumn>
+<asp:EditCommandColumn EditText="编辑" UpdateText="更新" CancelText="取消"></asp:EditCommandColumn>
+<asp:ButtonColumn Text="删除" CommandName="Delete"></asp:ButtonColumn>
+</Columns>
+</asp:DataGrid>
+<p>名称 <asp:TextBox id="youhuiname" runat="server"></asp:TextBox><asp:RequiredFieldValidator id="RequiredFieldValidator1" runat="server" ControlToValidate="youhuiname" ErrorMessage="请输入名称">*</asp:RequiredFieldValidator><br>
+折率 <asp:TextBox id="youhuiadio" runat="server"></asp:TextBox><asp:RequiredFieldValidator id="RequiredFieldValidator2" runat="server" ControlToValidate="youhuiadio" ErrorMessage="请输入折率">*</asp:RequiredFieldValidator><asp:RegularExpressionValidator id="RegularExpressionValidator1" runat="server" ControlToValidate="youhuiadio" ValidationExpression="\d(\.\d)?" ErrorMessage="折率必须为一个数字">*</asp:RegularExpressionValidator><asp:RangeValidator id="RangeValidator1" runat="server" ControlToValidate="youhuiadio" Type="Double" MinimumValue="0.1" MaximumValue="9.9" ErrorMessage="折率需在0.1-9.9之间">*</asp:RangeValidator><br>
+<uc1:select_datetime id="Select_datetime1" runat="server"></uc1:select_datetime><br>
+<uc1:adminclassgoods2db id="Adminclassgoods2db1" runat="server"></uc1:adminclassgoods2db><br>
+<asp:Button id="addyouhui" runat="server" Text="添加"></asp:Button> <asp:Label id="Err" runat="server"></asp:Label>
+<asp:ValidationSummary id="ValidationSummary1" runat="server" ShowMessageBox="True" ShowSummary="False"></asp:ValidationSummary></p>
+</form></body></html>
