@@ -9,7 +9,7 @@
 <asp:BoundColumn DataField="classtype" HeaderText="·¶Î§"></asp:BoundColumn>
 <asp:BoundColumn DataField="classid" HeaderText="Ãû³Æ"></asp:BoundColumn>
 <asp:BoundColumn DataField="baohanxiaji" HeaderText="ÏÂ¼¶"></asp:BoundColumn>
-<asp:ButtonColumn Text="É¾³ý" CommandName="Delete"></asp:ButtonColumn>
+<asp:ButtonColumn CausesValidation="False" Text="É¾³ý" CommandName="Delete"></asp:ButtonColumn>
 </Columns>
 </asp:DataGrid>
 <asp:RadioButtonList id="RadioButtonList1" runat="server" AutoPostBack="True" RepeatDirection="Horizontal" RepeatLayout="Flow" OnSelectedIndexChanged="RadioButtonList1_SelectedIndexChanged"></asp:RadioButtonList>

@@ -10,8 +10,8 @@
 <asp:BoundColumn DataField="goodsinc" HeaderText="厂商"></asp:BoundColumn>
 <asp:TemplateColumn HeaderText="隐藏"><ItemTemplate> <asp:Label runat="server" Text='<%# DataBinder.Eval(Container.DataItem,"visible") %>'></asp:Label></ItemTemplate><EditItemTemplate> <asp:DropDownList runat="server"><asp:ListItem Value="0">是</asp:ListItem><asp:ListItem Value="1">否</asp:ListItem></asp:DropDownList></EditItemTemplate></asp:TemplateColumn>
 <asp:HyperLinkColumn Text="详细" DataNavigateUrlField="id" DataNavigateUrlFormatString="youhui_editgoods.aspx?id={0}"></asp:HyperLinkColumn>
-<asp:EditCommandColumn EditText="编辑" UpdateText="更新" CancelText="取消"></asp:EditCommandColumn>
-<asp:ButtonColumn Text="删除" CommandName="Delete"></asp:ButtonColumn>
+<asp:EditCommandColumn CausesValidation="False" EditText="编辑" UpdateText="更新" CancelText="取消"></asp:EditCommandColumn>
+<asp:ButtonColumn CausesValidation="False" Text="删除" CommandName="Delete"></asp:ButtonColumn>
 </Columns>
 </asp:DataGrid>
 <p>礼品名 <asp:TextBox id="goodsname" runat="server"></asp:TextBox><asp:RequiredFieldValidator id="RequiredFieldValidator1" runat="server" ControlToValidate="goodsname" ErrorMessage="请输入礼品名">*</asp:RequiredFieldValidator><br>

@@ -15,10 +15,10 @@
 <asp:TemplateColumn HeaderText="结束"><ItemTemplate><%# DataBinder.Eval(Container.DataItem,"youhuitime2") %></ItemTemplate><EditItemTemplate><asp:TextBox id="TextBox3" runat="server" Text='<%# DataBinder.Eval(Container.DataItem,"youhuitime2") %>'></asp:TextBox></EditItemTemplate></asp:TemplateColumn>
 <asp:TemplateColumn HeaderText="赠送方式"><ItemTemplate> <asp:Label runat="server" Text='<%# DataBinder.Eval(Container.DataItem,"youhuizengsongtype") %>'></asp:Label></ItemTemplate><EditItemTemplate> <asp:DropDownList id="DropDownList1" runat="server"><asp:ListItem Value="0">全部赠送</asp:ListItem><asp:ListItem Value="1">只选其一</asp:ListItem></asp:DropDownList></EditItemTemplate></asp:TemplateColumn>
 <asp:HyperLinkColumn Text="详细" DataNavigateUrlField="id" DataNavigateUrlFormatString="youhui_point_edit1.aspx?youhuiid={0}"></asp:HyperLinkColumn>
-<asp:EditCommandColumn EditText="编辑" UpdateText="更新" CancelText="取消"></asp:EditCommandColumn>
-<asp:ButtonColumn Text="删除" CommandName="Delete"></asp:ButtonColumn>
-<asp:ButtonColumn ButtonType="PushButton" CommandName="enabled"></asp:ButtonColumn>
-<asp:ButtonColumn ButtonType="PushButton" CommandName="visible"></asp:ButtonColumn>
+<asp:EditCommandColumn CausesValidation="False" EditText="编辑" UpdateText="更新" CancelText="取消"></asp:EditCommandColumn>
+<asp:ButtonColumn CausesValidation="False" Text="删除" CommandName="Delete"></asp:ButtonColumn>
+<asp:ButtonColumn CausesValidation="False" ButtonType="PushButton" CommandName="enabled"></asp:ButtonColumn>
+<asp:ButtonColumn CausesValidation="False" ButtonType="PushButton" CommandName="visible"></asp:ButtonColumn>
 </Columns>
 </asp:DataGrid>
 <p>名称 <asp:TextBox id="youhuiname" runat="server"></asp:TextBox><asp:RequiredFieldValidator id="RequiredFieldValidator1" runat="server" ControlToValidate="youhuiname" ErrorMessage="请输入名称">*</asp:RequiredFieldValidator><br>

@@ -4,8 +4,8 @@
 <asp:BoundColumn DataField="id" HeaderText="ID" ReadOnly="True"></asp:BoundColumn>
 <asp:HyperLinkColumn HeaderText="礼品" DataTextField="goodsid" Target="_blank"></asp:HyperLinkColumn>
 <asp:BoundColumn DataField="money" HeaderText="礼品价"></asp:BoundColumn>
-<asp:EditCommandColumn EditText="编辑" UpdateText="更新" CancelText="取消"></asp:EditCommandColumn>
-<asp:ButtonColumn Text="删除" CommandName="Delete"></asp:ButtonColumn>
+<asp:EditCommandColumn CausesValidation="False" EditText="编辑" UpdateText="更新" CancelText="取消"></asp:EditCommandColumn>
+<asp:ButtonColumn CausesValidation="False" Text="删除" CommandName="Delete"></asp:ButtonColumn>
 </Columns>
 </asp:DataGrid>
 <asp:LinkButton id="close" runat="server" CausesValidation="False">隐藏</asp:LinkButton>
