@@ -1,0 +1,1 @@
+../PICmanage_file.aspx
