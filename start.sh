@@ -7,7 +7,7 @@ source "$ROOT/settings.env"
 WEBROOT=${WEBROOT:-$ROOT/001_lanvozaNET/src}
 RUN=${RUN_DIR:-$ROOT/run}
 mkdir -p "$RUN/db" "$RUN/logs" "$RUN/nginx_tmp" /tmp/lanvoza_mail
-export MONO_IOMAP=all
+export MONO_IOMAP=all MONO_MANAGED_WATCHER=1
 wait_port() { for i in $(seq 1 150); do (echo > /dev/tcp/127.0.0.1/$1) 2>/dev/null && return 0; sleep 0.2; done; echo "port $1 did not open" >&2; return 1; }
 nohup dotnet "$ROOT/stubs/SqlServer/bin/Release/net10.0/SqlServerStub.dll" --port "$SQL_PORT" --data "$RUN/db" > "$RUN/logs/sql.log" 2>&1 &
 echo $! > "$RUN/sql.pid"
