@@ -6,13 +6,13 @@ ROOT=$(cd "$(dirname "$0")" && pwd)
 source "$ROOT/settings.env"
 WEBROOT=${WEBROOT:-$ROOT/001_lanvozaNET/src}
 RUN=${RUN_DIR:-$ROOT/run}
-mkdir -p "$RUN/db" "$RUN/logs" "$RUN/nginx_tmp" /tmp/lanvoza_mail
+mkdir -p "$RUN/db" "$RUN/logs" "$RUN/nginx_tmp" "$RUN/tmp" /tmp/lanvoza_mail
 export MONO_IOMAP=all MONO_MANAGED_WATCHER=1
 wait_port() { for i in $(seq 1 150); do (echo > /dev/tcp/127.0.0.1/$1) 2>/dev/null && return 0; sleep 0.2; done; echo "port $1 did not open" >&2; return 1; }
 nohup dotnet "$ROOT/stubs/SqlServer/bin/Release/net10.0/SqlServerStub.dll" --port "$SQL_PORT" --data "$RUN/db" > "$RUN/logs/sql.log" 2>&1 &
 echo $! > "$RUN/sql.pid"
 wait_port "$SQL_PORT"
-nohup fastcgi-mono-server4 /applications=/:"$WEBROOT" /socket=tcp:127.0.0.1:$FCGI_PORT > "$RUN/logs/fastcgi.log" 2>&1 &
+TMPDIR="$RUN/tmp" nohup fastcgi-mono-server4 /applications=/:"$WEBROOT" /socket=tcp:127.0.0.1:$FCGI_PORT > "$RUN/logs/fastcgi.log" 2>&1 &
 echo $! > "$RUN/fastcgi.pid"
 wait_port "$FCGI_PORT"
 sed -e "s#@RUN@#$RUN#g" -e "s#@WEBROOT@#$WEBROOT#g" -e "s#@SHOP_PORT@#$SHOP_PORT#g" -e "s#@FCGI_PORT@#$FCGI_PORT#g" "$ROOT/conf/nginx.conf.in" > "$RUN/nginx.conf"

@@ -46,13 +46,15 @@ namespace Shop.Tests
         }
 
         /// <summary>Runs SQL against the shop's database (the DSN the install wizard wrote into the copy's web.config).</summary>
-        public System.Data.DataTable Sql(string sql)
+        public System.Data.DataTable Sql(string sql, params (string, object)[] ps)
         {
             var dsn = System.Text.RegularExpressions.Regex.Match(File.ReadAllText(Path.Combine(WebRoot, "web.config")), "key=\"DSN\" value=\"([^\"]*)\"").Groups[1].Value;
             using (var conn = new System.Data.SqlClient.SqlConnection(dsn))
             {
                 var t = new System.Data.DataTable();
-                new System.Data.SqlClient.SqlDataAdapter(sql, conn).Fill(t);
+                var cmd = new System.Data.SqlClient.SqlCommand(sql, conn);
+                foreach (var (k, v) in ps) cmd.Parameters.AddWithValue(k, v);
+                new System.Data.SqlClient.SqlDataAdapter(cmd).Fill(t);
                 return t;
             }
         }
