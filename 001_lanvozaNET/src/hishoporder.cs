@@ -701,7 +701,7 @@ namespace lanvoza.NET
 		/// <returns>查询结果列</returns>
 		public DataSet lanvoza_get_neworder()
 		{
-			return myshop.fanctiondataset("select t1.id,t1.userid,t2.name,t1.countmoney from lanvoza_order t1 join lanvoza_user t2 on t1.userid=t2.userid where t1.isnew=1");
+			return myshop.fanctiondataset("select t1.id,t1.userid,t2.name,t2.shengfen,t2.diqu,t1.countmoney,'' as memo,t1.state,t1.inowfukuan from lanvoza_order t1 join lanvoza_user t2 on t1.userid=t2.userid where t1.isnew=1");
 		}
 
 		/// <summary>

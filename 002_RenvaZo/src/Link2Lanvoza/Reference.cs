@@ -106,7 +106,7 @@ namespace RenvaZo.Link2Lanvoza {
         
         [System.Web.Services.Protocols.SoapHeaderAttribute("AuthenticationValue")]
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://shopvendor.example/client/webservices/lanvoza_get_orderlist", RequestNamespace="http://shopvendor.example/client/webservices/", ResponseNamespace="http://shopvendor.example/client/webservices/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Bare)]
-        public System.Data.DataSet lanvoza_get_orderlist(int page, int num, float state) {
+        public System.Data.DataSet lanvoza_get_orderlist(int page, int num, [System.Xml.Serialization.XmlElementAttribute("orderstate")] float state) {
             object[] results = this.Invoke("lanvoza_get_orderlist", new object[] {
                         page,
                         num,

@@ -1,0 +1,1 @@
+<%@ WebService Language="c#" Codebehind="RenvaZo.asmx.cs" Class="lanvoza.NET.WebService.RenvaZoService" %>
