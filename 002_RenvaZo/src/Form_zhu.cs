@@ -1339,7 +1339,7 @@ namespace RenvaZo
 		private void menuItem1_Click(object sender, System.EventArgs e)
 		{
 			notifyIcon1.Visible = false;
-			System.Windows.Forms.Application.Exit();
+			System.Environment.Exit(0);
 		}
 		/// <summary>
 		/// NotifyIcon 进入网站管理后台
@@ -1640,7 +1640,7 @@ namespace RenvaZo
 		/// </summary>
 		private void menuItem_exit_Click(object sender, System.EventArgs e)
 		{
-			System.Windows.Forms.Application.Exit();
+			System.Environment.Exit(0);
 		}
 		/// <summary>
 		/// 重新配置帐户信息

@@ -193,8 +193,11 @@ namespace RenvaZo
 			issave=true;
 			if(isfirst)
 			{
-				// 新的设置在重新启动后生效,重新启动后连接服务器检测帐号
-				Application.Restart();
+				// 新的设置在重新启动后生效,重新启动后连接服务器检测帐号.
+				// 主窗体关闭时只隐藏到托盘(取消关闭),所以不用 Application.Restart: 启动新实例(Mono 下经 mono 运行)后直接退出
+				string runner=System.Diagnostics.Process.GetCurrentProcess().MainModule.FileName;
+				System.Diagnostics.Process.Start(runner,runner==Application.ExecutablePath?"":"\""+Application.ExecutablePath+"\"");
+				System.Environment.Exit(0);
 			}
 			else
 			{
@@ -215,7 +218,7 @@ namespace RenvaZo
 		{
 			if(isfirst && !issave)
 			{
-				Application.Exit();
+				System.Environment.Exit(0);
 			}
 		}
 	}
