@@ -144,7 +144,8 @@ namespace RenvaZo
 		}
 		private void showerr(string err)
 		{
-			MessageBox.Show("检测失败,错误提示为:"+err+" 系统将重新进入配置页面","检测失败",MessageBoxButtons.OK,MessageBoxIcon.Information,MessageBoxDefaultButton.Button1);
+			// Shown on the UI thread: Mono's message box does not take input when opened from this worker thread.
+			this.Invoke(new MethodInvoker(delegate { MessageBox.Show("检测失败,错误提示为:"+err+" 系统将重新进入配置页面","检测失败",MessageBoxButtons.OK,MessageBoxIcon.Information,MessageBoxDefaultButton.Button1); }));
 		}
 		private void setjindu()
 		{
