@@ -511,7 +511,8 @@ CREATE TABLE [dbo].[lanvoza_question] (
 	[isembody] [bit] NULL DEFAULT (0) ,
 	[auditing] [bit] NULL DEFAULT (0) ,
 	[vote] [int] NULL DEFAULT (0) ,
-	[datetime] [datetime] NULL DEFAULT (getdate())
+	[datetime] [datetime] NULL DEFAULT (getdate()) ,
+	[isnew] [bit] NULL DEFAULT (1)
 ) ON [PRIMARY]
 GO
 CREATE TABLE [dbo].[lanvoza_shengfen] (
