@@ -14,8 +14,11 @@ public static partial class Engine
     internal static TSqlFragment Parse(string sql)
     {
         var f = new TSql160Parser(true).Parse(new StringReader(sql), out var errs);
-        if (errs.Count > 0) throw Err(102, errs[0].Message);
-        return f;
+        if (errs.Count == 0) return f;
+        // SQL Server 2008 syntax the 2022 grammar dropped (BACKUP ... WITH PASSWORD, sent by DB_Backup)
+        var f100 = new TSql100Parser(true).Parse(new StringReader(sql), out var errs100);
+        if (errs100.Count > 0) throw Err(102, errs[0].Message);
+        return f100;
     }
 }
 
