@@ -43,6 +43,14 @@ namespace Shop.Tests
             Assert.Contains("安装完成", shop.InstallPage);
             Assert.Contains("DSN", System.IO.File.ReadAllText(System.IO.Path.Combine(shop.Site.WebRoot, "web.config")));
             Assert.True(shop.Site.Sql("select id from lanvoza_shengfen").Rows.Count > 0);
+            // every table, procedure and function of the script, and the seed rows (administrator, payment and delivery modes)
+            var script = System.IO.File.ReadAllText(System.IO.Path.Combine(shop.Site.WebRoot, "Setup/lanvoza_install.sql"));
+            var made = System.Text.RegularExpressions.Regex.Matches(script, @"^CREATE (?:TABLE|PROCEDURE|FUNCTION) (?:\[dbo\]\.)?\[?(\w+)", System.Text.RegularExpressions.RegexOptions.Multiline);
+            Assert.True(made.Count > 70);
+            foreach (System.Text.RegularExpressions.Match m in made)
+                Assert.Equal(1, shop.Site.Sql("select name from sysobjects where name=@n", ("@n", m.Groups[1].Value)).Rows.Count);
+            Assert.Equal("admin", shop.Site.Sql("select userid from lanvoza_adminuser").Rows[0][0]);
+            Assert.True(shop.Site.Sql("select p.id from lanvoza_paymentmode p, lanvoza_delivergoods d, lanvoza_paymentarea a").Rows.Count > 0);
             var r = shop.Site.Client(false).GetAsync(shop.Site.Url("/")).Result;
             Assert.NotEqual("/setup/", r.Headers.Location?.ToString());
         }
