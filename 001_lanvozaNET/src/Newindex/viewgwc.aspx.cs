@@ -718,7 +718,8 @@ namespace lanvoza.NET.Newindex
         {
             if (e.Item.ItemType == ListItemType.Footer || e.Item.ItemType == ListItemType.Item || e.Item.ItemType == ListItemType.AlternatingItem)
             {
-                HyperLink myhyperlink =(HyperLink)((System.Web.UI.WebControls.TableRow)(e.Item)).Cells[9].Controls[0];
+                ControlCollection mycells = ((System.Web.UI.WebControls.TableRow)(e.Item)).Cells[9].Controls;
+                HyperLink myhyperlink =(HyperLink)mycells[mycells.Count - 1];//Mono keeps the footer's "&nbsp;" as a literal before the template
                 System.Data.Common.DbDataRecord mydr = (System.Data.Common.DbDataRecord)e.Item.DataItem;
                 myhyperlink.Text = hishopwebconfig.lanvoza_static_Gethishopwebconfig("shopname");
             }
