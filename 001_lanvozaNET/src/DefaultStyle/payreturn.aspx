@@ -1,0 +1,1 @@
+../payreturn.aspx
