@@ -199,6 +199,7 @@ namespace Shop.Tests
                 ("reguser2_mail$mail", "m@example.com"), ("usermanage_info_click$xiugai", "x"));
             Assert.Equal(new object[] { "M" + user, "Road 9", "999", "m@example.com" }, site.Sql("select name,dizhi,tel,mail from lanvoza_user where userid=@u", ("@u", user)).Rows[0].ItemArray);
             Assert.Contains("M" + user, site.Get(c, p + "usermanage.aspx"));
+            Assert.Contains("value=\"1\" checked=\"checked\"", site.Get(c, p + "usermanage_info.aspx")); // the sex kept, so a later change keeps it
         }
 
         [Theory, InlineData("DefaultStyle/"), InlineData("")]

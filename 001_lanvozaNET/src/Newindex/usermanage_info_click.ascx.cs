@@ -197,7 +197,7 @@ namespace lanvoza.NET.Newindex
 
                         if (rsex != null)
                         {
-                            rsex.lanvoza_get_set_sex = objdr["sex"].ToString();
+                            rsex.lanvoza_get_set_sex = objdr["sex"] is bool ? ((bool)objdr["sex"] ? "1" : "0") : objdr["sex"].ToString(); // a bit column reads True/False, the list holds 0/1
                         }
 
                         if (rmsn != null)
