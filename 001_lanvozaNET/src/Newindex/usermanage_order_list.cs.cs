@@ -209,7 +209,7 @@ namespace lanvoza.NET.Newindex
 				//进入到收货阶段
 				try
 				{
-					myorder.lanvoza_set_orderstat_2to4(orderid.ToString(),4);
+					myorder.lanvoza_set_orderstat(orderid.ToString(),4);
 				}
 				catch
 				{
