@@ -35,7 +35,35 @@ namespace lanvoza.NET.Newindex
         string imgurl = "";
         private void Page_Load(object sender, System.EventArgs e)
         {
-
+            if (Session["userid"] == null || Session["id"] == null || Session["isok"].ToString() != "ok")
+            {
+                Response.Redirect("loggin.aspx?ReturnUrl=usermanage_agent.aspx", true);
+                return;
+            }
+            s_agentonename = hishopwebconfig.lanvoza_static_Gethishopwebconfig("agentonename");
+            s_agenttwoname = hishopwebconfig.lanvoza_static_Gethishopwebconfig("agenttwoname");
+            s_agentthreename = hishopwebconfig.lanvoza_static_Gethishopwebconfig("agentthreename");
+            ue = (usermanage_err)this.Page.FindControl("usermanage_err");
+            uass = (usermanage_agent_search_select)this.Page.FindControl("usermanage_agent_search_select");
+            uast = (usermanage_agent_search_text)this.Page.FindControl("usermanage_agent_search_text");
+            ualink = (usermanage_agent_link)this.Page.FindControl("usermanage_agent_link");
+            ualist = (usermanage_agent_list)this.Page.FindControl("usermanage_agent_list");
+            if (ualink != null)
+            {
+                ualink.lanvoza_set_id = Session["id"].ToString();
+                ualink.lanvoza_bind_list();
+            }
+            if (ualist != null)
+            {
+                ualist.lanvoza_set_shopfanction = new lanvoza.NET.shop.shopfanction();
+                ualist.lanvoza_set_agentonename = s_agentonename;
+                ualist.lanvoza_set_agenttwoname = s_agenttwoname;
+                ualist.lanvoza_set_agentthreename = s_agentthreename;
+                if (!this.Page.IsPostBack)
+                {
+                    ualist.bindlist("", "");
+                }
+            }
         }
         override protected void OnInit(EventArgs e)
         {
