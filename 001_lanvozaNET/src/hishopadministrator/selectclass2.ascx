@@ -1,5 +1,5 @@
 <%@ Control Language="c#" AutoEventWireup="false" Codebehind="selectclass2.ascx.cs" Inherits="lanvoza.NET.hishopadministrator.selectclass2" %>
 <asp:DropDownList id="classlist" runat="server" AutoPostBack="True"></asp:DropDownList>
 <asp:DropDownList id="dropDownclass2List" runat="server" Visible="False"></asp:DropDownList>
-<asp:DataList id="class2list" runat="server" RepeatColumns="4"><ItemTemplate><input type="checkbox" name="selectclass2" value='<%# DataBinder.Eval(Container.DataItem,"id") %>'><%# DataBinder.Eval(Container.DataItem,"goodstype2") %></ItemTemplate></asp:DataList>
+<asp:DataList id="class2list" runat="server" RepeatColumns="4"><ItemTemplate> <asp:CheckBox id="goodsclass2id" runat="server" Text='<%# DataBinder.Eval(Container.DataItem,"id") %>'/><%# DataBinder.Eval(Container.DataItem,"goodstype2") %></ItemTemplate></asp:DataList>
 <asp:Label id="err" runat="server" Visible="False"></asp:Label>
