@@ -57,6 +57,7 @@ namespace lanvoza.NET.hishopadministrator
 			shopfanction fantion  = new shopfanction();
 			DataSet ds= fantion.fanctiondataset(this.ViewState["strsql"].ToString());
 			this.advancelist.DataSource=ds ;
+			this.advancelist.SelectedIndex=-1;//Mono's HyperLinkColumn makes no link in a selected item, which ItemDataBound reads
 			this.advancelist.DataBind(); 
 		
 			
