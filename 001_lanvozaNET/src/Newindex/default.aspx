@@ -1,0 +1,2 @@
+<%@ Page language="c#" Codebehind="default.aspx.cs" AutoEventWireup="false" Inherits="lanvoza.NET.Newindex._default" %>
+<html><body></body></html>

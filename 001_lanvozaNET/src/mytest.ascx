@@ -1,0 +1,1 @@
+<%@ Control Language="c#" AutoEventWireup="false" Codebehind="mytest.ascx.cs" Inherits="lanvoza.NET.mytest" %>
