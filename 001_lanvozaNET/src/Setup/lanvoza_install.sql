@@ -228,7 +228,7 @@ CREATE TABLE [dbo].[lanvoza_goods] (
 	[goodsnum] [int] NULL DEFAULT (0) ,
 	[goodsviewnum] [int] NULL DEFAULT (0) ,
 	[goodsyouhuiid] [int] NULL ,
-	[goodsyouhuiadio] [float] NULL ,
+	[goodsyouhuiadio] [float] NULL DEFAULT (-1) ,
 	[goodsyouhuitime] [datetime] NULL ,
 	[goodsyouhuitime2] [datetime] NULL ,
 	[stoneid] [int] NULL DEFAULT (0) ,
