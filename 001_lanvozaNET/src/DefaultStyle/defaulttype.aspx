@@ -15,10 +15,10 @@
 <table width="100%"><tr>
 <td valign="top" width="200"><lanvoza:all_top_type_tree id="all_top_type_tree" runat="server"/><br><lanvoza:classlist id="classlist" runat="server"/><br><lanvoza:vote id="vote" runat="server"/><br><lanvoza:hot id="hot" runat="server"/><br><lanvoza:ads id="ads1" runat="server" adstype="leftads1"/></td>
 <td valign="top">
-<h3>推荐商品</h3><lanvoza:goodslist_default id="goodslist_default_top" runat="server" listtype="top" listnum="8" rownum="4" liststyle="1"/><lanvoza:goodslist_default_morelist id="goodslist_default_morelist_top" runat="server" listtype="top" text="更多..."/>
-<h3>最新商品</h3><lanvoza:goodslist_default id="goodslist_default_new" runat="server" listtype="new" listnum="8" rownum="4" liststyle="1"/><lanvoza:goodslist_default_morelist id="goodslist_default_morelist_new" runat="server" listtype="new" text="更多..."/>
-<h3>热卖商品</h3><lanvoza:goodslist_default id="goodslist_default_hot" runat="server" listtype="hot" listnum="8" rownum="4" liststyle="1"/><lanvoza:goodslist_default_morelist id="goodslist_default_morelist_hot" runat="server" listtype="hot" text="更多..."/>
-<h3>特价商品</h3><lanvoza:goodslist_default id="goodslist_default_adio" runat="server" listtype="adio" listnum="8" rownum="4" liststyle="1"/><lanvoza:goodslist_default_morelist id="goodslist_default_morelist_adio" runat="server" listtype="adio" text="更多..."/>
+<h3>推荐商品</h3><lanvoza:goodslist_default id="goodslist_default_top" runat="server" listtype="top" listnum="8" rownum="4" liststyle="6"/><lanvoza:goodslist_default_morelist id="goodslist_default_morelist_top" runat="server" listtype="top" text="更多..."/>
+<h3>最新商品</h3><lanvoza:goodslist_default id="goodslist_default_new" runat="server" listtype="new" listnum="8" rownum="4" liststyle="7"/><lanvoza:goodslist_default_morelist id="goodslist_default_morelist_new" runat="server" listtype="new" text="更多..."/>
+<h3>热卖商品</h3><lanvoza:goodslist_default id="goodslist_default_hot" runat="server" listtype="hot" listnum="8" rownum="4" liststyle="8"/><lanvoza:goodslist_default_morelist id="goodslist_default_morelist_hot" runat="server" listtype="hot" text="更多..."/>
+<h3>特价商品</h3><lanvoza:goodslist_default id="goodslist_default_adio" runat="server" listtype="adio" listnum="8" rownum="4" liststyle="goodsitem.ascx"/><lanvoza:goodslist_default_morelist id="goodslist_default_morelist_adio" runat="server" listtype="adio" text="更多..."/>
 <h3>商品列表</h3><lanvoza:goodslist_default id="goodslist_default_list" runat="server" listtype="list" listnum="8" rownum="4" liststyle="1"/><lanvoza:goodslist_default_morelist id="goodslist_default_morelist_list" runat="server" listtype="list" text="更多..."/>
 
 </td></tr></table>

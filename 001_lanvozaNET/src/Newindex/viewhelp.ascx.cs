@@ -56,7 +56,7 @@ namespace lanvoza.NET.Newindex
                             {
                                 // Rewrites "~/" paths in stored text to resolve from one level up,
                                 // so embedded links and images work from this page.
-                                vtext.lanvoza_set_text = thevalues[1].Replace("~/", this.Page.ResolveUrl("../"));
+                                vtext.lanvoza_set_text = thevalues[1].Replace("~/", this.ResolveUrl("../"));
                             }
                         }
                     }
@@ -86,7 +86,7 @@ namespace lanvoza.NET.Newindex
                             }
                             if (vtext != null)
                             {
-                                vtext.lanvoza_set_text = thevalues[1].Replace("~/", this.Page.ResolveUrl("../"));
+                                vtext.lanvoza_set_text = thevalues[1].Replace("~/", this.ResolveUrl("../"));
                             }
                         }
                     }
