@@ -58,6 +58,9 @@ namespace Shop.Tests
             // guests may comment (the setting the back office writes)
             var cfg = Path.Combine(Site.WebRoot, "hishopwebset.config");
             File.WriteAllText(cfg, File.ReadAllText(cfg).Replace("key=\"commenton_isreguser\" value=\"0\"", "key=\"commenton_isreguser\" value=\"1\""));
+            // the wizard's web.config write restarts the application once the polling watcher sees it: let that happen before the first page
+            var log = Path.Combine(Site.RunDir, "logs", "fastcgi.log");
+            for (int i = 0; i < 150 && !File.ReadAllText(log).Contains("web.config"); i++) Thread.Sleep(100);
         }
 
         int Id(string sql, params (string, object)[] ps) => Convert.ToInt32(Site.Sql(sql + " select @@identity", ps).Rows[0][0]);
