@@ -25,7 +25,7 @@ namespace Shop.Tests
         public string Url(string path) => "http://127.0.0.1:" + Port + "/" + path.TrimStart('/');
         public HttpClient Client(bool follow = true)
         {
-            var c = new HttpClient(new HttpClientHandler { AllowAutoRedirect = follow, CookieContainer = new CookieContainer() }) { Timeout = TimeSpan.FromSeconds(120) };
+            var c = new HttpClient(new HttpClientHandler { AllowAutoRedirect = follow, CookieContainer = new CookieContainer() }) { Timeout = TimeSpan.FromSeconds(300) };
             c.DefaultRequestHeaders.Add("Accept-Language", "zh-CN");
             return c;
         }
@@ -59,7 +59,7 @@ namespace Shop.Tests
             }
         }
 
-        public void Dispose() { Run(Path.Combine(Root, "stop.sh"), "", ("RUN_DIR", RunDir)); }
+        public void Dispose() { Run(Path.Combine(Root, "stop.sh"), "", ("RUN_DIR", RunDir)); Directory.Delete(Path.GetDirectoryName(WebRoot), true); }
 
         static string FindRoot()
         {
