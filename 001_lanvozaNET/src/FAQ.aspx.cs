@@ -2,9 +2,11 @@ namespace lanvoza.NET
 {
 	using System;
 	using System.Data;
+	using System.Drawing;
 	using System.Web;
 	using System.Web.UI.WebControls;
 	using System.Web.UI.HtmlControls;
+	using lanvoza.NET.shop;
 
 	/// <summary>
 	///		FAQ 的摘要说明。
@@ -17,6 +19,9 @@ namespace lanvoza.NET
 		protected System.Web.UI.HtmlControls.HtmlGenericControl nogoods;
 		protected System.Web.UI.HtmlControls.HtmlGenericControl processed;
 		protected System.Resources.ResourceManager rm;
+		protected System.Web.UI.WebControls.Label Err;
+		protected System.Web.UI.WebControls.DataGrid questionlist;
+		protected System.Web.UI.WebControls.Label biaoti;
 		private void Page_Load(object sender, System.EventArgs e)
 		{
 			// 在此处放置初始化页的用户代码
@@ -38,6 +43,7 @@ namespace lanvoza.NET
 
 				titli.InnerHtml="<title>"+hishopwebconfig.lanvoza_static_Gethishopwebconfig("shopname")+rm.GetString("row1")+"</title>";
 				#endregion
+				bindlist();
 			}
 		}
 
@@ -57,8 +63,52 @@ namespace lanvoza.NET
 		/// </summary>
 		private void InitializeComponent()
 		{    
+			this.questionlist.PageIndexChanged += new System.Web.UI.WebControls.DataGridPageChangedEventHandler(this.questionlist_PageIndexChanged);
+			this.questionlist.ItemDataBound += new System.Web.UI.WebControls.DataGridItemEventHandler(this.questionlist_ItemDataBound);
 			this.Load += new System.EventHandler(this.Page_Load);
 		}
 		#endregion
+		private void bindlist()
+		{
+			shopfanction fanction=new shopfanction();
+			DataSet ds=fanction.fanctiondataset("select * from lanvoza_question where isembody=1 order by id desc");
+			if(ds.Tables[0].Rows.Count<=0)
+			{
+				Err.Visible=true;
+				Err.Text="当前尚无问答集,我们会尽快整理发布的!";
+				biaoti.Visible=false;
+			}
+			else
+			{
+				Err.Visible=false;
+				questionlist.DataSource=ds;
+				questionlist.DataBind();
+			}
+		}
+		private void questionlist_ItemDataBound(object sender, DataGridItemEventArgs e)
+		{
+			if(e.Item.ItemType==ListItemType.Item||e.Item.ItemType==ListItemType.AlternatingItem)
+			{
+				DataRowView rv=(DataRowView)e.Item.DataItem;
+				Label question=(Label)e.Item.FindControl("question");
+				Label answer=(Label)e.Item.FindControl("answer");
+				question.Text="问: "+rv.Row["question"].ToString()+"<font color=DarkGray>[整理时间: "+rv.Row["datetime"].ToString()+"]<font>";
+				if(rv.Row["answer"].ToString()=="")
+				{
+					answer.Text="尚未回复";
+					answer.ForeColor=Color.DarkGray;
+					answer.Width=200;
+				}
+				else
+					answer.Text="答: "+rv.Row["answer"].ToString();
+								
+			}
+		}
+
+		private void questionlist_PageIndexChanged(object source, DataGridPageChangedEventArgs e)
+		{
+			questionlist.CurrentPageIndex=e.NewPageIndex;
+			bindlist();
+		}
 	}
 }

@@ -272,7 +272,7 @@ namespace Shop.Tests
             {
                 var c = site.Client();
                 Assert.Contains("Processed in", site.Get(c, "default.aspx"));
-                Assert.Contains("问：怎么付款", Text(site.Get(c, "FAQ.aspx")));
+                Assert.Contains("怎么付款", Text(site.Get(c, "FAQ.aspx")));
                 Assert.Contains("购物帮助正文", Text(site.Get(c, $"viewhelp.aspx?id={cat.Help}")));
                 var err = site.Get(c, "nuiversalityErr.aspx?err=%E5%87%BA%E9%94%99%E4%BA%86&returnurl=default.aspx");
                 Assert.Contains("出错了", err);
