@@ -1,0 +1,1 @@
+ViewClass.aspx
