@@ -1,0 +1,17 @@
+<%@ Page language="c#" Codebehind="set_Authority.aspx.cs" AutoEventWireup="false" Inherits="lanvoza.NET.hishopadministrator.set_Authority" %>
+<%@ Register TagPrefix="uc1" TagName="adminleft" Src="adminleft.ascx" %>
+<html><head><title>权限</title></head><body><form runat="server"><uc1:adminleft id="Adminleft1" runat="server"></uc1:adminleft>
+<asp:Label id="datagriderr" runat="server" Visible="False"></asp:Label>
+<asp:DataGrid id="DataGrid1" runat="server" AutoGenerateColumns="False">
+<Columns>
+<asp:BoundColumn DataField="id" HeaderText="ID" ReadOnly="True"></asp:BoundColumn>
+<asp:BoundColumn DataField="name" HeaderText="权限项"></asp:BoundColumn>
+<asp:HyperLinkColumn Text="页面权限" DataNavigateUrlField="id" DataNavigateUrlFormatString="set_AuthorityXX.aspx?id={0}"></asp:HyperLinkColumn>
+<asp:EditCommandColumn EditText="编辑" UpdateText="更新" CancelText="取消"></asp:EditCommandColumn>
+<asp:ButtonColumn Text="删除" CommandName="Delete" CausesValidation="False"></asp:ButtonColumn>
+</Columns>
+</asp:DataGrid>
+<p>权限项名称 <asp:TextBox id="name" runat="server"></asp:TextBox><asp:RequiredFieldValidator id="RequiredFieldValidator1" runat="server" ControlToValidate="name" ErrorMessage="请输入权限项名称">*</asp:RequiredFieldValidator><br>
+<asp:CheckBoxList id="authoritylist" runat="server" RepeatColumns="6"><asp:ListItem Value="addclass.aspx">添加分类</asp:ListItem><asp:ListItem Value="ViewClass.aspx">分类管理</asp:ListItem><asp:ListItem Value="viewfield.aspx">扩展属性</asp:ListItem><asp:ListItem Value="addgoods2.aspx">添加商品</asp:ListItem><asp:ListItem Value="viewgoods.aspx">商品管理</asp:ListItem><asp:ListItem Value="addgoodsinfo.aspx">专题</asp:ListItem><asp:ListItem Value="manage_card_stock.aspx">库存统计</asp:ListItem><asp:ListItem Value="ordermanage.aspx">订单管理</asp:ListItem><asp:ListItem Value="advance.aspx">预付款</asp:ListItem><asp:ListItem Value="userquestion.aspx">客户留言</asp:ListItem><asp:ListItem Value="viewuser.aspx">会员管理</asp:ListItem><asp:ListItem Value="set_usergrade.aspx">会员等级</asp:ListItem><asp:ListItem Value="youhui_addgoods.aspx">赠品</asp:ListItem><asp:ListItem Value="youhui_mane.aspx">购物优惠</asp:ListItem><asp:ListItem Value="youhui_mane_adio.aspx">购物折扣</asp:ListItem><asp:ListItem Value="youhui_numtonum.aspx">买送</asp:ListItem><asp:ListItem Value="youhui_onetonum.aspx">买一送多</asp:ListItem><asp:ListItem Value="youhui_timelimitadio.aspx">限时折扣</asp:ListItem><asp:ListItem Value="youhui_point.aspx">积分兑换</asp:ListItem><asp:ListItem Value="youhui_carriagefree.aspx">免运费</asp:ListItem><asp:ListItem Value="set_webset.aspx">网站设置</asp:ListItem><asp:ListItem Value="set_pageset.aspx">页面设置</asp:ListItem><asp:ListItem Value="set_paymentmode.aspx">支付方式</asp:ListItem><asp:ListItem Value="set_delivergoodsmode.aspx">配送方式</asp:ListItem><asp:ListItem Value="set_pagestyle.aspx">风格</asp:ListItem><asp:ListItem Value="set_culture.aspx">货币</asp:ListItem><asp:ListItem Value="adxmladd.aspx">广告</asp:ListItem><asp:ListItem Value="addlinks.aspx">链接</asp:ListItem><asp:ListItem Value="addvote.aspx">投票</asp:ListItem><asp:ListItem Value="addgonggao.aspx">公告</asp:ListItem><asp:ListItem Value="addhelp.aspx">帮助</asp:ListItem><asp:ListItem Value="addadminstrators.aspx">管理员</asp:ListItem><asp:ListItem Value="DB_Backup.aspx">备份</asp:ListItem><asp:ListItem Value="DB_Clearup.aspx">清理</asp:ListItem><asp:ListItem Value="PICmanage.aspx">图片</asp:ListItem><asp:ListItem Value="LanvozaUpdate.aspx">升级</asp:ListItem></asp:CheckBoxList>
+<asp:Button id="addnewauthority" runat="server" Text="添加"></asp:Button> <asp:Label id="Err" runat="server" Visible="False"></asp:Label></p>
+</form></body></html>
