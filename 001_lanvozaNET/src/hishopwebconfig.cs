@@ -29,6 +29,7 @@ namespace lanvoza.NET
                 XmlTextReader myxmldoc=new XmlTextReader(myContext.Server.MapPath("~/hishopwebset.config"));
                 myxmldoc.XmlResolver=null;
                 myset.ReadXml(myxmldoc);
+                myxmldoc.Close();
                 System.Web.Caching.CacheDependency mydependency=new System.Web.Caching.CacheDependency(myContext.Server.MapPath("~/hishopwebset.config"));
                 myContext.Cache.Insert("hishopwebconfig",myset,mydependency);
             }
@@ -153,6 +154,7 @@ namespace lanvoza.NET
                 XmlTextReader myxmldoc=new XmlTextReader(myContext.Server.MapPath("~/hishopwebset.config"));
                 myxmldoc.XmlResolver=null;
                 myset.ReadXml(myxmldoc);
+                myxmldoc.Close();
                 System.Web.Caching.CacheDependency mydependency=new System.Web.Caching.CacheDependency(myContext.Server.MapPath("~/hishopwebset.config"));
                 myContext.Cache.Insert("hishopwebconfig",myset,mydependency);
             }
