@@ -22,31 +22,58 @@ namespace Shop.Tests
         const string Head = @"<%@ Page Language=""C#"" %><%@ Import Namespace=""System.Reflection"" %><%@ Import Namespace=""System.Threading"" %>
 <script runat=""server"">
 const BindingFlags F=BindingFlags.Instance|BindingFlags.NonPublic|BindingFlags.Public|BindingFlags.Static;
-Page Admin(string path){ Page p=(Page)System.Web.Compilation.BuildManager.CreateInstanceFromVirtualPath(path,typeof(Page)); typeof(Page).GetField(""_context"",F).SetValue(p,Context); Call(p,""FrameworkInitialize""); Call(p,""InitRecursive"",new object[]{null}); return p; }
+Page Admin(string path){ Page p=(Page)System.Web.Compilation.BuildManager.CreateInstanceFromVirtualPath(path,typeof(Page)); Call(p,""SetContext"",Context); Call(p,""FrameworkInitialize""); Call(p,""InitRecursive"",new object[]{null}); return p; }
 MemberInfo Find(Type t,string n){ for(;t!=null;t=t.BaseType){ MemberInfo[] m=t.GetMember(n,F|BindingFlags.DeclaredOnly); if(m.Length>0) return m[0]; } throw new Exception(""no member ""+n); }
-object Call(object o,string n,params object[] a){ try { return ((MethodInfo)Find(o.GetType(),n)).Invoke(o,a); } catch(TargetInvocationException ex){ if(ex.InnerException is ThreadAbortException){ Thread.ResetAbort(); return null; } throw new Exception(ex.InnerException.ToString()); } }
+object Call(object o,string n,params object[] a){ try { return ((MethodInfo)Find(o.GetType(),n)).Invoke(o,a); } catch(ThreadAbortException){ Thread.ResetAbort(); return null; } catch(TargetInvocationException ex){ if(ex.InnerException is ThreadAbortException){ Thread.ResetAbort(); return null; } throw new Exception(ex.InnerException.ToString()); } }
 object Get(object o,string n){ MemberInfo m=Find(o.GetType(),n); return m is FieldInfo ? ((FieldInfo)m).GetValue(o) : ((PropertyInfo)m).GetValue(o,null); }
 void Set(object o,string n,object v){ MemberInfo m=Find(o.GetType(),n); if(m is FieldInfo) ((FieldInfo)m).SetValue(o,v); else ((PropertyInfo)m).SetValue(o,v,null); }
 T C<T>(object p,string n) where T:class { return (T)Get(p,n); }
+string Texts(Control c){ string r=c is ITextControl ? ((ITextControl)c).Text : c is Image ? ((Image)c).ImageUrl : c is HyperLink ? ((HyperLink)c).NavigateUrl : c is HtmlImage ? ((HtmlImage)c).Src : c is HtmlAnchor ? ((HtmlAnchor)c).HRef : """"; foreach(Control k in c.Controls) r+="" ""+Texts(k); return r; }
 void Load(Page p){ Call(p,""Page_Load"",p,EventArgs.Empty); }
 void Click(object p,string n){ Call(p,n,p,EventArgs.Empty); }
 void Page_Load(object s,EventArgs e){ Session[""isadmin""]=1; Session[""userid""]=""admin""; Session[""Authorityid""]=0; string r=Run(); Response.Clear(); Response.Write(""RESULT[""+r+""]""); }
 ";
 
-        /// <summary>Runs C# (the body of <c>string Run()</c>) in a harness page beside the admin pages; returns what it returns.</summary>
-        string Behind(string body, string query = "")
+        /// <summary>Runs C# (the body of <c>string Run()</c>) in a harness page in <paramref name="folder"/> (beside the admin
+        /// pages, so their relative paths hold); with <paramref name="file"/> the harness is posted a file as field File1.</summary>
+        string Behind(string body, string query = "", string folder = "hishopadministrator", (string name, byte[] data)? file = null)
         {
+            // a new application compiles the whole folder at its first request, which can outlast the gateway's minute:
+            // a harness that does nothing takes that first, until it answers
+            var warm = Path.Combine(site.WebRoot, folder, "t_warm.aspx");
+            File.WriteAllText(warm, Head + "string Run(){ return \"\"; }</script>");
+            Eventually(() => site.Get(site.Client(), folder + "/t_warm.aspx"), "RESULT[");
             var name = "t_" + Guid.NewGuid().ToString("N").Substring(0, 8) + ".aspx";
-            var path = Path.Combine(site.WebRoot, "hishopadministrator", name);
+            var path = Path.Combine(site.WebRoot, folder, name);
             File.WriteAllText(path, Head + "string Run(){\n" + body + "\n}\n</script>\n", System.Text.Encoding.GetEncoding("gb2312"));
             try
             {
-                var html = site.Client().GetAsync(site.Url("hishopadministrator/" + name + query)).Result.Content.ReadAsStringAsync().Result;
+                var url = site.Url(folder + "/" + name + query);
+                var c = site.Client();
+                string html;
+                if (file == null) html = c.GetAsync(url).Result.Content.ReadAsStringAsync().Result;
+                else
+                {
+                    var form = new System.Net.Http.MultipartFormDataContent { { new System.Net.Http.ByteArrayContent(file.Value.data), "File1", file.Value.name } };
+                    html = c.PostAsync(url, form).Result.Content.ReadAsStringAsync().Result;
+                }
+                // a handler that ends the response (an alert page, a redirect) leaves only what it wrote
                 var m = Regex.Match(html, @"RESULT\[(.*)\]", RegexOptions.Singleline);
-                Assert.True(m.Success, Regex.Replace(html, "<[^>]*>", " "));
-                return m.Groups[1].Value;
+                Assert.True(m.Success || !html.Contains("Exception"), Regex.Replace(html, "<[^>]*>", " "));
+                return m.Success ? m.Groups[1].Value : html;
             }
             finally { File.Delete(path); }
+        }
+
+        static string Eventually(Func<string> get, string expected)
+        {
+            string last = "";
+            for (int i = 0; i < 60 && !last.Contains(expected); i++)
+            {
+                try { last = get(); } catch (Exception e) { last = e.Message; }
+                if (!last.Contains(expected)) System.Threading.Thread.Sleep(1000);
+            }
+            return last;
         }
 
         int Id(string sql, params (string, object)[] ps) => Convert.ToInt32(site.Sql(sql, ps).Rows[0][0]);
@@ -98,10 +125,86 @@ void Page_Load(object s,EventArgs e){ Session[""isadmin""]=1; Session[""userid""
         [Fact]
         public void ShopNameSavedInSiteSettingsIsShownByTheStorefront()
         {
-            Behind(@"Page p=Admin(""~/hishopadministrator/set_webset.aspx""); Load(p);
- C<TextBox>(p,""shopname"").Text=""好货小铺""; Click(p,""xiugai_Click""); return """";");
+            const string marker = @"if(Cache[""app""]==null) Cache[""app""]=Guid.NewGuid().ToString(); return (string)Cache[""app""];";
+            var app = Behind(@"Page p=Admin(""~/hishopadministrator/set_webset.aspx""); Load(p);
+ C<TextBox>(p,""shopname"").Text=""好货小铺""; Click(p,""xiugai_Click""); " + marker);
             Assert.Contains("好货小铺", File.ReadAllText(Path.Combine(site.WebRoot, "hishopwebset.config")));
+            // the save also rewrites web.config's culture, so the application restarts: wait for the new one
+            Assert.Equal("restarted", Eventually(() => Behind(marker) != app ? "restarted" : "", "restarted"));
             Assert.Contains("好货小铺", site.Get(site.Client(), "DefaultStyle/default.aspx"));
+        }
+
+        [Fact]
+        public void AdLinkVoteAndHelpSavedInTheBackOfficeAreShownOnTheStorefront()
+        {
+            var r = Behind(@"Page p=Admin(""~/hishopadministrator/adxmladd_2.aspx""); Load(p);
+ object u=Get(p,""Adminclassgoods2db1""); Call(u,""Page_Load"",u,EventArgs.Empty);
+ C<RadioButtonList>(u,""RadioButtonList1"").Items.FindByText(""首页"").Selected=true; Click(u,""Addfanwei_Click"");
+ C<TextBox>(p,""Adsimagesurl"").Text=""upimages/banner9.gif""; C<TextBox>(p,""impressions"").Text=""100""; C<TextBox>(p,""navigateurl"").Text=""http://ad.example/"";
+ Click(p,""addxmlads_Click""); string r=C<Label>(p,""addfanweierr"").Text;
+ p=Admin(""~/hishopadministrator/addlinks.aspx"");
+ C<TextBox>(p,""_Present"").Text=""友情甲站""; C<TextBox>(p,""_uri"").Text=""http://friend.example/""; C<TextBox>(p,""_title"").Text=""甲"";
+ Click(p,""addlink_Click""); r+=C<Label>(p,""adderr"").Text;
+ p=Admin(""~/hishopadministrator/addvote.aspx"");
+ foreach(string o in new string[]{""很满意"",""一般般""}){ C<TextBox>(p,""select"").Text=o; Click(p,""addselect_Click""); }
+ C<TextBox>(p,""diaochaname"").Text=""您对服务满意吗""; Click(p,""Button1_Click""); r+=C<Label>(p,""fanweierr"").Text;
+ p=Admin(""~/hishopadministrator/addhelp.aspx""); Load(p);
+ C<TextBox>(p,""helpclassname"").Text=""配送说明""; Click(p,""addhelpclass_Click"");
+ C<DropDownList>(p,""selecthelpclass"").Items.FindByText(""配送说明"").Selected=true; C<TextBox>(p,""biaoti"").Text=""几天送到"";
+ Set(Get(p,""CreatHtmlnow1""),""settext"",""三天内送到""); Click(p,""addhelpxx_Click""); return r+C<Label>(p,""addhelpxxerr"").Text;", "?Adstype=left&xmlfile=leftads1");
+            Assert.Contains("添加新调查成功", r);
+            Assert.Equal(1, site.Sql("select count(*) from lanvoza_adsxmlxx t join lanvoza_adsxml a on a.id=t.adsid where a.xmlfile='leftads1' and t.thistemp=0").Rows[0][0]);
+            Assert.Equal(1, site.Sql("select count(*) from lanvoza_links where linkspresent=@p", ("@p", "友情甲站")).Rows[0][0]);
+            var home = site.Get(site.Client(), "DefaultStyle/default.aspx");
+            Assert.Contains("banner9.gif", home);
+            Assert.Contains("您对服务满意吗", home);
+            Assert.Contains("很满意", home);
+            Assert.Contains("配送说明", home);
+            Assert.Contains("几天送到", home);
+        }
+
+        [Fact]
+        public void AdministratorAccountAndPageRightsAreSaved()
+        {
+            var r = Behind(@"Page p=Admin(""~/hishopadministrator/set_Authority.aspx"");
+ C<TextBox>(p,""name"").Text=""商品编辑""; C<CheckBoxList>(p,""authoritylist"").Items.FindByValue(""viewgoods.aspx"").Selected=true;
+ Click(p,""addnewauthority_Click"");
+ p=Admin(""~/hishopadministrator/addadminstrators.aspx""); Load(p);
+ C<TextBox>(p,""adminname"").Text=""editor1""; C<TextBox>(p,""pass"").Text=""pw123456"";
+ C<DropDownList>(p,""admintype"").Items.FindByText(""商品编辑"").Selected=true; Click(p,""Button1_Click"");
+ return C<Label>(p,""Label1"").Text;");
+            Assert.Equal("", r);
+            var role = Id("select id from lanvoza_Authority where name=@n", ("@n", "商品编辑"));
+            Assert.Equal(role, Id("select Authorityid from lanvoza_adminuser where userid='editor1'"));
+            Assert.Equal(1, Id("select count(*) from lanvoza_AuthorityXX where Authorityid=@r and pagename='viewgoods.aspx' and Authority=1", ("@r", role)));
+            Assert.Equal(1, Id("select count(*) from lanvoza_AuthorityXX where Authorityid=@r and pagename='viewuser.aspx' and Authority=0", ("@r", role)));
+            var c = site.Client();
+            var form = site.Get(c, "Mobileadmin/MobileWebForm1.aspx");
+            Assert.Contains("登陆成功", site.Post(c, "Mobileadmin/MobileWebForm1.aspx", form, ("loginuserid", "editor1"), ("loginpassword", "pw123456"), ("Command1", "登录")));
+        }
+
+        [Fact]
+        public void BackupWritesTheDatabaseFile()
+        {
+            var r = Behind(@"Page p=Admin(""~/hishopadministrator/DB_Backup.aspx"");
+ C<TextBox>(p,""filename"").Text=""nightly""; Click(p,""addlink_Click""); return C<Label>(p,""adderr"").Text;");
+            var files = Directory.GetFiles(Path.Combine(site.WebRoot, "db", "backupDB"), "nightly*.bak");
+            Assert.True(files.Length == 1 && new FileInfo(files[0]).Length > 0, r);
+            Assert.Equal(1, Id("select count(*) from lanvoza_backupdb where filename like '%nightly%'"));
+        }
+
+        [Fact]
+        public void PictureUploadedIsListedByThePictureManager()
+        {
+            var gif = Convert.FromBase64String("R0lGODlhAQABAIAAAAAAAP///yH5BAEAAAAALAAAAAABAAEAAAIBRAA7");
+            Behind(@"Session[""upimagesurl""]=""upimages/""; Page p=Admin(""~/hishopadministrator/manage/PICmanage_upfile.aspx"");
+ Set(p,""isPostBack"",true); HtmlInputFile f=C<HtmlInputFile>(p,""File1""); ((IPostBackDataHandler)f).LoadPostData(f.UniqueID,Request.Form); Click(p,""Button1_Click""); return """";",
+                folder: "hishopadministrator/manage", file: ("dot.gif", gif));
+            var url = (string)site.Sql("select fileurl from lanvoza_file where fileurl like '%.gif'").Rows[0][0];
+            Assert.True(File.Exists(Path.Combine(site.WebRoot, url)), url);
+            var listed = Behind(@"Page p=Admin(""~/hishopadministrator/PICmanage_file.aspx""); Load(p);
+ return Texts(C<DataList>(p,""DataList1""));");
+            Assert.Contains(Path.GetFileName(url), listed);
         }
     }
 }
