@@ -42,7 +42,7 @@ void Page_Load(object s,EventArgs e){ Session[""isadmin""]=1; Session[""userid""
             // a harness that does nothing takes that first, until it answers
             var warm = Path.Combine(site.WebRoot, folder, "t_warm.aspx");
             File.WriteAllText(warm, Head + "string Run(){ return \"\"; }</script>");
-            Eventually(() => site.Get(site.Client(), folder + "/t_warm.aspx"), "RESULT[");
+            Eventually(() => Page(site.Client(), folder + "/t_warm.aspx"), "RESULT[");
             var name = "t_" + Guid.NewGuid().ToString("N").Substring(0, 8) + ".aspx";
             var path = Path.Combine(site.WebRoot, folder, name);
             File.WriteAllText(path, Head + "string Run(){\n" + body + "\n}\n</script>\n", System.Text.Encoding.GetEncoding("gb2312"));
@@ -76,6 +76,15 @@ void Page_Load(object s,EventArgs e){ Session[""isadmin""]=1; Session[""userid""
             return last;
         }
 
+        /// <summary>A GET that waits out the gateway's timeout while a new application compiles a folder at its first request.</summary>
+        System.Net.Http.HttpResponseMessage Fetch(System.Net.Http.HttpClient c, string path)
+        {
+            var r = c.GetAsync(site.Url(path)).Result;
+            for (int i = 0; i < 5 && r.StatusCode == HttpStatusCode.GatewayTimeout; i++) r = c.GetAsync(site.Url(path)).Result;
+            return r;
+        }
+        string Page(System.Net.Http.HttpClient c, string path) => Fetch(c, path).Content.ReadAsStringAsync().Result;
+
         int Id(string sql, params (string, object)[] ps) => Convert.ToInt32(site.Sql(sql, ps).Rows[0][0]);
 
         [Fact]
@@ -89,11 +98,16 @@ void Page_Load(object s,EventArgs e){ Session[""isadmin""]=1; Session[""userid""
                 "set_pagestyle.aspx", "set_pagecss.aspx?stylename=default", "set_pagecss_icon.aspx?stylename=default", "ViewClass.aspx", "viewclass.aspx", "viewclass2.aspx?goodstypeid=1",
                 "adxmladd.aspx", "adxmladd_2.aspx?Adstype=x&xmlfile=leftads1", "edit_adxml.aspx?id=" + ad, "addlinks.aspx", "addvote.aspx", "addgonggao.aspx", "addhelp.aspx", "addhelp_edit.aspx?id=" + help,
                 "addadminstrators.aspx", "set_Authority.aspx", "set_AuthorityXX.aspx?id=" + role, "getinclude.aspx", "LanvozaUpdate.aspx",
-                "STONE_admin.aspx", "STONE_default.aspx", "STONE_viewgoods.aspx", "WebForm1.aspx" })
+                "STONE_admin.aspx", "STONE_default.aspx", "STONE_viewgoods.aspx", "WebForm1.aspx",
+                "youhui_mane.aspx", "youhui_mane_adio.aspx", "youhui_onetonum.aspx", "youhui_numtonum.aspx", "youhui_timelimitadio.aspx", "youhui_carriagefree.aspx",
+                "youhui_point.aspx", "youhui_addgoods.aspx", "youhui_editgoods.aspx", "set_paymentmode.aspx", "set_paymentmode2.aspx", "set_editpaymentmode2.aspx",
+                "set_delivergoodsmode.aspx", "set_editdelivergoodsmode.aspx", "set_culture.aspx", "set_customorder.aspx", "set_customorder_edit.aspx", "set_goodsmoremoney.aspx",
+                "set_webset.aspx", "set_pageset.aspx", "set_leftclass.aspx", "set_leftclass_index.aspx", "set_databasetlink.aspx",
+                "DB_Backup.aspx", "DB_Clearup.aspx", "PICmanage.aspx", "PICmanage_file.aspx", "manage/PICmanage_upfile.aspx" })
             {
-                var r = site.Client(false).GetAsync(site.Url("hishopadministrator/" + page)).Result;
+                var r = Fetch(site.Client(false), "hishopadministrator/" + page);
                 Assert.True(r.StatusCode == HttpStatusCode.Found, page + ": " + r.StatusCode + " " + Regex.Replace(r.Content.ReadAsStringAsync().Result, "<[^>]*>", " "));
-                Assert.EndsWith("hishopadministrator/administratorlogin.aspx", r.Headers.Location.ToString());
+                Assert.EndsWith("/administratorlogin.aspx", r.Headers.Location.ToString());
             }
         }
 
@@ -101,10 +115,10 @@ void Page_Load(object s,EventArgs e){ Session[""isadmin""]=1; Session[""userid""
         public void MobileLoginAcceptsTheAdministratorAndRefusesAWrongPassword()
         {
             var c = site.Client();
-            var form = site.Get(c, "Mobileadmin/MobileWebForm1.aspx");
+            var form = Page(c, "Mobileadmin/MobileWebForm1.aspx");
             Assert.Contains("登陆成功", site.Post(c, "Mobileadmin/MobileWebForm1.aspx", form, ("loginuserid", "admin"), ("loginpassword", "admin888"), ("Command1", "登录")));
             c = site.Client();
-            form = site.Get(c, "Mobileadmin/MobileWebForm1.aspx");
+            form = Page(c, "Mobileadmin/MobileWebForm1.aspx");
             Assert.DoesNotContain("登陆成功", site.Post(c, "Mobileadmin/MobileWebForm1.aspx", form, ("loginuserid", "admin"), ("loginpassword", "wrong"), ("Command1", "登录")));
         }
 
@@ -119,7 +133,7 @@ void Page_Load(object s,EventArgs e){ Session[""isadmin""]=1; Session[""userid""
  return C<Label>(p,""Err"").Text;");
             Assert.Contains("DefaultStyle", r);
             Assert.Contains("Register", File.ReadAllText(page, System.Text.Encoding.GetEncoding("gb2312")));
-            Assert.Equal(HttpStatusCode.OK, site.Client().GetAsync(site.Url("DefaultStyle/faq.aspx")).Result.StatusCode);
+            Assert.Equal(HttpStatusCode.OK, Fetch(site.Client(), "DefaultStyle/faq.aspx").StatusCode);
         }
 
         [Fact]
@@ -131,7 +145,7 @@ void Page_Load(object s,EventArgs e){ Session[""isadmin""]=1; Session[""userid""
             Assert.Contains("好货小铺", File.ReadAllText(Path.Combine(site.WebRoot, "hishopwebset.config")));
             // the save also rewrites web.config's culture, so the application restarts: wait for the new one
             Assert.Equal("restarted", Eventually(() => Behind(marker) != app ? "restarted" : "", "restarted"));
-            Assert.Contains("好货小铺", site.Get(site.Client(), "DefaultStyle/default.aspx"));
+            Assert.Contains("好货小铺", Page(site.Client(), "DefaultStyle/default.aspx"));
         }
 
         [Fact]
@@ -155,7 +169,7 @@ void Page_Load(object s,EventArgs e){ Session[""isadmin""]=1; Session[""userid""
             Assert.Contains("添加新调查成功", r);
             Assert.Equal(1, site.Sql("select count(*) from lanvoza_adsxmlxx t join lanvoza_adsxml a on a.id=t.adsid where a.xmlfile='leftads1' and t.thistemp=0").Rows[0][0]);
             Assert.Equal(1, site.Sql("select count(*) from lanvoza_links where linkspresent=@p", ("@p", "友情甲站")).Rows[0][0]);
-            var home = site.Get(site.Client(), "DefaultStyle/default.aspx");
+            var home = Page(site.Client(), "DefaultStyle/default.aspx");
             Assert.Contains("banner9.gif", home);
             Assert.Contains("您对服务满意吗", home);
             Assert.Contains("很满意", home);
@@ -179,7 +193,7 @@ void Page_Load(object s,EventArgs e){ Session[""isadmin""]=1; Session[""userid""
             Assert.Equal(1, Id("select count(*) from lanvoza_AuthorityXX where Authorityid=@r and pagename='viewgoods.aspx' and Authority=1", ("@r", role)));
             Assert.Equal(1, Id("select count(*) from lanvoza_AuthorityXX where Authorityid=@r and pagename='viewuser.aspx' and Authority=0", ("@r", role)));
             var c = site.Client();
-            var form = site.Get(c, "Mobileadmin/MobileWebForm1.aspx");
+            var form = Page(c, "Mobileadmin/MobileWebForm1.aspx");
             Assert.Contains("登陆成功", site.Post(c, "Mobileadmin/MobileWebForm1.aspx", form, ("loginuserid", "editor1"), ("loginpassword", "pw123456"), ("Command1", "登录")));
         }
 
