@@ -20,8 +20,13 @@ namespace Shop.Tests
             Directory.CreateDirectory(scratch);
             Run("cp", "-a " + Path.Combine(Root, "001_lanvozaNET/src") + " " + WebRoot);
             Port = FreePort(); SqlPort = FreePort();
-            Run(Path.Combine(Root, "start.sh"), "", ("WEBROOT", WebRoot), ("RUN_DIR", RunDir), ("SHOP_PORT", Port.ToString()), ("SQL_PORT", SqlPort.ToString()), ("FCGI_PORT", FreePort().ToString()));
+            fcgiPort = FreePort();
+            Start();
         }
+        readonly int fcgiPort;
+        void Start() => Run(Path.Combine(Root, "start.sh"), "", ("WEBROOT", WebRoot), ("RUN_DIR", RunDir), ("SHOP_PORT", Port.ToString()), ("SQL_PORT", SqlPort.ToString()), ("FCGI_PORT", fcgiPort.ToString()));
+        /// <summary>Stops and starts the shop again on the same copy and ports.</summary>
+        public void Restart() { Run(Path.Combine(Root, "stop.sh"), "", ("RUN_DIR", RunDir)); Start(); }
         public string Url(string path) => "http://127.0.0.1:" + Port + "/" + path.TrimStart('/');
         public HttpClient Client(bool follow = true)
         {
@@ -97,10 +102,8 @@ namespace Shop.Tests
             var html = Site.Get(c, "Setup/setup_4.aspx");
             InstallPage = Site.Post(c, "Setup/setup_4.aspx", html, ("servername", "127.0.0.1"), ("serverkou", Site.SqlPort.ToString()),
                 ("datebase", "shop"), ("user", "sa"), ("pass", "x"), ("ImageButton1.x", "1"), ("ImageButton1.y", "1"));
-            // the wizard's web.config write restarts the application once the polling watcher sees it: let that happen first
-            var log = Path.Combine(Site.RunDir, "logs", "fastcgi.log");
-            for (int i = 0; i < 300 && !File.ReadAllText(log).Contains("web.config"); i++) System.Threading.Thread.Sleep(100);
-            Site.Get(Site.Client(), "/");
+            // the wizard's web.config write restarts the application when the polling watcher sees it; a fresh start doesn't wait on that
+            Site.Restart();
         }
         public void Dispose() => Site.Dispose();
     }
