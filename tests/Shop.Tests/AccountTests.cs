@@ -11,7 +11,7 @@ namespace Shop.Tests
 {
     /// <summary>Customer accounts (register, log in and out, recover password, profile, password, question, addresses),
     /// in the template pages ("DefaultStyle/") and in the old-style root pages ("": setting -1 names style/default).</summary>
-    [Collection("shop")]
+    [Collection("accounts")]
     public class AccountTests : IDisposable
     {
         readonly Site site;

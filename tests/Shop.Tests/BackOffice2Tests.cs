@@ -12,7 +12,7 @@ namespace Shop.Tests
     /// it sets the administrator session, builds the real admin page (BuildManager), its control tree and Init wiring,
     /// fills controls and calls the page's own handlers by reflection; the storefront then shows the result over HTTP.
     /// </summary>
-    [Collection("shop")]
+    [Collection("backoffice")]
     public class BackOffice2Tests
     {
         readonly Shop shop;

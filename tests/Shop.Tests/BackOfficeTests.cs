@@ -14,7 +14,7 @@ namespace Shop.Tests
     /// has after login, builds the real admin page (or loads the real user control), fills its controls and calls
     /// its handler. Only the licence check (adminleft's Page_Load, the login's Page_Load) is not run.
     /// </summary>
-    [Collection("shop")]
+    [Collection("backoffice")]
     public class BackOfficeTests
     {
         readonly Shop shop;

@@ -109,6 +109,9 @@ namespace Shop.Tests
     }
 
     [CollectionDefinition("shop")] public class ShopCollection : ICollectionFixture<Shop> { }
+    /// <summary>Tests that change the shop's settings, style or web.config get installed shops of their own.</summary>
+    [CollectionDefinition("backoffice")] public class BackOfficeCollection : ICollectionFixture<Shop> { }
+    [CollectionDefinition("accounts")] public class AccountCollection : ICollectionFixture<Shop> { }
 
     [CollectionDefinition("site")] public class SiteCollection : ICollectionFixture<Site> { }
 }
