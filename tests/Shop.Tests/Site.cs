@@ -5,6 +5,8 @@ using System.Net;
 using System.Net.Http;
 using Xunit;
 
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 namespace Shop.Tests
 {
     /// <summary>The shop started by start.sh on a scratch copy of the web root, with its own ports and run folder.</summary>
