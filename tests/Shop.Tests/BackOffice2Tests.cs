@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Linq;
+using System.Data;
 using System.Net;
 using System.Text.RegularExpressions;
 using Xunit;
@@ -86,6 +88,138 @@ void Page_Load(object s,EventArgs e){ Session[""isadmin""]=1; Session[""userid""
         string Page(System.Net.Http.HttpClient c, string path) => Fetch(c, path).Content.ReadAsStringAsync().Result;
 
         int Id(string sql, params (string, object)[] ps) => Convert.ToInt32(site.Sql(sql, ps).Rows[0][0]);
+
+        // ---- promotions (B6): saved through their admin pages, applied by the storefront's cart ----
+
+        static string Uid() => Guid.NewGuid().ToString("N").Substring(0, 8);
+
+        /// <summary>A product at 15 in its own template-style category; answers (category, goods).</summary>
+        (int type, int goods) Goods()
+        {
+            int type = Id("insert into lanvoza_type (goodstype,style) values (@n,'DefaultStyle:1') select @@identity", ("@n", "类" + Uid()));
+            site.Sql("create table [" + type + "] (id int identity(1,1), goodsid int)");
+            int goods = Id("insert into lanvoza_goods (goodsname,goodstypeid,themoney,goodsmoney,goodsmoney2,goodsimage,goodsbigimage,goodstext) values (@n,@t,10,20,15,'','','') select @@identity", ("@n", "茶" + Uid()), ("@t", type));
+            site.Sql("insert into [" + type + "] (goodsid) values (@g)", ("@g", goods));
+            return (type, goods);
+        }
+
+        /// <summary>Puts the goods in a new visitor's cart from its page; answers the cart page.</summary>
+        string Cart(int goods, System.Net.Http.HttpClient c = null)
+        {
+            c = c ?? site.Client();
+            var path = "DefaultStyle/viewgoods.aspx?goodsid=" + goods;
+            return site.Post(c, path, site.Get(c, path), ("viewgoods_add2gwc$add2gwc.x", "1"), ("viewgoods_add2gwc$add2gwc.y", "1"));
+        }
+
+        /// <summary>A gift saved through the gift catalogue page (youhui_addgoods); answers its id.</summary>
+        int Gift(string name)
+        {
+            Behind(@"Page p=Admin(""~/hishopadministrator/youhui_addgoods.aspx"");
+ C<TextBox>(p,""goodsname"").Text=""" + name + @"""; C<TextBox>(p,""goodsmoney"").Text=""8""; C<CheckBox>(p,""visible"").Checked=true;
+ Click(p,""Button1_Click""); return C<Label>(p,""Label1"").Text;");
+            return Id("select id from lanvoza_gift where goodsname=@n", ("@n", name));
+        }
+
+        /// <summary>Saves a promotion through its add page: scope the category <paramref name="type"/> (0: everything) through
+        /// the scope picker, the gift (if any) through the gift picker, every grade, a year from today; <paramref name="fill"/>
+        /// sets the page's own fields. Answers the promotion's id.</summary>
+        int Promo(string page, string name, int type, int gift, string fill)
+        {
+            var err = Behind(@"Page p=Admin(""~/hishopadministrator/" + page + @"""); Load(p);
+ object u=Get(p,""Adminclassgoods2db1""); Call(u,""Page_Load"",u,EventArgs.Empty); RadioButtonList l=C<RadioButtonList>(u,""RadioButtonList1"");
+ if(" + type + @">0){ l.Items.FindByText(""主分类"").Selected=true; object sc=Get(u,""Selectclass1""); Call(sc,""Page_Load"",sc,EventArgs.Empty);
+  foreach(DataListItem i in C<DataList>(sc,""classlist"").Items){ CheckBox k=(CheckBox)i.FindControl(""classid""); k.Checked=k.Text==""" + type + @"""; } }
+ else l.Items.FindByText(""所有分类(商品)"").Selected=true;
+ Click(u,""Addfanwei_Click"");
+ if(" + gift + @">0){ object g=Get(p,""Youhui_selectgoods1""); Call(g,""Page_Load"",g,EventArgs.Empty);
+  foreach(DataListItem i in C<DataList>(g,""selectgift"").Items){ CheckBox k=(CheckBox)i.Controls[1]; k.Checked=k.Text==""" + gift + @"""; } C<TextBox>(g,""money"").Text=""0""; Click(g,""addgift_Click""); }
+ if(p.GetType().BaseType.GetField(""Selectgrade1"",F)!=null){ object s=Get(p,""Selectgrade1""); Call(s,""Page_Load"",s,EventArgs.Empty); C<CheckBox>(s,""all"").Checked=true; }
+ object d=Get(p,""Select_datetime1""); Call(d,""Page_Load"",d,EventArgs.Empty); DropDownList y=C<DropDownList>(d,""year""); y.ClearSelection(); y.Items.FindByText((DateTime.Now.Year+1).ToString()).Selected=true;
+ C<TextBox>(p,""youhuiname"").Text=""" + name + @"""; " + fill + @"
+ p.Validate(); Click(p,""addyouhui_Click""); return C<Label>(p,""Err"").Text;");
+            Assert.Equal("", err);
+            return Id("select max(id) from lanvoza_youhui where youhuiname=@n", ("@n", name));
+        }
+
+        /// <summary>Changes a promotion through its edit page (<c>?youhuiid=</c>), its pickers loaded as the page leaves them.</summary>
+        void Edit(string page, int id, string fill)
+        {
+            Assert.Equal("", Behind(@"Page p=Admin(""~/hishopadministrator/" + page + @"""); Load(p);
+ foreach(string n in new string[]{""Adminclassgoods2db1"",""Youhui_selectgoods1"",""Selectgrade1"",""Select_datetime1""}) if(p.GetType().BaseType.GetField(n,F)!=null){ object o=Get(p,n); Call(o,""Page_Load"",o,EventArgs.Empty); }
+ " + fill + @" p.Validate(); Click(p,""addyouhui_Click""); return C<Label>(p,""Err"").Text;", "?youhuiid=" + id));
+        }
+
+        void Off(int promo) => site.Sql("update lanvoza_youhui set visible=0 where id=@y", ("@y", promo));
+
+        [Fact]
+        public void SpendPromotionWithItsGiftIsOfferedByTheCartOnceItsAmountIsLowered()
+        {
+            var (type, goods) = Goods();
+            var gift = Gift("杯" + Uid());
+            var promo = Promo("youhui_mane.aspx", "满30送杯", type, gift, @"C<TextBox>(p,""youhuimoney"").Text=""30""; C<CheckBox>(p,""youhuimoney2MAX"").Checked=true; Click(p,""youhuimoney2MAX_CheckedChanged"");");
+            try
+            {
+                var cart = Cart(goods);
+                Assert.Contains("满30送杯", cart);
+                Assert.Contains("再购买 ￥15.00即可享受此促销", cart);
+                Edit("youhui_mane_edit1.aspx", promo, @"C<TextBox>(p,""youhuiname"").Text=""满10送杯""; C<TextBox>(p,""youhuimoney"").Text=""10"";");
+                cart = Cart(goods);
+                Assert.Contains("满10送杯", cart);
+                Assert.Contains("Viewgwc1$DataList1$ctl00$ImageButton2", cart);
+            }
+            finally { Off(promo); }
+        }
+
+        [Fact]
+        public void SpendDiscountTakesItsRateOffTheCart()
+        {
+            var (type, goods) = Goods();
+            var promo = Promo("youhui_mane_adio.aspx", "满10打8折", type, 0, @"C<TextBox>(p,""youhuimoney"").Text=""10""; C<TextBox>(p,""adio"").Text=""8""; C<CheckBox>(p,""youhuimoney2MAX"").Checked=true; Click(p,""youhuimoney2MAX_CheckedChanged"");");
+            try
+            {
+                var c = site.Client();
+                Cart(goods, c);
+                Assert.Equal(-3m, site.Sql("select totalmoney from lanvoza_gwc where islipin=1 and goodsid=@g", ("@g", goods)).Rows[0][0]);
+                Edit("youhui_mane_adio_edit.aspx", promo, @"C<TextBox>(p,""adio"").Text=""5"";");
+                Cart(goods);
+                Assert.Contains(-7.5m, site.Sql("select totalmoney from lanvoza_gwc where islipin=1 and goodsid=@g", ("@g", goods)).Rows.Cast<DataRow>().Select(r => r[0]));
+            }
+            finally { Off(promo); }
+        }
+
+        [Fact]
+        public void BuyOneGetAGiftIsOfferedForTheCategorysGoods()
+        {
+            var (type, goods) = Goods();
+            var gift = Gift("碗" + Uid());
+            var promo = Promo("youhui_onetonum.aspx", "买一送碗", type, gift, @"C<TextBox>(p,""youhuimoney"").Text=""10"";");
+            try
+            {
+                var cart = Cart(goods);
+                Assert.Contains("买一送碗", cart);
+                Assert.Contains("Viewgwc1$DataList1$ctl00$ImageButton2", cart);
+                Edit("youhui_onetonum_edit.aspx", promo, @"C<TextBox>(p,""youhuimoney"").Text=""50"";");
+                Assert.Contains("再购买 ￥35.00即可享受此促销", Cart(goods));
+            }
+            finally { Off(promo); }
+        }
+
+        [Fact]
+        public void TimeLimitedDiscountLowersTheCategorysPrice()
+        {
+            var (type, goods) = Goods();
+            var promo = Promo("youhui_timelimitadio.aspx", "限时5折", type, 0, @"C<TextBox>(p,""youhuiadio"").Text=""5"";");
+            try
+            {
+                Assert.Equal(5d, Convert.ToDouble(site.Sql("select goodsyouhuiadio from lanvoza_goods where goodsid=@g", ("@g", goods)).Rows[0][0]));
+                Cart(goods);
+                Assert.Equal(10m, site.Sql("select totalmoney from lanvoza_gwc where islipin=0 and goodsid=@g", ("@g", goods)).Rows[0][0]);
+                Edit("youhui_timelimitadio_edit.aspx", promo, @"C<TextBox>(p,""youhuiadio"").Text=""4"";");
+                Cart(goods);
+                Assert.Contains(8m, site.Sql("select totalmoney from lanvoza_gwc where islipin=0 and goodsid=@g", ("@g", goods)).Rows.Cast<DataRow>().Select(r => r[0]));
+            }
+            finally { Off(promo); }
+        }
 
         [Fact]
         public void EveryPageSendsAVisitorToTheLogin()
