@@ -32,7 +32,7 @@ namespace lanvoza.NET.hishopadministrator
 				lanvoza.NET.shop.shopfanction sf0=new lanvoza.NET.shop.shopfanction();
 				lanvoza.NET.tables.ctables ct0=new lanvoza.NET.tables.ctables();
 
-				DataGrid1.DataSource=sf0.fanctiondataset("select id,fieldname,fieldtypechina,fieldsize,fieldnamechina,fieldtext,fieldtype,type from lanvoza_goodstable where goodstypeid="+ct0.lanvoza_GetExtProID(this.Label4.Text,"0")+" order by id");
+				DataGrid1.DataSource=sf0.fanctiondataset("select id,fieldname,fieldtypechina,fieldsize,fieldnamechina,fieldtext,fieldtype,type from lanvoza_goodstable where goodstypeid="+ct0.lanvoza_GetExtProID(this.Label4.Text,"0")[0]+" order by id");
 				DataGrid1.DataBind();
 				return;
 			}
@@ -58,7 +58,7 @@ namespace lanvoza.NET.hishopadministrator
 			//取得软件的类型
 			string gtypeid=sf.fantionGetvalue("select goodstypeid from lanvoza_goods where goodsid='"+sqlstr(goodsid)+"'");
 			//检查是否有扩展属性
-			rs2=sf.fantionCompareEepeat("select TOP 1 ID from lanvoza_goodstable where goodstypeid="+ct.lanvoza_GetExtProID(gtypeid,"0"));
+			rs2=sf.fantionCompareEepeat("select TOP 1 ID from lanvoza_goodstable where goodstypeid="+ct.lanvoza_GetExtProID(gtypeid,"0")[0]);
 			if (rs2==0)
 			{
 				Page.Visible=false;
@@ -73,7 +73,7 @@ namespace lanvoza.NET.hishopadministrator
 			this.Label4.Text=gtypeid;
 			this.Goodsid.Text=goodsid;
 
-			DataGrid1.DataSource=sf.fanctiondataset("select id,fieldname,fieldtypechina,fieldsize,fieldnamechina,fieldtext,fieldtype,type from lanvoza_goodstable where goodstypeid="+ct.lanvoza_GetExtProID(gtypeid,"0")+" order by id");
+			DataGrid1.DataSource=sf.fanctiondataset("select id,fieldname,fieldtypechina,fieldsize,fieldnamechina,fieldtext,fieldtype,type from lanvoza_goodstable where goodstypeid="+ct.lanvoza_GetExtProID(gtypeid,"0")[0]+" order by id");
 			DataGrid1.DataBind();
 
 		}
