@@ -19,7 +19,13 @@ namespace Shop.Tests
     {
         readonly Shop shop;
         Site site => shop.Site;
-        public BackOfficeTests(Shop shop) { this.shop = shop; }
+        public BackOfficeTests(Shop shop)
+        {
+            this.shop = shop;
+            // the wizard's web.config write restarts the application once the polling watcher sees it: a harness caught in that restart never answers
+            var log = Path.Combine(site.RunDir, "logs", "fastcgi.log");
+            for (int i = 0; i < 150 && !File.ReadAllText(log).Contains("web.config"); i++) System.Threading.Thread.Sleep(100);
+        }
 
         const string Harness = @"<%@ Page Language=""C#"" %>
 <%@ Import Namespace=""System.Reflection"" %>
@@ -38,6 +44,11 @@ Page Admin(string path) {
   return p; }
 Control Uc(string path) { var c = LoadControl(""~/hishopadministrator/"" + path); form1.Controls.Add(c); return c; }
 string Sql(string sql) { return new shopfanction().fantionGetvalue(sql); }
+// runs a whole admin page (request's query string) without its adminleft control, the licence check
+string Render(string path) {
+  var p = (Page)System.Web.Compilation.BuildManager.CreateInstanceFromVirtualPath(""~/hishopadministrator/"" + path, typeof(Page));
+  p.PreInit += (s, a) => { var l = p.FindControl(""Adminleft1""); l.Parent.Controls.Remove(l); };
+  var w = new System.IO.StringWriter(); Server.Execute(p, w, true); return w.ToString(); }
 protected override void OnLoadComplete(EventArgs e) {
   Session[""isadmin""] = 1; Session[""userid""] = ""admin""; Session[""Authorityid""] = 0;
 BODY
@@ -65,7 +76,10 @@ BODY
         [Fact]
         public void EveryPageOfTheseJobsSendsToTheLoginWhichShowsTheLicenceMessage()
         {
-            var goods = Id("insert into lanvoza_goods (goodsname,goodstypeid,goodstype2id,goodstype3id,stocknum,visible) values ('Probe',1,-1,-1,1,1)");
+            // editgoods_kuo's own Page_Load runs before adminleft's and ends at once for goods without extension fields
+            var probe = int.Parse(Id("insert into lanvoza_type (goodstype,goodsadio,goodstime,sort,style,visible) values ('Probe','-1',getdate(),1,'DefaultStyle',1)"));
+            site.Sql("insert into lanvoza_goodstable (goodstypeid,classtype,fieldname,type,isuserselect) values (@t,0,'probe',0,0)", ("@t", probe));
+            var goods = Id("insert into lanvoza_goods (goodsname,goodstypeid,goodstype2id,goodstype3id,stocknum,visible) values ('Probe',@t,-1,-1,1,1)", ("@t", probe));
             var pages = new[] { "administratorstart", "Err_noauthority", "Err_nonsupport", "addgoods2", "editgoods_ji", "editgoods_kuo?goodsid=" + goods,
                 "viewgoods", "addgoodsinfo", "addgoodsinfo_edit?id=1", "PICmanage", "addclass", "addclass_step1", "viewfield", "viewfield_edit", "viewfield_howto",
                 "ordermanage", "ordermanage_Open_SelectOtherPayment", "ordermanage_Open_SetNoConsignment", "vieworder_all", "vieworder_all_print",
@@ -204,6 +218,199 @@ BODY
   foreach (DataListItem i in uc.classlist.Items) Response.Write(((CheckBox)i.FindControl(""classid"")).Text + ""="" + ((DataBoundLiteralControl)i.Controls[2]).Text.Trim() + "";"");");
             var id = One("select id from lanvoza_type where goodstype='Picked'");
             Assert.Contains(id + "=Picked;", answer);
+        }
+
+        [Fact]
+        public void ARoleAdministratorsTicketCarriesTheRoleWhoseRowsDecideEachPage()
+        {
+            var role = int.Parse(Id("insert into lanvoza_Authority (name) values ('Clerk')"));
+            site.Sql("insert into lanvoza_AuthorityXX (Authorityid,pagename,Authority) values (@r,'viewgoods.aspx',1),(@r,'viewuser.aspx',0)", ("@r", role));
+#pragma warning disable CS0618
+            site.Sql("insert into lanvoza_adminuser (userid,pass,Authorityid,visible) values ('clerk',@p,@r,1)", ("@p", System.Web.Security.FormsAuthentication.HashPasswordForStoringInConfigFile("clerk123", "sha1")), ("@r", role));
+#pragma warning restore CS0618
+            var ok = Behind(@"Session[""nowimagestring""] = ""1234""; var p = Admin(""administratorlogin.aspx"");
+  F<TextBox>(p, ""loginuserid"").Text = ""clerk""; F<TextBox>(p, ""loginpassword"").Text = ""clerk123""; F<TextBox>(p, ""vcode"").Text = ""1234"";
+  Run(p, ""login_Click"", this, EventArgs.Empty);");
+            var ticket = ok.Headers.GetValues("Set-Cookie").First(v => v.StartsWith(".MONOAUTH=") || v.StartsWith(".ASPXAUTH="));
+            var value = ticket.Substring(ticket.IndexOf('=') + 1).Split(';')[0];
+            // adminleft, once its licence check has passed, takes the role from the ticket and, for a role above 0, looks the page up
+            // with this statement: "False" sends to Err_noauthority.aspx, anything else ("True", or "err" for no row) opens the page
+            var rule = BehindText(@"var role = System.Web.Security.FormsAuthentication.Decrypt(""" + value + @""").UserData;
+  foreach (var page in new[] { ""viewgoods.aspx"", ""viewuser.aspx"", ""advance.aspx"" })
+    Response.Write(new shopfanction().fantionGetvalue(""select Authority from  lanvoza_AuthorityXX where Authorityid="" + role + "" and pagename='"" + page + ""'"") + "";"");");
+            Assert.StartsWith("True;False;err;", rule);
+        }
+
+        [Fact]
+        public void GoodsBasicDataIsEditedOnThePageAndInItsControl()
+        {
+            var t = int.Parse(Id("insert into lanvoza_type (goodstype,goodsadio,goodstime,sort,style,visible) values ('Lamps','-1',getdate(),1,'DefaultStyle',1)"));
+            var g = Id("insert into lanvoza_goods (goodsname,goodstypeid,goodstype2id,goodstype3id,themoney,goodsmoney,goodsmoney2,goodsmoneyvip,agentonemoney,agenttwomoney,agentthreemoney,stocknum,heft,visible) values ('Desk lamp',@t,-1,-1,12,10,9,8,7,6,5,4,1,1)", ("@t", t));
+            string Edit(string make, string name, string money) => BehindText(make + @"
+  F<TextBox>(p, ""goodsname"").Text = """ + name + @"""; F<TextBox>(p, ""goodsmoney"").Text = """ + money + @""";
+  Run(p, ""Button1_Click"", this, EventArgs.Empty);", "?goodsid=" + g);
+            string Row() => string.Join("|", site.Sql("select goodsname,goodsmoney,goodsmoney2,goodsadio,stocknum from lanvoza_goods where goodsid=@g", ("@g", int.Parse(g))).Rows[0].ItemArray.Select(v => Convert.ToString(v, System.Globalization.CultureInfo.InvariantCulture)));
+            Assert.Contains("修改商品Floor lamp的基本属性成功", Edit(@"var p = Admin(""editgoods_ji.aspx""); Run(p, ""Page_Load"", this, EventArgs.Empty);", "Floor lamp", "20"));
+            Assert.Equal("Floor lamp|20.0000|9.0000|4.5|4", Row()); // member price kept, its discount follows the new price
+            Assert.Contains("修改商品Wall lamp的基本属性成功", Edit(@"var p = Uc(""editgoods_ji1.ascx"");", "Wall lamp", "30"));
+            Assert.Equal("Wall lamp|30.0000|9.0000|3|4", Row());
+        }
+
+        [Fact]
+        public void ExtensionAttributesAreEditedOnThePageAndInItsControl()
+        {
+            var t = Id("insert into lanvoza_type (goodstype,goodsadio,goodstime,sort,style,visible) values ('Bulbs','-1',getdate(),1,'DefaultStyle',1)");
+            site.Sql("CREATE TABLE [" + t + "] ([goodsid] int NOT NULL PRIMARY KEY, [watt] varchar(50) NULL, [colour] varchar(50) NULL)");
+            const string field = "insert into lanvoza_goodstable (goodstypeid,classtype,fieldname,fieldnamechina,fieldtype,fieldtypechina,fieldsize,fieldtext,type,issearch,isuserselect,thedefault,isnull,sort) values (@t,0,@n,@n,'varchar','text',50,'',@k,0,0,'',1,1)";
+            var watt = Id(field, ("@t", int.Parse(t)), ("@n", "watt"), ("@k", 0));
+            var colour = Id(field, ("@t", int.Parse(t)), ("@n", "colour"), ("@k", 1));
+            foreach (var v in new[] { "warm", "cold" }) site.Sql("insert into lanvoza_goodstableSelect (goodstableid,thevalue) values (@f,@v)", ("@f", int.Parse(colour)), ("@v", v));
+            var g = Id("insert into lanvoza_goods (goodsname,goodstypeid,goodstype2id,goodstype3id,visible) values ('Bulb',@t,-1,-1,1)", ("@t", int.Parse(t)));
+            string Edit(string make, string w, string c) => BehindText(make + @"
+  var grid = F<DataGrid>(p, ""DataGrid1"");
+  ((TextBox)grid.Items[0].Cells[2].FindControl(""" + watt + @""")).Text = """ + w + @""";
+  var dd = (DropDownList)grid.Items[1].Cells[2].FindControl(""" + colour + @"""); dd.ClearSelection(); dd.Items.FindByText(""" + c + @""").Selected = true;
+  Run(p, ""Button1_Click"", this, EventArgs.Empty);", "?goodsid=" + g);
+            string Values() => One("select watt+'|'+colour from [" + t + "] where goodsid=@g", ("@g", int.Parse(g))) + "|"
+                + One("select thevalue from lanvoza_goodsExpselect where goodsid=@g and goodstableid=@f", ("@g", int.Parse(g)), ("@f", int.Parse(colour)));
+            Assert.Contains("修改扩展属性成功", Edit(@"var p = Admin(""editgoods_kuo.aspx""); Run(p, ""Page_Load"", this, EventArgs.Empty);", "40W", "warm"));
+            Assert.Equal("40W|in_lanvoza_goodsexpselect|warm", Values());
+            Assert.Contains("修改扩展属性成功", Edit(@"var p = Uc(""editgoods_kuo1.ascx"");", "60W", "cold"));
+            Assert.Equal("60W|in_lanvoza_goodsexpselect|cold", Values());
+        }
+
+        [Fact]
+        public void GoodsListQuickEditSavesNameAndPriceAndTheMemberPriceFromTheDiscount()
+        {
+            var g = Id("insert into lanvoza_goods (goodsname,goodstypeid,goodstype2id,goodstype3id,goodsmoney,goodsmoney2,goodsadio,goodskind,visible) values ('Lantern',1,-1,-1,10,10,10,0,1)");
+            var answer = BehindText(@"var p = Admin(""viewgoods.aspx""); Run(p, ""Page_Load"", this, EventArgs.Empty);
+  var grid = F<DataGrid>(p, ""DataGrid1"");
+  Func<DataGridItem> item = () => { foreach (DataGridItem i in grid.Items) if (i.Cells[0].Text == """ + g + @""") return i; return null; };
+  Run(p, ""DataGrid_edit"", grid, new DataGridCommandEventArgs(item(), grid, new CommandEventArgs(""Edit"", null)));
+  ((TextBox)item().Cells[1].Controls[1]).Text = ""Storm lantern""; ((TextBox)item().Cells[3].Controls[1]).Text = ""40""; ((TextBox)item().Cells[5].Controls[1]).Text = ""5"";
+  Run(p, ""DataGrid_update"", grid, new DataGridCommandEventArgs(item(), grid, new CommandEventArgs(""Update"", null)));
+  Response.Write(F<Label>(p, ""errtext"").Text);");
+            Assert.Contains("更新成功", answer);
+            Assert.Equal("Storm lantern|40|20|5", string.Join("|", site.Sql("select goodsname,goodsmoney,goodsmoney2,goodsadio from lanvoza_goods where goodsid=@g", ("@g", int.Parse(g))).Rows[0].ItemArray.Select(v => v is decimal d ? d.ToString("0.##") : v.ToString())));
+        }
+
+        [Fact]
+        public void CustomGoodsListIsAddedForOneGoodsAndRepointedToALink()
+        {
+            var g = Id("insert into lanvoza_goods (goodsname,goodstypeid,goodstype2id,goodstype3id,visible) values ('Topic lamp',1,-1,-1,1)");
+            Assert.Contains("添加自定义商品列表成功", BehindText(@"var p = Admin(""addgoodsinfo.aspx""); Run(p, ""Page_Load"", this, EventArgs.Empty);
+  F<TextBox>(p, ""goodsnameinfo"").Text = ""Lamp week""; F<CheckBoxList>(p, ""fanwei"").Items.FindByValue(""0"").Selected = true;
+  F<TextBox>(p, ""goodsname"").Text = ""Topic lamp""; Run(p, ""sousuo_Click"", this, EventArgs.Empty);
+  Run(p, ""Button1_Click"", this, EventArgs.Empty);"));
+            var z = site.Sql("select id,fanwei from lanvoza_zhuanti where name='Lamp week'").Rows[0];
+            Assert.Equal("viewgoods.aspx?goodsid=" + g, z["fanwei"]);
+            Assert.Equal("0", One("select fanwei from lanvoza_zhuantixx where zhuantiid=@z", ("@z", z["id"])));
+            Assert.Contains("修改成功", BehindText(@"var p = Admin(""addgoodsinfo_edit.aspx""); Run(p, ""Page_Load"", this, EventArgs.Empty);
+  var to = F<RadioButtonList>(p, ""RadioButtonList1""); to.ClearSelection(); to.Items.FindByValue(""5"").Selected = true;
+  F<RadioButtonList>(p, ""adiooleornew"").SelectedIndex = 1; F<TextBox>(p, ""links"").Text = ""http://example.com/lamps"";
+  Run(p, ""Button1_Click"", this, EventArgs.Empty);", "?id=" + z["id"]));
+            Assert.Equal("http://example.com/lamps|5", One("select fanwei+'|'+convert(varchar(5),type) from lanvoza_zhuanti where id=@z", ("@z", z["id"])));
+            Assert.Equal("0", One("select fanwei from lanvoza_zhuantixx where zhuantiid=@z", ("@z", z["id"]))); // the ticked area stays
+        }
+
+        [Fact]
+        public void PrintViewsRenderTheOrdersCustomerConsigneeAndGoodsLines()
+        {
+            site.Sql("insert into lanvoza_user (userid,pass,mail,name,dizhi,visible) values ('erin','x','erin@example.com','Erin Ek','Harbour Road 5',1)");
+            var o = Id("insert into lanvoza_order (orderid,userid,state,countmoney,goodscountmoney,paymentmode,delivergoods,consignee,type,datetime) values (7101,'erin',2,45,45,1,1,-1,0,getdate())");
+            site.Sql("insert into lanvoza_orderitem (orderid,goodsid,goodsnum,islipin,goodsname,goodsmoney2,totalmoney) values (@o,1,3,0,'Paper lantern',15,45)", ("@o", int.Parse(o)));
+            foreach (var page in new[] { "vieworder_all", "vieworder_all_print", "Vieworder_fahuo", "Vieworder_caigou" })
+            {
+                var html = BehindText(@"Response.Write(Render(""" + page + @".aspx""));", "?orderid=" + o);
+                Assert.Contains(" - " + o + "</title>", html);
+                Assert.Matches("<td>Paper lantern</td><td>3</td><td>45", html);
+                if (page != "Vieworder_caigou") Assert.Contains("Erin Ek", html);
+            }
+        }
+
+        [Fact]
+        public void OrderMessageIsSavedAndMailedToTheCustomer()
+        {
+            site.Sql("insert into lanvoza_user (userid,pass,mail,visible) values ('fred','x','fred@example.com',1)");
+            var o = Id("insert into lanvoza_order (orderid,userid,state,countmoney,type) values (7102,'fred',3,10,0)");
+            var subject = "Parcel " + Guid.NewGuid().ToString("N");
+            var answer = BehindText(@"var p = Admin(""order_sender_messag.aspx""); Run(p, ""Page_Load"", this, EventArgs.Empty);
+  Response.Write(F<CheckBox>(p, ""issendmail"").Checked + ""|"");
+  F<TextBox>(p, ""biaoti"").Text = """ + subject + @""";
+  ((lanvoza.NET.hishopadministrator.CreatHtmlnow)F<object>(p, ""CreatHtmlnow1"")).settext = ""Your <b>lamp</b> is on its way"";
+  Run(p, ""sendmessage_Click"", this, EventArgs.Empty);", "?type=order&id=" + o);
+            Assert.Contains("True|", answer); // issendmail=2 in the settings ticks the box
+            Assert.Contains("发送成功", answer);
+            var row = site.Sql("select message,biaoti,isreader from lanvoza_order where id=@o", ("@o", int.Parse(o))).Rows[0];
+            Assert.Equal(subject + "|False", row["biaoti"] + "|" + row["isreader"]);
+            Assert.Contains("<b>lamp</b>", row["message"].ToString());
+            var mail = Directory.GetFiles("/tmp/lanvoza_mail", "*.eml").Select(File.ReadAllText).Single(m => m.Contains(subject));
+            Assert.Contains("To: \"fred@example.com\"", mail);
+        }
+
+        [Fact]
+        public void AGradeIsAddedGivenToAUserAndTickedInTheGradePicker()
+        {
+            var u = Id("insert into lanvoza_user (userid,pass,mail,visible,admin,grade,islock,nowcountpoint) values ('gina','x','g@example.com',1,0,0,0,5)");
+            var answer = BehindText(@"var s = Admin(""set_usergrade.aspx""); Run(s, ""Page_Load"", this, EventArgs.Empty);
+  F<TextBox>(s, ""themoney"").Text = ""500""; F<TextBox>(s, ""thevalue"").Text = ""Gold""; F<DropDownList>(s, ""usermoneytype"").SelectedValue = ""-3"";
+  Run(s, ""Button1_Click"", this, EventArgs.Empty);
+  var gold = Sql(""select id from lanvoza_usergrade where thevalue='Gold'"");
+  var p = Admin(""viewuser.aspx""); Run(p, ""Page_Load"", this, EventArgs.Empty);
+  var grid = F<DataGrid>(p, ""DataGrid1"");
+  Func<DataGridItem> item = () => { foreach (DataGridItem i in grid.Items) if (i.Cells[0].Text == """ + u + @""") return i; return null; };
+  Run(p, ""datagrid1_edit"", grid, new DataGridCommandEventArgs(item(), grid, new CommandEventArgs(""Edit"", null)));
+  var dd = (DropDownList)item().Cells[11].Controls[1]; dd.ClearSelection(); dd.Items.FindByValue(gold).Selected = true;
+  Run(p, ""datagrid1_update"", grid, new DataGridCommandEventArgs(item(), grid, new CommandEventArgs(""Update"", null)));
+  Response.Write(((Label)item().Cells[11].Controls[1]).Text + ""|"");
+  var g = (lanvoza.NET.hishopadministrator.ascx.selectgrade)LoadControl(""~/hishopadministrator/ascx/selectgrade.ascx"");
+  g.lanvoza_set_isxiugai = true; g.lanvoza_grade = "","" + gold + "",""; form1.Controls.Add(g);
+  Response.Write(F<CheckBoxList>(g, ""gradelist"").SelectedItem.Text + ""|"" + g.lanvoza_grade + ""|"");");
+            var gold = One("select id from lanvoza_usergrade where thevalue='Gold' and themoney=500 and usermoneytype=-3");
+            Assert.StartsWith("Gold|Gold|," + gold + ",|", answer);
+            Assert.Equal(gold, One("select grade from lanvoza_user where id=@u", ("@u", int.Parse(u))));
+        }
+
+        [Fact]
+        public void UserProfileIsEditedKeepingTheHiddenPassword()
+        {
+            var u = Id("insert into lanvoza_user (userid,pass,mail,name,visible,admin) values ('hank','secret','h@example.com','Hank',1,0)");
+            Assert.Contains("更新成功", BehindText(@"var p = Admin(""viewuser_xx.aspx""); Run(p, ""Page_Load"", this, EventArgs.Empty);
+  F<TextBox>(p, ""name"").Text = ""Henry""; F<TextBox>(p, ""tel"").Text = ""555"";
+  F<DropDownList>(p, ""shengfen"").SelectedIndex = 1; Run(p, ""shengfen_SelectedIndexChanged"", this, EventArgs.Empty);
+  Run(p, ""button1_Click"", this, EventArgs.Empty);
+  Response.Write(F<Label>(p, ""Label1"").Text);", "?userid=" + u));
+            var row = site.Sql("select name,tel,pass,shengfen,diqu from lanvoza_user where id=@u", ("@u", int.Parse(u))).Rows[0];
+            Assert.Equal("Henry|555|secret", row["name"] + "|" + row["tel"] + "|" + row["pass"]);
+            Assert.Equal(row["shengfen"].ToString(), One("select shengfen from lanvoza_diqu where diqu=@d", ("@d", row["diqu"])));
+        }
+
+        [Fact]
+        public void UserQuestionsAreAnsweredByHandAndWithAFastAnswer()
+        {
+            var q1 = Id("insert into lanvoza_question (userid,question) values ('ivy','Is it red?')");
+            var q2 = Id("insert into lanvoza_question (userid,question) values ('ivy','In stock?')");
+            BehindText(@"var p = Admin(""userquestion.aspx""); Run(p, ""Page_Load"", this, EventArgs.Empty);
+  var list = F<DataGrid>(p, ""questionlist"");
+  Func<string, string> at = id => { foreach (DataGridItem i in list.Items) if (i.Cells[0].Text == id) return i.ItemIndex.ToString(); return null; };
+  Run(p, ""onaddfastanswer"", this, new CommandEventArgs(at(""" + q2 + @"""), null));
+  ((TextBox)list.Items[int.Parse(at(""" + q1 + @"""))].FindControl(""answer"")).Text = ""Yes, red."";
+  Run(p, ""onaddanswer"", this, new CommandEventArgs(at(""" + q1 + @"""), null));");
+            string Answer(string q) => One("select answer+'|'+convert(varchar(1),isanswer)+convert(varchar(1),isnewquestion) from lanvoza_question where id=@q", ("@q", int.Parse(q)));
+            Assert.Equal("Yes, red.|11", Answer(q1));
+            Assert.Equal("感谢您的留言，我们会尽快处理。|11", Answer(q2)); // first entry of config/fastquestion.xml
+        }
+
+        [Fact]
+        public void CardStockCountsCardsLeftAndTodaysSales()
+        {
+            var g = int.Parse(Id("insert into lanvoza_goods (goodsname,goodstypeid,goodstype2id,goodstype3id,goodsmoney,stocknum,goodskind,visible) values ('Game card',1,-1,-1,50,-1,1,1)"));
+            site.Sql("insert into lanvoza_card (goodsid,cardsn,cardpass,state) values (@g,'A1','p',0),(@g,'A2','p',1)", ("@g", g));
+            var o = Id("insert into lanvoza_order (orderid,userid,state,countmoney,type,datetime) values (7103,'jack',3,50,0,dateadd(minute,-1,getdate()))");
+            site.Sql("insert into lanvoza_orderitem (orderid,goodsid,goodsnum,islipin,goodsname,goodsmoney2,themoney) values (@o,@g,1,0,'Game card',50,40)", ("@o", int.Parse(o)), ("@g", g));
+            var answer = BehindText(@"var p = Admin(""manage_card_stock.aspx""); Run(p, ""Page_Load"", this, EventArgs.Empty);
+  foreach (DataGridItem i in F<DataGrid>(p, ""DataGrid2"").Items) if (i.Cells[0].Text == """ + g + @""") Response.Write(i.Cells[2].Text + ""|"" + i.Cells[3].Text + ""|"" + i.Cells[7].Text + ""|"");");
+            Assert.Matches(@"^2\|1\|1\(<b>1</b>\| <font color='000099'>\D*50\.00</font>/<font color='ff0000'>\D*10\.00</font>\)\|", answer);
         }
     }
 }
