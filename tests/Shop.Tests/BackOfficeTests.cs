@@ -19,13 +19,7 @@ namespace Shop.Tests
     {
         readonly Shop shop;
         Site site => shop.Site;
-        public BackOfficeTests(Shop shop)
-        {
-            this.shop = shop;
-            // the wizard's web.config write restarts the application once the polling watcher sees it: a harness caught in that restart never answers
-            var log = Path.Combine(site.RunDir, "logs", "fastcgi.log");
-            for (int i = 0; i < 150 && !File.ReadAllText(log).Contains("web.config"); i++) System.Threading.Thread.Sleep(100);
-        }
+        public BackOfficeTests(Shop shop) { this.shop = shop; }
 
         const string Harness = @"<%@ Page Language=""C#"" %>
 <%@ Import Namespace=""System.Reflection"" %>
@@ -406,7 +400,7 @@ BODY
         {
             var g = int.Parse(Id("insert into lanvoza_goods (goodsname,goodstypeid,goodstype2id,goodstype3id,goodsmoney,stocknum,goodskind,visible) values ('Game card',1,-1,-1,50,-1,1,1)"));
             site.Sql("insert into lanvoza_card (goodsid,cardsn,cardpass,state) values (@g,'A1','p',0),(@g,'A2','p',1)", ("@g", g));
-            var o = Id("insert into lanvoza_order (orderid,userid,state,countmoney,type,datetime) values (7103,'jack',3,50,0,dateadd(minute,-1,getdate()))");
+            var o = Id("insert into lanvoza_order (orderid,userid,state,countmoney,type,datetime) values (7103,'jack',3,50,0,dateadd(second,-2,getdate()))");
             site.Sql("insert into lanvoza_orderitem (orderid,goodsid,goodsnum,islipin,goodsname,goodsmoney2,themoney) values (@o,@g,1,0,'Game card',50,40)", ("@o", int.Parse(o)), ("@g", g));
             var answer = BehindText(@"var p = Admin(""manage_card_stock.aspx""); Run(p, ""Page_Load"", this, EventArgs.Empty);
   foreach (DataGridItem i in F<DataGrid>(p, ""DataGrid2"").Items) if (i.Cells[0].Text == """ + g + @""") Response.Write(i.Cells[2].Text + ""|"" + i.Cells[3].Text + ""|"" + i.Cells[7].Text + ""|"");");

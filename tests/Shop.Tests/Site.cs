@@ -97,6 +97,9 @@ namespace Shop.Tests
             var html = Site.Get(c, "Setup/setup_4.aspx");
             InstallPage = Site.Post(c, "Setup/setup_4.aspx", html, ("servername", "127.0.0.1"), ("serverkou", Site.SqlPort.ToString()),
                 ("datebase", "shop"), ("user", "sa"), ("pass", "x"), ("ImageButton1.x", "1"), ("ImageButton1.y", "1"));
+            // the wizard's web.config write restarts the application once the polling watcher sees it: a request caught in that restart can hang
+            var log = Path.Combine(Site.RunDir, "logs", "fastcgi.log");
+            for (int i = 0; i < 150 && !File.ReadAllText(log).Contains("web.config"); i++) System.Threading.Thread.Sleep(100);
         }
         public void Dispose() => Site.Dispose();
     }
