@@ -72,7 +72,7 @@ namespace lanvoza.NET.hishopadministrator
                 string opid_typeid = int.TryParse(this.Request.QueryString["typeid"],out typeidvalue)?typeidvalue.ToString():"0";
                 shop.shopfanction ifan = new shop.shopfanction();
                 tables.ctables clab=new tables.ctables();
-                DataGrid1.DataSource=ifan.fanctiondataset("select id,fieldname,fieldtypechina,fieldsize,fieldnamechina,fieldtext,fieldtype,type from lanvoza_goodstable where goodstypeid="+clab.lanvoza_GetExtProID(opid_typeid,"0")+" order by id");
+                DataGrid1.DataSource=ifan.fanctiondataset("select id,fieldname,fieldtypechina,fieldsize,fieldnamechina,fieldtext,fieldtype,type from lanvoza_goodstable where goodstypeid="+clab.lanvoza_GetExtProID(opid_typeid,"0")[0]+" order by id");
                 DataGrid1.DataBind();
             }
             else
@@ -98,7 +98,7 @@ namespace lanvoza.NET.hishopadministrator
                 shop.shopfanction ifan = new shop.shopfanction();
                 tables.ctables clab=new tables.ctables();
 
-                DataGrid1.DataSource=ifan.fanctiondataset("select id,fieldname,fieldtypechina,fieldsize,fieldnamechina,fieldtext,fieldtype,type from lanvoza_goodstable where goodstypeid="+clab.lanvoza_GetExtProID(opid_typeid,"0")+" order by id");
+                DataGrid1.DataSource=ifan.fanctiondataset("select id,fieldname,fieldtypechina,fieldsize,fieldnamechina,fieldtext,fieldtype,type from lanvoza_goodstable where goodstypeid="+clab.lanvoza_GetExtProID(opid_typeid,"0")[0]+" order by id");
 				DataGrid1.DataBind();
                 
                 int a=ifan.fantionCompareEepeat("select id from lanvoza_type2 where goodstypeid="+opid_typeid);
@@ -358,7 +358,7 @@ namespace lanvoza.NET.hishopadministrator
  
                 if (DataGrid1.Items.Count<=0)
                 {
-                    s.fanctiondatabase("insert into ["+lab.lanvoza_GetExtProID(goodstype1_v.ToString(),"0")+"] (goodsid) values ("+sqlstring+")");
+                    s.fanctiondatabase("insert into ["+lab.lanvoza_GetExtProID(goodstype1_v.ToString(),"0")[0]+"] (goodsid) values ("+sqlstring+")");
                     Response.Write(lanvoza.NET.check.hishopcheck.lanvoza_JS_Isok_Gotouri("添加新商品成功！","addgoods2.aspx?typeid="+goodstype1_v.ToString()+"&type="+goodstype1));
                     Response.End();
                 }
