@@ -56,7 +56,10 @@ void Page_Load(object s,EventArgs e){ Session[""isadmin""]=1; Session[""userid""
                 if (file == null) html = c.GetAsync(url).Result.Content.ReadAsStringAsync().Result;
                 else
                 {
-                    var form = new System.Net.Http.MultipartFormDataContent { { new System.Net.Http.ByteArrayContent(file.Value.data), "File1", file.Value.name } };
+                    // as a browser posts it, an empty field too (filename="")
+                    var part = new System.Net.Http.ByteArrayContent(file.Value.data);
+                    part.Headers.ContentDisposition = new System.Net.Http.Headers.ContentDispositionHeaderValue("form-data") { Name = "\"File1\"", FileName = "\"" + file.Value.name + "\"" };
+                    var form = new System.Net.Http.MultipartFormDataContent { part };
                     html = c.PostAsync(url, form).Result.Content.ReadAsStringAsync().Result;
                 }
                 // a handler that ends the response (an alert page, a redirect) leaves only what it wrote
@@ -218,6 +221,53 @@ void Page_Load(object s,EventArgs e){ Session[""isadmin""]=1; Session[""userid""
                 Assert.Equal(4d, Rate());
             }
             finally { Off(promo); }
+        }
+
+        // ---- payment, delivery and order options (B7): saved through their admin pages, offered by the storefront's checkout ----
+
+        /// <summary>A member (quick registration) with a product in the cart, at the checkout page; answers the page.</summary>
+        string AtCheckout(System.Net.Http.HttpClient c)
+        {
+            var user = "k" + Uid();
+            site.Post(c, "DefaultStyle/speedlogin.aspx", site.Get(c, "DefaultStyle/speedlogin.aspx"), ("speedreguser_userid$userid", user),
+                ("speedreguser_pass$pass", "pw1234"), ("speedreguser_repass$repass", "pw1234"), ("speedreguser_click$reguser", "x"));
+            Cart(Goods().goods, c);
+            return site.Get(c, "DefaultStyle/add2order.aspx");
+        }
+
+        /// <summary>Runs a payment-mode page whose save reads its (empty) picture field as a browser posts it.</summary>
+        string PayPage(string page, string fill, string query = "") => Behind(@"Page p=Admin(""~/hishopadministrator/" + page + @"""); Load(p);
+ Set(p,""isPostBack"",true); HtmlInputFile f=C<HtmlInputFile>(p,""File1""); ((IPostBackDataHandler)f).LoadPostData(f.UniqueID,Request.Form);
+ " + fill + @" Click(p,""addpaymentmode_Click""); return C<Label>(p,""adderr"").Text;", query, file: ("", new byte[0]));
+
+        [Fact]
+        public void PaymentAndDeliveryModesSavedInTheBackOfficeAreOfferedAtCheckout()
+        {
+            var area = "区" + Uid();
+            Assert.Contains("成功", Behind(@"Page p=Admin(""~/hishopadministrator/set_paymentmode.aspx"");
+ C<TextBox>(p,""areaname"").Text=""" + area + @"""; p.Validate(); Click(p,""addarea_Click""); return C<Label>(p,""Err"").Text;"));
+            var areaId = Id("select id from lanvoza_paymentarea where area=@a", ("@a", area));
+            const string pick = @"C<CheckBoxList>(p,""areaid"").Items.FindByValue(""{0}"").Selected=true; Set(Get(p,""CreatHtmlnow1""),""settext"",""{1}"");";
+            var r = PayPage("set_paymentmode2.aspx", string.Format(pick, areaId, "门口付现金") + @"C<RadioButtonList>(p,""Radioselectmode"").SelectedValue=""3"";
+ C<TextBox>(p,""name"").Text=""上门收款""; C<CheckBox>(p,""paytype_0"").Checked=true; C<TextBox>(p,""paymoney"").Text=""0"";");
+            Assert.Equal("", r);
+            var mode = Id("select id from lanvoza_paymentmode where areaid=@a", ("@a", "," + areaId + ","));
+            Behind(@"Page p=Admin(""~/hishopadministrator/set_delivergoodsmode.aspx""); Load(p); " + string.Format(pick, areaId, "送到家") + @"
+ C<RadioButtonList>(p,""type"").SelectedValue=""1""; C<TextBox>(p,""name"").Text=""骑手""; C<TextBox>(p,""money"").Text=""5""; C<TextBox>(p,""times"").Text=""当天"";
+ Click(p,""adddelivergoodsmode_Click""); return C<Label>(p,""adderr"").Text;");
+            var deliver = Id("select id from lanvoza_delivergoods where areaid=@a", ("@a", "," + areaId + ","));
+            try
+            {
+                Assert.Equal("", PayPage("set_editpaymentmode2.aspx", @"C<TextBox>(p,""name"").Text=""上门收钱"";", "?id=" + mode));
+                Assert.Equal("", Behind(@"Page p=Admin(""~/hishopadministrator/set_editdelivergoodsmode.aspx""); Load(p);
+ C<TextBox>(p,""name"").Text=""骑手专送""; Click(p,""adddelivergoodsmode_Click""); return C<Label>(p,""adderr"").Text;", "?id=" + deliver));
+                var c = site.Client();
+                var html = site.Post(c, "DefaultStyle/add2order_one.aspx", AtCheckout(c), ("add2order_paymentarea$paymentarea", areaId.ToString()), ("__EVENTTARGET", "add2order_paymentarea$paymentarea"));
+                Assert.Contains(">上门收钱<", html);
+                html = site.Post(c, "DefaultStyle/add2order_one.aspx", html, ("add2order_paymentarea$paymentarea", areaId.ToString()), ("add2order_paymentmode$paymentmode", mode.ToString()), ("__EVENTTARGET", "add2order_paymentmode$paymentmode"));
+                Assert.Contains("骑手专送", html);
+            }
+            finally { site.Sql("delete lanvoza_paymentmode where id=@m delete lanvoza_delivergoods where id=@d delete lanvoza_paymentarea where id=@a", ("@m", mode), ("@d", deliver), ("@a", areaId)); }
         }
 
         [Fact]
