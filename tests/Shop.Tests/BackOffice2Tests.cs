@@ -271,6 +271,27 @@ void Page_Load(object s,EventArgs e){ Session[""isadmin""]=1; Session[""userid""
         }
 
         [Fact]
+        public void OrderOptionSavedInTheBackOfficeIsOfferedAtCheckout()
+        {
+            var title = "贺卡" + Uid();
+            Behind(@"Page p=Admin(""~/hishopadministrator/set_customorder.aspx""); Load(p);
+ C<TextBox>(p,""thevalue"").Text=""手写贺卡""; C<TextBox>(p,""themoney"").Text=""3""; p.Validate(); Click(p,""addnewselect_Click"");
+ C<TextBox>(p,""biaoti"").Text=""" + title + @"""; C<RadioButtonList>(p,""selecttype"").SelectedValue=""0""; p.Validate(); Click(p,""Button1_Click""); return """";");
+            var id = Id("select id from lanvoza_customorder where biaoti=@b", ("@b", title));
+            try
+            {
+                Behind(@"Page p=Admin(""~/hishopadministrator/set_customorder_edit.aspx""); Load(p);
+ C<TextBox>(p,""thevalue"").Text=""烫金贺卡""; C<TextBox>(p,""themoney"").Text=""8""; p.Validate(); Click(p,""addnewselect_Click"");
+ C<TextBox>(p,""biaoti"").Text=""" + title + @"附言""; Click(p,""Button1_Click""); return """";", "?id=" + id);
+                var html = AtCheckout(site.Client());
+                Assert.Contains(title + "附言", html);
+                Assert.Contains("手写贺卡", html);
+                Assert.Contains("烫金贺卡", html);
+            }
+            finally { site.Sql("update lanvoza_customorder set visible=0 where id=@c", ("@c", id)); }
+        }
+
+        [Fact]
         public void EveryPageSendsAVisitorToTheLogin()
         {
             site.Sql("insert into lanvoza_help (helpclass,visible) values ('指南',1)");
