@@ -292,6 +292,17 @@ void Page_Load(object s,EventArgs e){ Session[""isadmin""]=1; Session[""userid""
         }
 
         [Fact]
+        public void CurrencySavedInTheBackOfficeIsOfferedAtCheckout()
+        {
+            var name = "法郎" + Uid();
+            Assert.Equal("", Behind(@"Page p=Admin(""~/hishopadministrator/set_culture.aspx""); Load(p);
+ C<TextBox>(p,""culturename"").Text=""" + name + @"""; C<TextBox>(p,""cultureid"").Text=""fr-FR""; C<TextBox>(p,""exchange"").Text=""0.13"";
+ Click(p,""Button1_Click""); return C<Label>(p,""err"").Text;"));
+            try { Assert.Contains(name, AtCheckout(site.Client())); }
+            finally { site.Sql("delete lanvoza_culture where culturename=@n", ("@n", name)); }
+        }
+
+        [Fact]
         public void EveryPageSendsAVisitorToTheLogin()
         {
             site.Sql("insert into lanvoza_help (helpclass,visible) values ('指南',1)");
