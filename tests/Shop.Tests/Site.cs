@@ -21,8 +21,8 @@ namespace Shop.Tests
             WebRoot = Path.Combine(scratch, "web"); RunDir = Path.Combine(scratch, "run");
             Directory.CreateDirectory(scratch);
             Run("cp", "-a " + Path.Combine(Root, "001_lanvozaNET/src") + " " + WebRoot);
-            Port = FreePort(); SqlPort = FreePort();
-            fcgiPort = FreePort();
+            var ports = FreePorts(3);
+            Port = ports[0]; SqlPort = ports[1]; fcgiPort = ports[2];
             Start();
         }
         readonly int fcgiPort;
@@ -74,10 +74,14 @@ namespace Shop.Tests
             while (!File.Exists(Path.Combine(d, "start.sh"))) d = Path.GetDirectoryName(d);
             return d;
         }
-        static int FreePort()
+        /// <summary>Ports the system has free, all different (the listeners are held until all are picked).</summary>
+        static int[] FreePorts(int n)
         {
-            var l = new System.Net.Sockets.TcpListener(IPAddress.Loopback, 0); l.Start();
-            int p = ((IPEndPoint)l.LocalEndpoint).Port; l.Stop(); return p;
+            var ls = new System.Net.Sockets.TcpListener[n];
+            for (int i = 0; i < n; i++) { ls[i] = new System.Net.Sockets.TcpListener(IPAddress.Loopback, 0); ls[i].Start(); }
+            var ps = Array.ConvertAll(ls, l => ((IPEndPoint)l.LocalEndpoint).Port);
+            foreach (var l in ls) l.Stop();
+            return ps;
         }
         public static string Run(string file, string args, params (string, string)[] env)
         {
