@@ -354,12 +354,11 @@ void Page_Load(object s,EventArgs e){ Session[""isadmin""]=1; Session[""userid""
         [Fact]
         public void ShopNameSavedInSiteSettingsIsShownByTheStorefront()
         {
-            const string marker = @"if(Cache[""app""]==null) Cache[""app""]=Guid.NewGuid().ToString(); return (string)Cache[""app""];";
-            var app = Behind(@"Page p=Admin(""~/hishopadministrator/set_webset.aspx""); Load(p);
- C<TextBox>(p,""shopname"").Text=""好货小铺""; Click(p,""xiugai_Click""); " + marker);
+            Behind(@"Page p=Admin(""~/hishopadministrator/set_webset.aspx""); Load(p);
+ C<TextBox>(p,""shopname"").Text=""好货小铺""; Click(p,""xiugai_Click""); return """";");
             Assert.Contains("好货小铺", File.ReadAllText(Path.Combine(site.WebRoot, "hishopwebset.config")));
-            // the save also rewrites web.config's culture, so the application restarts: wait for the new one
-            Assert.Equal("restarted", Eventually(() => Behind(marker) != app ? "restarted" : "", "restarted"));
+            // the save also rewrites web.config's culture, which restarts the application: start the shop afresh instead of racing that restart
+            site.Restart();
             Assert.Contains("好货小铺", Page(site.Client(), "DefaultStyle/default.aspx"));
         }
 
