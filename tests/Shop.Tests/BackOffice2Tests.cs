@@ -15,7 +15,7 @@ namespace Shop.Tests
     /// fills controls and calls the page's own handlers by reflection; the storefront then shows the result over HTTP.
     /// </summary>
     [Collection("backoffice")]
-    public class BackOffice2Tests
+    public partial class BackOffice2Tests
     {
         readonly Shop shop;
         Site site => shop.Site;
