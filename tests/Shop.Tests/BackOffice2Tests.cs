@@ -123,19 +123,22 @@ void Page_Load(object s,EventArgs e){ Session[""isadmin""]=1; Session[""userid""
             return Id("select id from lanvoza_gift where goodsname=@n", ("@n", name));
         }
 
-        /// <summary>Saves a promotion through its add page: scope the category <paramref name="type"/> (0: everything) through
-        /// the scope picker, the gift (if any) through the gift picker, every grade, a year from today; <paramref name="fill"/>
+        /// <summary>Saves a promotion through its add page: scope the category <paramref name="type"/> (0: everything), or the
+        /// listed <paramref name="goods"/> of that category, through the scope picker, the gift (if any) at <paramref name="giftCost"/> (money or points) through the gift picker, every grade, a year from today; <paramref name="fill"/>
         /// sets the page's own fields. Answers the promotion's id.</summary>
-        int Promo(string page, string name, int type, int gift, string fill)
+        int Promo(string page, string name, int type, int gift, string fill, string goods = "", int giftCost = 0)
         {
             var err = Behind(@"Page p=Admin(""~/hishopadministrator/" + page + @"""); Load(p);
  object u=Get(p,""Adminclassgoods2db1""); Call(u,""Page_Load"",u,EventArgs.Empty); RadioButtonList l=C<RadioButtonList>(u,""RadioButtonList1"");
- if(" + type + @">0){ l.Items.FindByText(""主分类"").Selected=true; object sc=Get(u,""Selectclass1""); Call(sc,""Page_Load"",sc,EventArgs.Empty);
+ if(""" + goods + @"""!=""""){ l.Items.FindByText(""商品"").Selected=true; object sg=Get(u,""Selectgoods1""); Call(sg,""Page_Load"",sg,EventArgs.Empty);
+  DropDownList cl=C<DropDownList>(sg,""classlist""); cl.Items.FindByValue(""" + type + @""").Selected=true; Call(sg,""classlist_SelectedIndexChanged"",cl,EventArgs.Empty);
+  foreach(DataListItem i in C<DataList>(sg,""goodslist"").Items){ CheckBox k=(CheckBox)i.FindControl(""goods2id""); k.Checked=("",""+""" + goods + @"""+"","").Contains("",""+k.Text+"",""); } }
+ else if(" + type + @">0){ l.Items.FindByText(""主分类"").Selected=true; object sc=Get(u,""Selectclass1""); Call(sc,""Page_Load"",sc,EventArgs.Empty);
   foreach(DataListItem i in C<DataList>(sc,""classlist"").Items){ CheckBox k=(CheckBox)i.FindControl(""classid""); k.Checked=k.Text==""" + type + @"""; } }
  else l.Items.FindByText(""所有分类(商品)"").Selected=true;
  Click(u,""Addfanwei_Click"");
  if(" + gift + @">0){ object g=Get(p,""Youhui_selectgoods1""); Call(g,""Page_Load"",g,EventArgs.Empty);
-  foreach(DataListItem i in C<DataList>(g,""selectgift"").Items){ CheckBox k=(CheckBox)i.Controls[1]; k.Checked=k.Text==""" + gift + @"""; } C<TextBox>(g,""money"").Text=""0""; Click(g,""addgift_Click""); }
+  foreach(DataListItem i in C<DataList>(g,""selectgift"").Items){ CheckBox k=(CheckBox)i.Controls[1]; k.Checked=k.Text==""" + gift + @"""; } C<TextBox>(g,""money"").Text=""" + giftCost + @"""; Click(g,""addgift_Click""); }
  if(p.GetType().BaseType.GetField(""Selectgrade1"",F)!=null){ object s=Get(p,""Selectgrade1""); Call(s,""Page_Load"",s,EventArgs.Empty); C<CheckBox>(s,""all"").Checked=true; }
  object d=Get(p,""Select_datetime1""); Call(d,""Page_Load"",d,EventArgs.Empty); DropDownList y=C<DropDownList>(d,""year""); y.ClearSelection(); y.Items.FindByText((DateTime.Now.Year+1).ToString()).Selected=true;
  C<TextBox>(p,""youhuiname"").Text=""" + name + @"""; " + fill + @"
@@ -208,29 +211,75 @@ void Page_Load(object s,EventArgs e){ Session[""isadmin""]=1; Session[""userid""
         }
 
         [Fact]
-        public void TimeLimitedDiscountIsWrittenToTheCategorysGoods()
+        public void TimeLimitedDiscountLowersTheCategorysPricesInTheCart()
         {
-            // the rate reaches the goods rows; the storefront's cart still adds them at their own price (see issue 11's note)
             var (type, goods) = Goods();
             var promo = Promo("youhui_timelimitadio.aspx", "限时5折", type, 0, @"C<TextBox>(p,""youhuiadio"").Text=""5"";");
             try
             {
-                double Rate() => Convert.ToDouble(site.Sql("select goodsyouhuiadio from lanvoza_goods where goodsid=@g and goodsyouhuiid=@y", ("@g", goods), ("@y", promo)).Rows[0][0]);
-                Assert.Equal(5d, Rate());
+                Assert.Contains("￥10.00", Cart(goods));
                 Edit("youhui_timelimitadio_edit.aspx", promo, @"C<TextBox>(p,""youhuiadio"").Text=""4"";");
-                Assert.Equal(4d, Rate());
+                Assert.Contains("￥8.00", Cart(goods));
+            }
+            finally { Off(promo); }
+        }
+
+        [Fact]
+        public void BuyTheseGoodsGetAGiftNamesTheMissingGoodsUntilAllAreInTheCart()
+        {
+            var (type, goods) = Goods();
+            int other = Id("insert into lanvoza_goods (goodsname,goodstypeid,themoney,goodsmoney,goodsmoney2,goodsimage,goodsbigimage,goodstext) values (@n,@t,10,20,15,'','','') select @@identity", ("@n", "壶" + Uid()), ("@t", type));
+            site.Sql("insert into [" + type + "] (goodsid) values (@g)", ("@g", other));
+            var gift = Gift("盘" + Uid());
+            var promo = Promo("youhui_numtonum.aspx", "买茶壶送盘", type, gift, @"C<TextBox>(p,""youhuimoney"").Text=""10"";", goods + "," + other);
+            try
+            {
+                var c = site.Client();
+                Assert.Contains("再购买以下商品： <a href=viewgoods.aspx?goodsid=" + other + ">", Cart(goods, c));
+                var cart = Cart(other, c);
+                Assert.Contains("买茶壶送盘", cart);
+                Assert.Contains("Viewgwc1$DataList1$ctl00$ImageButton2", cart);
+                Edit("youhui_numtonum_edit.aspx", promo, @"C<TextBox>(p,""youhuimoney"").Text=""50"";");
+                Assert.Contains("再购买￥5.00即可享受此促销", Cart(goods, c));
+            }
+            finally { Off(promo); }
+        }
+
+        [Fact]
+        public void PointsGiftIsOfferedToAMemberWithThePointsOnceTheCartReachesItsAmount()
+        {
+            var (_, goods) = Goods();
+            var gift = Gift("扇" + Uid());
+            var promo = Promo("youhui_point.aspx", "积分换扇", 0, gift, @"C<TextBox>(p,""youhuimoney"").Text=""10"";", giftCost: 50);
+            try
+            {
+                Assert.DoesNotContain("积分换扇", Cart(goods));
+                var c = site.Client();
+                site.Sql("update lanvoza_user set nowcountpoint=100 where userid=@u", ("@u", Member(c)));
+                var cart = Cart(goods, c);
+                Assert.Contains("积分换扇", cart);
+                Assert.Contains("Viewgwc1$DataList1$ctl00$ImageButton2", cart);
+                Edit("youhui_point_edit1.aspx", promo, @"C<TextBox>(p,""youhuimoney"").Text=""40"";");
+                Assert.Contains("再购买 ￥10.00即可享受此促销", Cart(goods, c));
             }
             finally { Off(promo); }
         }
 
         // ---- payment, delivery and order options (B7): saved through their admin pages, offered by the storefront's checkout ----
 
-        /// <summary>A member (quick registration) with a product in the cart, at the checkout page; answers the page.</summary>
-        string AtCheckout(System.Net.Http.HttpClient c)
+        /// <summary>Logs a new member in through quick registration; answers the member's name.</summary>
+        string Member(System.Net.Http.HttpClient c)
         {
             var user = "k" + Uid();
             site.Post(c, "DefaultStyle/speedlogin.aspx", site.Get(c, "DefaultStyle/speedlogin.aspx"), ("speedreguser_userid$userid", user),
                 ("speedreguser_pass$pass", "pw1234"), ("speedreguser_repass$repass", "pw1234"), ("speedreguser_click$reguser", "x"));
+            return user;
+        }
+
+        /// <summary>A member with a product in the cart, at the checkout page; answers the page.</summary>
+        string AtCheckout(System.Net.Http.HttpClient c)
+        {
+            Member(c);
             Cart(Goods().goods, c);
             return site.Get(c, "DefaultStyle/add2order.aspx");
         }
@@ -240,8 +289,8 @@ void Page_Load(object s,EventArgs e){ Session[""isadmin""]=1; Session[""userid""
  Set(p,""isPostBack"",true); HtmlInputFile f=C<HtmlInputFile>(p,""File1""); ((IPostBackDataHandler)f).LoadPostData(f.UniqueID,Request.Form);
  " + fill + @" Click(p,""addpaymentmode_Click""); return C<Label>(p,""adderr"").Text;", query, file: ("", new byte[0]));
 
-        [Fact]
-        public void PaymentAndDeliveryModesSavedInTheBackOfficeAreOfferedAtCheckout()
+        /// <summary>A payment area with a cash-on-delivery mode and a delivery mode in it, saved through their admin pages.</summary>
+        (int area, int mode, int deliver) Modes()
         {
             var area = "区" + Uid();
             Assert.Contains("成功", Behind(@"Page p=Admin(""~/hishopadministrator/set_paymentmode.aspx"");
@@ -255,19 +304,46 @@ void Page_Load(object s,EventArgs e){ Session[""isadmin""]=1; Session[""userid""
             Behind(@"Page p=Admin(""~/hishopadministrator/set_delivergoodsmode.aspx""); Load(p); " + string.Format(pick, areaId, "送到家") + @"
  C<RadioButtonList>(p,""type"").SelectedValue=""1""; C<TextBox>(p,""name"").Text=""骑手""; C<TextBox>(p,""money"").Text=""5""; C<TextBox>(p,""times"").Text=""当天"";
  Click(p,""adddelivergoodsmode_Click""); return C<Label>(p,""adderr"").Text;");
-            var deliver = Id("select id from lanvoza_delivergoods where areaid=@a", ("@a", "," + areaId + ","));
+            return (areaId, mode, Id("select id from lanvoza_delivergoods where areaid=@a", ("@a", "," + areaId + ",")));
+        }
+
+        /// <summary>The checkout's delivery choices for a member with goods in the cart, paying by the mode.</summary>
+        string Delivery(int areaId, int mode, string payment)
+        {
+            var c = site.Client();
+            var html = site.Post(c, "DefaultStyle/add2order_one.aspx", AtCheckout(c), ("add2order_paymentarea$paymentarea", areaId.ToString()), ("__EVENTTARGET", "add2order_paymentarea$paymentarea"));
+            Assert.Contains(">" + payment + "<", html);
+            return site.Post(c, "DefaultStyle/add2order_one.aspx", html, ("add2order_paymentarea$paymentarea", areaId.ToString()), ("add2order_paymentmode$paymentmode", mode.ToString()), ("__EVENTTARGET", "add2order_paymentmode$paymentmode"));
+        }
+
+        [Fact]
+        public void PaymentAndDeliveryModesSavedInTheBackOfficeAreOfferedAtCheckout()
+        {
+            var (areaId, mode, deliver) = Modes();
             try
             {
                 Assert.Equal("", PayPage("set_editpaymentmode2.aspx", @"C<TextBox>(p,""name"").Text=""上门收钱"";", "?id=" + mode));
                 Assert.Equal("", Behind(@"Page p=Admin(""~/hishopadministrator/set_editdelivergoodsmode.aspx""); Load(p);
  C<TextBox>(p,""name"").Text=""骑手专送""; Click(p,""adddelivergoodsmode_Click""); return C<Label>(p,""adderr"").Text;", "?id=" + deliver));
-                var c = site.Client();
-                var html = site.Post(c, "DefaultStyle/add2order_one.aspx", AtCheckout(c), ("add2order_paymentarea$paymentarea", areaId.ToString()), ("__EVENTTARGET", "add2order_paymentarea$paymentarea"));
-                Assert.Contains(">上门收钱<", html);
-                html = site.Post(c, "DefaultStyle/add2order_one.aspx", html, ("add2order_paymentarea$paymentarea", areaId.ToString()), ("add2order_paymentmode$paymentmode", mode.ToString()), ("__EVENTTARGET", "add2order_paymentmode$paymentmode"));
-                Assert.Contains("骑手专送", html);
+                Assert.Contains("骑手专送", Delivery(areaId, mode, "上门收钱"));
             }
             finally { site.Sql("delete lanvoza_paymentmode where id=@m delete lanvoza_delivergoods where id=@d delete lanvoza_paymentarea where id=@a", ("@m", mode), ("@d", deliver), ("@a", areaId)); }
+        }
+
+        [Fact]
+        public void FreeCarriageIsShownOnItsDeliveryModeAtCheckout()
+        {
+            var (areaId, mode, deliver) = Modes();
+            var promo = Promo("youhui_carriagefree.aspx", "满10免运费", 0, 0, @"C<TextBox>(p,""youhuimoney"").Text=""10""; C<CheckBox>(p,""youhuimoney2MAX"").Checked=true; Click(p,""youhuimoney2MAX_CheckedChanged"");
+ C<CheckBoxList>(p,""delivergoodsmode"").Items.FindByValue(""" + deliver + @""").Selected=true;");
+            try
+            {
+                Assert.Contains("骑手<br>满10免运费", Delivery(areaId, mode, "上门收款"));
+                Edit("youhui_carriagefree_edit.aspx", promo, @"C<TextBox>(p,""youhuimoney"").Text=""100"";");
+                Assert.Equal(1, Id("select count(*) from lanvoza_youhuigoods where youhuiid=@y and goodsid=@d", ("@y", promo), ("@d", deliver)));
+                Assert.DoesNotContain("满10免运费", Delivery(areaId, mode, "上门收款"));
+            }
+            finally { site.Sql("delete lanvoza_youhuigoods where youhuiid=@y delete lanvoza_paymentmode where id=@m delete lanvoza_delivergoods where id=@d delete lanvoza_paymentarea where id=@a", ("@y", promo), ("@m", mode), ("@d", deliver), ("@a", areaId)); }
         }
 
         [Fact]

@@ -199,7 +199,7 @@ namespace lanvoza.NET.Newindex
 				if(returntype==true)
 				{
                     //当前客户是代理商，而选择的是零售价
-                    checkagent();
+                    if (Session["usermoneytype"] != null && Session["usermoneytype"].ToString() != "0") checkagent();
 					mygwc.add2gwcyouhui();
 					databind();
 					databind2();

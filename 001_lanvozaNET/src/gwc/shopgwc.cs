@@ -1128,7 +1128,7 @@ namespace lanvoza.NET.gwc
                                         youhuigoodsids = youhuigoodsids.Substring(0, youhuigoodsids.Length - 1);
                                         youhuigoodsids = safestr(youhuigoodsids);
                                     }
-								    if ((grucntmp>0 && grucntmp==youhuitgood) || double.Parse(tempyouhuimoney2) < gwctotalmoney2)
+								    if ((grucntmp>0 && grucntmp==youhuitgood) || (double.Parse(tempyouhuimoney2) != -1 && double.Parse(tempyouhuimoney2) < gwctotalmoney2))
 								    {
                                         //不满足条款则删除
                                         string[] gwcerrs;
