@@ -38,7 +38,7 @@ namespace lanvoza.NET.hishopadministrator
 		private void Page_Load(object sender, System.EventArgs e)
 		{
 			// 在此处放置用户代码以初始化页面
-			systemurl="http://" + Request.ServerVariables["SERVER_NAME"] + Request.ServerVariables["URL"].Replace("hishopadministrator/getinclude.aspx","");
+			systemurl="http://" + Request.Url.Authority + Request.ServerVariables["URL"].Replace("hishopadministrator/getinclude.aspx","");
 			
 			if(! this.Page.IsPostBack)
 			{
