@@ -28,7 +28,8 @@ namespace Shop.Tests
         readonly int fcgiPort;
         void Start() => Run(Path.Combine(Root, "start.sh"), "", ("WEBROOT", WebRoot), ("RUN_DIR", RunDir), ("SHOP_PORT", Port.ToString()), ("SQL_PORT", SqlPort.ToString()), ("FCGI_PORT", fcgiPort.ToString()));
         /// <summary>Stops and starts the shop again on the same copy and ports.</summary>
-        public void Restart() { Run(Path.Combine(Root, "stop.sh"), "", ("RUN_DIR", RunDir)); Start(); }
+        // the SQL stand-in starts afresh too: pooled connections to the old one are dropped
+        public void Restart() { Run(Path.Combine(Root, "stop.sh"), "", ("RUN_DIR", RunDir)); System.Data.SqlClient.SqlConnection.ClearAllPools(); Start(); }
         public string Url(string path) => "http://127.0.0.1:" + Port + "/" + path.TrimStart('/');
         public HttpClient Client(bool follow = true)
         {
