@@ -6,6 +6,7 @@ for p in nginx fastcgi sql; do
   [ -f "$RUN/$p.pid" ] || continue
   pid=$(cat "$RUN/$p.pid"); kill $pid 2>/dev/null
   for i in $(seq 1 50); do kill -0 $pid 2>/dev/null || break; sleep 0.2; done
+  kill -9 $pid 2>/dev/null  # a hung server may ignore the first signal
   rm -f "$RUN/$p.pid"
 done
 true

@@ -24,7 +24,7 @@ namespace Shop.Tests
             var text = File.ReadAllText(file);
             var now = Regex.Replace(text, "key=\"-1\" value=\"[^\"]*\"", "key=\"-1\" value=\"" + (p == "" ? "default" : "DefaultStyle:1") + "\"");
             if (now == text) return;
-            File.WriteAllText(file, now);
+            site.Write("hishopwebset.config", now);
             var c = site.Client(false);
             for (int i = 0; i < 100 && !site.Get(c, "findpass.aspx").Contains(p == "" ? "style/default/" : "DefaultStyle/findpass.aspx"); i++)
                 System.Threading.Thread.Sleep(200);

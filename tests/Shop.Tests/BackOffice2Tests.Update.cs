@@ -13,7 +13,7 @@ namespace Shop.Tests
         {
             var u = Uid();
             var target = Path.Combine(site.WebRoot, "upd_" + u + ".htm");
-            File.WriteAllText(target, "old " + u);
+            site.Write("upd_" + u + ".htm", "old " + u);
             var pkg = Path.Combine(site.WebRoot, "hishopadministrator", "update", "pkg" + u);
             Directory.CreateDirectory(pkg);
             File.WriteAllText(Path.Combine(pkg, "upd.htm"), "new " + u);
@@ -33,6 +33,7 @@ namespace Shop.Tests
  foreach(DataGridItem it in C<DataGrid>(p,""DataGrid1"").Items) if(it.Cells[6].Text==""pkg" + u + @""") r+=it.Cells[4].Text;
  return r;");
             Assert.Equal("否|升级成功!|是", r);
+            site.Settle(); // the installer replaced a file of the site
             Assert.Equal("new " + u, File.ReadAllText(target));
             Assert.Contains("new " + u, Page(site.Client(), "upd_" + u + ".htm"));
             Assert.Contains(Directory.GetDirectories(Path.Combine(site.WebRoot, "hishopadministrator", "update", "BACKUP")),
@@ -73,9 +74,9 @@ namespace Shop.Tests
             // the terms page is a root page: under the template style it sends the visitor on to a page that style hasn't got, so ask with the old style
             var cfg = Path.Combine(site.WebRoot, "hishopwebset.config");
             var text = File.ReadAllText(cfg);
-            File.WriteAllText(cfg, text.Replace("key=\"-1\" value=\"DefaultStyle:1\"", "key=\"-1\" value=\"default\""));
+            site.Write("hishopwebset.config", text.Replace("key=\"-1\" value=\"DefaultStyle:1\"", "key=\"-1\" value=\"default\""));
             try { Assert.Contains("入驻须知：货真价实", Eventually(() => Page(site.Client(), "stoneadd_read.aspx"), "入驻须知")); }
-            finally { File.WriteAllText(cfg, text); Eventually(() => Page(site.Client(), "FAQ.aspx"), "location.href"); }
+            finally { site.Write("hishopwebset.config", text); Eventually(() => Page(site.Client(), "FAQ.aspx"), "location.href"); }
         }
 
         [Fact]

@@ -42,13 +42,11 @@ void Page_Load(object s,EventArgs e){ Session[""isadmin""]=1; Session[""userid""
         {
             // a new application compiles the whole folder at its first request, which can outlast the gateway's minute:
             // a harness that does nothing takes that first, until it answers
-            var warm = Path.Combine(site.WebRoot, folder, "t_warm.aspx");
-            File.WriteAllText(warm, Head + "string Run(){ return \"\"; }</script>");
+            // (harness pages are written once and left in place: a change to a compiled page, even its removal, can deadlock Mono)
+            if (!File.Exists(Path.Combine(site.WebRoot, folder, "t_warm.aspx"))) site.Write(folder + "/t_warm.aspx", Head + "string Run(){ return \"\"; }</script>");
             Eventually(() => Page(site.Client(), folder + "/t_warm.aspx"), "RESULT[");
             var name = "t_" + Guid.NewGuid().ToString("N").Substring(0, 8) + ".aspx";
-            var path = Path.Combine(site.WebRoot, folder, name);
-            File.WriteAllText(path, Head + "string Run(){\n" + body + "\n}\n</script>\n", System.Text.Encoding.GetEncoding("gb2312"));
-            try
+            site.Write(folder + "/" + name, Head + "string Run(){\n" + body + "\n}\n</script>\n", System.Text.Encoding.GetEncoding("gb2312"));
             {
                 var url = site.Url(folder + "/" + name + query);
                 var c = site.Client();
@@ -67,7 +65,6 @@ void Page_Load(object s,EventArgs e){ Session[""isadmin""]=1; Session[""userid""
                 Assert.True(m.Success || !html.Contains("Exception"), Regex.Replace(html, "<[^>]*>", " "));
                 return m.Success ? m.Groups[1].Value : html;
             }
-            finally { File.Delete(path); }
         }
 
         static string Eventually(Func<string> get, string expected)
@@ -75,7 +72,7 @@ void Page_Load(object s,EventArgs e){ Session[""isadmin""]=1; Session[""userid""
             string last = "";
             for (int i = 0; i < 60 && !last.Contains(expected); i++)
             {
-                try { last = get(); } catch (Exception e) { last = e.Message; }
+                try { last = get(); } catch (Exception e) when (!(e.GetBaseException() is ShopHungException)) { last = e.Message; }
                 if (!last.Contains(expected)) System.Threading.Thread.Sleep(1000);
             }
             return last;
@@ -417,12 +414,13 @@ void Page_Load(object s,EventArgs e){ Session[""isadmin""]=1; Session[""userid""
         public void TemplateStyleIsGeneratedAndServed()
         {
             var page = Path.Combine(site.WebRoot, "DefaultStyle", "faq.aspx");
-            File.Delete(page);
+            File.Delete(page); site.Settle();
             var r = Behind(@"Page p=Admin(""~/hishopadministrator/set_pagestyle.aspx""); Load(p);
  DataGrid g=C<DataGrid>(p,""DataGrid1"");
  foreach(DataGridItem it in g.Items) if(it.Cells[0].Text==""DefaultStyle"") Call(p,""DataGrid1_ItemCommand"",g,new DataGridCommandEventArgs(it,g,new CommandEventArgs(""creatnewstyle"",null)));
  return C<Label>(p,""Err"").Text;");
             Assert.Contains("DefaultStyle", r);
+            site.Settle(); // the generator rewrote the style's pages
             Assert.Contains("Register", File.ReadAllText(page, System.Text.Encoding.GetEncoding("gb2312")));
             Assert.Equal(HttpStatusCode.OK, Fetch(site.Client(), "DefaultStyle/faq.aspx").StatusCode);
         }

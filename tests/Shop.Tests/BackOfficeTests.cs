@@ -54,7 +54,7 @@ BODY
         HttpResponseMessage Behind(string body, string query = "")
         {
             var name = "zz_" + Guid.NewGuid().ToString("N").Substring(0, 8) + ".aspx";
-            File.WriteAllText(Path.Combine(site.WebRoot, "hishopadministrator", name), Harness.Replace("BODY", body));
+            site.Write("hishopadministrator/" + name, Harness.Replace("BODY", body));
             return site.Client(false).GetAsync(site.Url("hishopadministrator/" + name + query)).Result;
         }
         string BehindText(string body, string query = "")

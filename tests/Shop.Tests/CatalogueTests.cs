@@ -57,7 +57,7 @@ namespace Shop.Tests
             Site.Sql("insert into LANVOZA_admin (regread) values (@r)", ("@r", "商家入驻条款"));
             // guests may comment (the setting the back office writes)
             var cfg = Path.Combine(Site.WebRoot, "hishopwebset.config");
-            File.WriteAllText(cfg, File.ReadAllText(cfg).Replace("key=\"commenton_isreguser\" value=\"0\"", "key=\"commenton_isreguser\" value=\"1\""));
+            Site.Write("hishopwebset.config", File.ReadAllText(cfg).Replace("key=\"commenton_isreguser\" value=\"0\"", "key=\"commenton_isreguser\" value=\"1\""));
             // the wizard's web.config write restarts the application once the polling watcher sees it: let that happen before the first page
             var log = Path.Combine(Site.RunDir, "logs", "fastcgi.log");
             for (int i = 0; i < 150 && !File.ReadAllText(log).Contains("web.config"); i++) Thread.Sleep(100);
@@ -70,7 +70,7 @@ namespace Shop.Tests
         {
             var cfg = Path.Combine(Site.WebRoot, "hishopwebset.config");
             var text = File.ReadAllText(cfg);
-            File.WriteAllText(cfg, text.Replace("key=\"-1\" value=\"DefaultStyle:1\"", "key=\"-1\" value=\"default\""));
+            Site.Write("hishopwebset.config", text.Replace("key=\"-1\" value=\"DefaultStyle:1\"", "key=\"-1\" value=\"default\""));
             try
             {
                 for (int i = 0; i < 50 && Site.Get(Site.Client(), "FAQ.aspx").Contains("location.href"); i++) Thread.Sleep(200);
@@ -78,7 +78,7 @@ namespace Shop.Tests
             }
             finally
             {
-                File.WriteAllText(cfg, text);
+                Site.Write("hishopwebset.config", text);
                 for (int i = 0; i < 50 && !Site.Get(Site.Client(), "FAQ.aspx").Contains("location.href"); i++) Thread.Sleep(200);
             }
         }

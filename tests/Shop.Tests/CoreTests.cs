@@ -50,7 +50,7 @@ protected void Page_Load(object o, EventArgs e)
         public void TheBuyingJobsSqlRunsThroughShopfanction()
         {
             Directory.CreateDirectory(Path.Combine(S.WebRoot, "coretest"));
-            File.WriteAllText(Path.Combine(S.WebRoot, "coretest", "job.aspx"), JobPage);
+            S.Write("coretest/job.aspx", JobPage);
             var lines = S.Get(S.Client(), "coretest/job.aspx").Split('\n');
             Assert.Equal(new[] { "goods=True,99.5000,True", "order=0,209.0000,coreuser", "item=True,2,199.0000,90.0000", "clean=ok,0" }, lines.Where(l => l != "").ToArray());
         }

@@ -33,7 +33,7 @@ namespace Shop.Tests
         public string Url(string path) => "http://127.0.0.1:" + Port + "/" + path.TrimStart('/');
         public HttpClient Client(bool follow = true)
         {
-            var c = new HttpClient(new HttpClientHandler { AllowAutoRedirect = follow, CookieContainer = new CookieContainer() }) { Timeout = TimeSpan.FromSeconds(300) };
+            var c = new HttpClient(new HangCheck(this) { InnerHandler = new HttpClientHandler { AllowAutoRedirect = follow, CookieContainer = new CookieContainer() } }) { Timeout = System.Threading.Timeout.InfiniteTimeSpan };
             c.DefaultRequestHeaders.Add("Accept-Language", "zh-CN");
             return c;
         }
@@ -51,6 +51,56 @@ namespace Shop.Tests
             }
             foreach (var (k, v) in fields) form[k] = v;
             return c.PostAsync(Url(path), new FormUrlEncodedContent(form)).Result.Content.ReadAsStringAsync().Result;
+        }
+
+        /// <summary>Writes a file into the running shop's web root. Mono's System.Web deadlocks when its file watcher reports a
+        /// change while a page compiles, so a new file is moved in whole (nothing watches it yet) and a changed one is given
+        /// time to be reported before the next request.</summary>
+        public void Write(string path, string text, System.Text.Encoding encoding = null)
+        {
+            var file = Path.Combine(WebRoot, path);
+            bool existed = File.Exists(file);
+            var temp = Path.Combine(Path.GetDirectoryName(WebRoot), Guid.NewGuid().ToString("N"));
+            File.WriteAllText(temp, text, encoding ?? new System.Text.UTF8Encoding(false));
+            if (existed) File.Delete(file);
+            File.Move(temp, file);
+            if (existed) Settle();
+        }
+        /// <summary>Waits until Mono's polling file watcher (every 750 ms) has reported the files the tests or the shop changed.</summary>
+        public void Settle() => System.Threading.Thread.Sleep(2500);
+
+        /// <summary>Fails a request to a shop that stopped answering, and restarts the shop for the next test.</summary>
+        sealed class HangCheck : DelegatingHandler
+        {
+            readonly Site site;
+            public HangCheck(Site site) { this.site = site; }
+            protected override async System.Threading.Tasks.Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, System.Threading.CancellationToken token)
+            {
+                var send = base.SendAsync(request, token);
+                for (int waited = 0; ; waited += 20)
+                {
+                    if (await System.Threading.Tasks.Task.WhenAny(send, System.Threading.Tasks.Task.Delay(20000)).ConfigureAwait(false) == send) return await send.ConfigureAwait(false);
+                    string why = site.Deadlocked() ? "Mono's System.Web deadlocked (a file watcher's change against a page compile; thread dump in fastcgi.log)"
+                        : waited >= 280 ? "no answer in 300 s" : null;
+                    if (why == null) continue;
+                    site.Restart();
+                    throw new ShopHungException("The shop hung on " + request.RequestUri.PathAndQuery + ": " + why + "; it was restarted for the next test.");
+                }
+            }
+        }
+        /// <summary>Asks the Mono server twice for a thread dump: a thread still waiting to drop a changed page from the build
+        /// cache (while holding the cache and the watcher) is the deadlock.</summary>
+        bool Deadlocked() => Dump() && Dump();
+        /// <summary>True when a thread dump shows a thread waiting to drop a changed page from the build cache.</summary>
+        bool Dump()
+        {
+            var log = Path.Combine(RunDir, "logs", "fastcgi.log");
+            long from = new FileInfo(log).Length;
+            Run("kill", "-QUIT " + File.ReadAllText(Path.Combine(RunDir, "fastcgi.pid")).Trim());
+            System.Threading.Thread.Sleep(2000);
+            string dump;
+            using (var f = new FileStream(log, FileMode.Open, FileAccess.Read, FileShare.ReadWrite)) { f.Seek(from, SeekOrigin.Begin); dump = new StreamReader(f).ReadToEnd(); }
+            return dump.Contains("BuildManager.OnVirtualPathChanged");
         }
 
         /// <summary>Runs SQL against the shop's database (the DSN the install wizard wrote into the copy's web.config).</summary>
@@ -97,6 +147,8 @@ namespace Shop.Tests
             }
         }
     }
+
+    public sealed class ShopHungException : Exception { public ShopHungException(string message) : base(message) { } }
 
     /// <summary>The shop installed through its own wizard (step 4 with the stand-in's address, then step 5).</summary>
     public sealed class Shop : IDisposable

@@ -20,7 +20,7 @@ namespace Shop.Tests
             c = c ?? site.Client();
             string html = "";
             for (int i = 0; i < 4 && !html.Contains("reguser_username"); i++) // the first visit compiles the style's pages, which may outlast the proxy's wait
-                try { html = site.Get(c, "DefaultStyle/reguser.aspx"); } catch (AggregateException) { }
+                try { html = site.Get(c, "DefaultStyle/reguser.aspx"); } catch (AggregateException e) when (!(e.GetBaseException() is ShopHungException)) { }
             html = site.Post(c, "DefaultStyle/reguser.aspx", html, ("reguser_username$userID", user), ("reguser_clicknext$next", "下一步"));
             html = site.Post(c, "DefaultStyle/reguser2.aspx", html, ("reguser2_pass$pass", "pass123"), ("reguser2_repass$repass", "pass123"),
                 ("reguser2_question$question", "q"), ("reguser2_answer$answer", "a"), ("reguser2_name$name", "名" + user), ("reguser2_sex$RadioButtonList1", "1"),
@@ -191,13 +191,13 @@ namespace Shop.Tests
         {
             // The gateway setting names the shop's own address (the back office sets it): this shop's port
             var config = Path.Combine(site.WebRoot, "hishopwebset.config");
-            File.WriteAllText(config, Regex.Replace(File.ReadAllText(config), "127\\.0\\.0\\.1:\\d+/i800gateway", "127.0.0.1:" + site.Port + "/i800gateway"));
+            site.Write("hishopwebset.config", Regex.Replace(File.ReadAllText(config), "127\\.0\\.0\\.1:\\d+/i800gateway", "127.0.0.1:" + site.Port + "/i800gateway"));
             var user = Uid("gc"); var c = Member(user);
             var goods = Goods("点卡" + user, 20, "C100");
             Item(Order(user, 2, 40m), user, goods, "点卡" + user, 40m);
             string html = "";
             for (int i = 0; i < 40 && !html.Contains("从骏网取数字卡失败"); i++) // until the shop has re-read its settings
-                try { html = site.Get(c, "DefaultStyle/usermanage_getcard.aspx"); } catch (AggregateException) { System.Threading.Thread.Sleep(500); }
+                try { html = site.Get(c, "DefaultStyle/usermanage_getcard.aspx"); } catch (AggregateException e) when (!(e.GetBaseException() is ShopHungException)) { System.Threading.Thread.Sleep(500); }
             Assert.Contains("点卡" + user + "从骏网取数字卡失败:用户ID错误", html);
             Assert.Equal(0, Convert.ToInt32(site.Sql("select count(*) from lanvoza_card where goodsid=@g", ("@g", goods)).Rows[0][0]));
         }
