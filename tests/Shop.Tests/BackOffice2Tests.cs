@@ -78,13 +78,7 @@ void Page_Load(object s,EventArgs e){ Session[""isadmin""]=1; Session[""userid""
             return last;
         }
 
-        /// <summary>A GET that waits out the gateway's timeout while a new application compiles a folder at its first request.</summary>
-        System.Net.Http.HttpResponseMessage Fetch(System.Net.Http.HttpClient c, string path)
-        {
-            var r = c.GetAsync(site.Url(path)).Result;
-            for (int i = 0; i < 5 && r.StatusCode == HttpStatusCode.GatewayTimeout; i++) r = c.GetAsync(site.Url(path)).Result;
-            return r;
-        }
+        System.Net.Http.HttpResponseMessage Fetch(System.Net.Http.HttpClient c, string path) => c.GetAsync(site.Url(path)).Result;
         string Page(System.Net.Http.HttpClient c, string path) => Fetch(c, path).Content.ReadAsStringAsync().Result;
 
         int Id(string sql, params (string, object)[] ps) => Convert.ToInt32(site.Sql(sql, ps).Rows[0][0]);

@@ -79,20 +79,29 @@ namespace Shop.Tests
                 var send = base.SendAsync(request, token);
                 for (int waited = 0; ; waited += 20)
                 {
-                    if (await System.Threading.Tasks.Task.WhenAny(send, System.Threading.Tasks.Task.Delay(20000)).ConfigureAwait(false) == send) return await send.ConfigureAwait(false);
-                    string why = site.Deadlocked() ? "Mono's System.Web deadlocked (a file watcher's change against a page compile; thread dump in fastcgi.log)"
-                        : waited >= 280 ? "no answer in 300 s" : null;
+                    string why = null;
+                    if (await System.Threading.Tasks.Task.WhenAny(send, System.Threading.Tasks.Task.Delay(20000)).ConfigureAwait(false) == send)
+                    {
+                        var r = await send.ConfigureAwait(false);
+                        if (r.StatusCode != HttpStatusCode.GatewayTimeout) return r;
+                        why = "no answer before the gateway's timeout (300 s)";
+                    }
+                    else why = site.Hung() ?? (waited >= 280 ? "no answer in 300 s" : null);
                     if (why == null) continue;
                     site.Restart();
                     throw new ShopHungException("The shop hung on " + request.RequestUri.PathAndQuery + ": " + why + "; it was restarted for the next test.");
                 }
             }
         }
-        /// <summary>Asks the Mono server twice for a thread dump: a thread still waiting to drop a changed page from the build
-        /// cache (while holding the cache and the watcher) is the deadlock.</summary>
-        bool Deadlocked() => Dump() && Dump();
-        /// <summary>True when a thread dump shows a thread waiting to drop a changed page from the build cache.</summary>
-        bool Dump()
+        /// <summary>Why the shop is hung, when two thread dumps of the Mono server a few seconds apart agree on it.</summary>
+        string Hung()
+        {
+            var first = Dump();
+            if (first == null) return null;
+            System.Threading.Thread.Sleep(5000);
+            return Dump() == first ? first : null;
+        }
+        string Dump()
         {
             var log = Path.Combine(RunDir, "logs", "fastcgi.log");
             long from = new FileInfo(log).Length;
@@ -100,7 +109,10 @@ namespace Shop.Tests
             System.Threading.Thread.Sleep(2000);
             string dump;
             using (var f = new FileStream(log, FileMode.Open, FileAccess.Read, FileShare.ReadWrite)) { f.Seek(from, SeekOrigin.Begin); dump = new StreamReader(f).ReadToEnd(); }
-            return dump.Contains("BuildManager.OnVirtualPathChanged");
+            // a thread waiting to drop a changed page from the build cache, while holding the cache and the file watcher
+            if (dump.Contains("BuildManager.OnVirtualPathChanged")) return "Mono's System.Web deadlocked (a file watcher's change against a page compile; thread dump in fastcgi.log)";
+            // no thread of the server in System.Web: it works on no request (Mono's FastCGI server dropped it, or answers no dump)
+            return dump.Contains("System.Web.") ? null : "the Mono server works on no request (it dropped it; thread dump in fastcgi.log)";
         }
 
         /// <summary>Runs SQL against the shop's database (the DSN the install wizard wrote into the copy's web.config).</summary>
