@@ -181,6 +181,10 @@ namespace Shop.Tests
                 var order = One("select id from lanvoza_order where userid=@u", ("@u", user)).ToString();
                 var send = site.Get(c, "DefaultStyle/paysend.aspx?orderid=" + order);
                 Assert.Contains("action='http://gateway.invalid/pay'", send);
+                // the page is sent in gb2312 (what the gateways take), and says so to the browser
+                var raw = System.Text.Encoding.GetEncoding("gb2312").GetString(c.GetByteArrayAsync(site.Url("DefaultStyle/paysend.aspx?orderid=" + order)).Result);
+                Assert.Contains("charset=gb2312", raw);
+                Assert.Contains("会员中心", raw);
                 Assert.Contains("name='ORDERMONEY' value='15.00'", send);
                 Assert.Contains("payreturn.aspx?paytype=8848", send);
                 var mac = Regex.Match(send, "name='MAC' value='([0-9A-F]{32})'").Groups[1].Value;

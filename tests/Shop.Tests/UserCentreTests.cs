@@ -191,7 +191,7 @@ namespace Shop.Tests
         {
             // The gateway setting names the shop's own address (the back office sets it): this shop's port
             var config = Path.Combine(site.WebRoot, "hishopwebset.config");
-            site.Write("hishopwebset.config", Regex.Replace(File.ReadAllText(config), "127\\.0\\.0\\.1:\\d+/i800gateway", "127.0.0.1:" + site.Port + "/i800gateway"));
+            site.Write("hishopwebset.config", Regex.Replace(File.ReadAllText(config), "127\\.0\\.0\\.1(:\\d+)?/i800gateway", "127.0.0.1:" + site.Port + "/i800gateway"));
             var user = Uid("gc"); var c = Member(user);
             var goods = Goods("点卡" + user, 20, "C100");
             Item(Order(user, 2, 40m), user, goods, "点卡" + user, 40m);
