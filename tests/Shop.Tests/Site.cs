@@ -77,31 +77,51 @@ namespace Shop.Tests
             protected override async System.Threading.Tasks.Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, System.Threading.CancellationToken token)
             {
                 var send = base.SendAsync(request, token);
-                for (int waited = 0; ; waited += 20)
+                double cpu = site.Cpu();
+                for (int waited = 10, idle = 0; ; waited += 10)
                 {
                     string why = null;
-                    if (await System.Threading.Tasks.Task.WhenAny(send, System.Threading.Tasks.Task.Delay(20000)).ConfigureAwait(false) == send)
+                    if (await System.Threading.Tasks.Task.WhenAny(send, System.Threading.Tasks.Task.Delay(10000)).ConfigureAwait(false) == send)
                     {
                         var r = await send.ConfigureAwait(false);
                         if (r.StatusCode != HttpStatusCode.GatewayTimeout) return r;
                         why = "no answer before the gateway's timeout (300 s)";
                     }
-                    else why = site.Hung() ?? (waited >= 280 ? "no answer in 300 s" : null);
+                    else
+                    {
+                        // a compile or a page at work takes the CPU; a hung server only polls its files
+                        double now = site.Cpu();
+                        idle = now - cpu < 3 ? idle + 1 : 0;
+                        cpu = now;
+                        if (idle >= 2 && waited >= 30) why = "it works on nothing, " + site.Diagnosis();
+                        else if (waited >= 300) why = "no answer in 300 s";
+                    }
                     if (why == null) continue;
                     site.Restart();
                     throw new ShopHungException("The shop hung on " + request.RequestUri.PathAndQuery + ": " + why + "; it was restarted for the next test.");
                 }
             }
         }
-        /// <summary>Why the shop is hung, when two thread dumps of the Mono server a few seconds apart agree on it.</summary>
-        string Hung()
+        /// <summary>Seconds of CPU used so far by the Mono server and what it started (the compiler), and by the SQL stand-in.</summary>
+        double Cpu()
         {
-            var first = Dump();
-            if (first == null) return null;
-            System.Threading.Thread.Sleep(5000);
-            return Dump() == first ? first : null;
+            var procs = new System.Collections.Generic.Dictionary<string, (string parent, long ticks)>();
+            foreach (var dir in Directory.GetDirectories("/proc"))
+                try
+                {
+                    var stat = File.ReadAllText(Path.Combine(dir, "stat"));
+                    var f = stat.Substring(stat.LastIndexOf(')') + 2).Split(' ');
+                    procs[Path.GetFileName(dir)] = (f[1], long.Parse(f[11]) + long.Parse(f[12]) + long.Parse(f[13]) + long.Parse(f[14]));
+                }
+                catch (Exception) { } // not a process, or it has ended
+            var ours = new System.Collections.Generic.HashSet<string> { File.ReadAllText(Path.Combine(RunDir, "fastcgi.pid")).Trim(), File.ReadAllText(Path.Combine(RunDir, "sql.pid")).Trim() };
+            for (int n = 0; n != ours.Count;) { n = ours.Count; foreach (var p in procs) if (ours.Contains(p.Value.parent)) ours.Add(p.Key); }
+            long sum = 0;
+            foreach (var p in ours) if (procs.ContainsKey(p)) sum += procs[p].ticks;
+            return sum / 100.0;
         }
-        string Dump()
+        /// <summary>What a thread dump of the hung Mono server shows (a dump can break a request in progress, so only a hung one is asked).</summary>
+        string Diagnosis()
         {
             var log = Path.Combine(RunDir, "logs", "fastcgi.log");
             long from = new FileInfo(log).Length;
@@ -111,8 +131,7 @@ namespace Shop.Tests
             using (var f = new FileStream(log, FileMode.Open, FileAccess.Read, FileShare.ReadWrite)) { f.Seek(from, SeekOrigin.Begin); dump = new StreamReader(f).ReadToEnd(); }
             // a thread waiting to drop a changed page from the build cache, while holding the cache and the file watcher
             if (dump.Contains("BuildManager.OnVirtualPathChanged")) return "Mono's System.Web deadlocked (a file watcher's change against a page compile; thread dump in fastcgi.log)";
-            // no thread of the server in System.Web: it works on no request (Mono's FastCGI server dropped it, or answers no dump)
-            return dump.Contains("System.Web.") ? null : "the Mono server works on no request (it dropped it; thread dump in fastcgi.log)";
+            return dump.Contains("System.Web.") ? "its thread dump shows a request at a stop (fastcgi.log)" : "no thread of it is in a request: the Mono server dropped it (thread dump in fastcgi.log)";
         }
 
         /// <summary>Runs SQL against the shop's database (the DSN the install wizard wrote into the copy's web.config).</summary>
