@@ -40,31 +40,29 @@ void Page_Load(object s,EventArgs e){ Session[""isadmin""]=1; Session[""userid""
         /// pages, so their relative paths hold); with <paramref name="file"/> the harness is posted a file as field File1.</summary>
         string Behind(string body, string query = "", string folder = "hishopadministrator", (string name, byte[] data)? file = null)
         {
-            // a new application compiles the whole folder at its first request, which can outlast the gateway's minute:
+            // a new application compiles the whole folder at its first request, which takes long:
             // a harness that does nothing takes that first, until it answers
             // (harness pages are written once and left in place: a change to a compiled page, even its removal, can deadlock Mono)
             if (!File.Exists(Path.Combine(site.WebRoot, folder, "t_warm.aspx"))) site.Write(folder + "/t_warm.aspx", Head + "string Run(){ return \"\"; }</script>");
             Eventually(() => Page(site.Client(), folder + "/t_warm.aspx"), "RESULT[");
             var name = "t_" + Guid.NewGuid().ToString("N").Substring(0, 8) + ".aspx";
             site.Write(folder + "/" + name, Head + "string Run(){\n" + body + "\n}\n</script>\n", System.Text.Encoding.GetEncoding("gb2312"));
+            var url = site.Url(folder + "/" + name + query);
+            var c = site.Client();
+            string html;
+            if (file == null) html = c.GetAsync(url).Result.Content.ReadAsStringAsync().Result;
+            else
             {
-                var url = site.Url(folder + "/" + name + query);
-                var c = site.Client();
-                string html;
-                if (file == null) html = c.GetAsync(url).Result.Content.ReadAsStringAsync().Result;
-                else
-                {
-                    // as a browser posts it, an empty field too (filename="")
-                    var part = new System.Net.Http.ByteArrayContent(file.Value.data);
-                    part.Headers.ContentDisposition = new System.Net.Http.Headers.ContentDispositionHeaderValue("form-data") { Name = "\"File1\"", FileName = "\"" + file.Value.name + "\"" };
-                    var form = new System.Net.Http.MultipartFormDataContent { part };
-                    html = c.PostAsync(url, form).Result.Content.ReadAsStringAsync().Result;
-                }
-                // a handler that ends the response (an alert page, a redirect) leaves only what it wrote
-                var m = Regex.Match(html, @"RESULT\[(.*)\]", RegexOptions.Singleline);
-                Assert.True(m.Success || !html.Contains("Exception"), Regex.Replace(html, "<[^>]*>", " "));
-                return m.Success ? m.Groups[1].Value : html;
+                // as a browser posts it, an empty field too (filename="")
+                var part = new System.Net.Http.ByteArrayContent(file.Value.data);
+                part.Headers.ContentDisposition = new System.Net.Http.Headers.ContentDispositionHeaderValue("form-data") { Name = "\"File1\"", FileName = "\"" + file.Value.name + "\"" };
+                var form = new System.Net.Http.MultipartFormDataContent { part };
+                html = c.PostAsync(url, form).Result.Content.ReadAsStringAsync().Result;
             }
+            // a handler that ends the response (an alert page, a redirect) leaves only what it wrote
+            var m = Regex.Match(html, @"RESULT\[(.*)\]", RegexOptions.Singleline);
+            Assert.True(m.Success || !html.Contains("Exception"), Regex.Replace(html, "<[^>]*>", " "));
+            return m.Success ? m.Groups[1].Value : html;
         }
 
         static string Eventually(Func<string> get, string expected)
