@@ -73,7 +73,10 @@ namespace lanvoza.NET
 			
 			//写错误日志文件
 			hishopwebservice mywebfanction=new hishopwebservice();
-			Session.Add("ERR",message);
+			if(Context.Session!=null)
+			{
+				Context.Session.Add("ERR",message);
+			}
 			
 			mywebfanction.HI_WriteErrLOG(pathis,source,message,stacktrace,targetsite);
 			//通过数据记下来此错误
