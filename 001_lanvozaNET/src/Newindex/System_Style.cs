@@ -88,6 +88,7 @@ namespace lanvoza.NET.Newindex
 		}
 		void writehtml(string gotourl)
 		{
+			gotourl=gotourl.Replace("\\","%5C").Replace("'","%27").Replace("\"","%22").Replace("<","%3C").Replace(">","%3E");
 			string text="<html>"
 			+"\r\n<head>"
 			+"\r\n<meta name=\"description\" content=\""+hishopwebconfig.lanvoza_static_Gethishopwebconfig("site_description")+"\">"
