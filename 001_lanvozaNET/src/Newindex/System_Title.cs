@@ -18,7 +18,7 @@ namespace lanvoza.NET.Newindex
 			if (Page.IsPostBack!=true)
 			{
 				hishopclasstype Myhishopclasstype=new hishopclasstype();
-				string filename=System.IO.Path.GetFileNameWithoutExtension(Request.Url.ToString()).ToLower();
+				string filename=System.IO.Path.GetFileNameWithoutExtension(Request.Url.AbsolutePath).ToLower();
 				string typeid="";
 				string type2id="";
 				string type3Id="";
