@@ -455,6 +455,9 @@ namespace lanvoza.NET.Newindex
                         decimal advancemoney;
                         int advancepaymentid;
                         decimal.TryParse(this.nowmoney.Text.Trim(), out advancemoney);
+                        decimal useradvance = hishopcheck1.hishoppass_getUserAdvance(this.Session["id"].ToString());
+                        if (advancemoney > useradvance) advancemoney = useradvance;
+                        if (advancemoney < 0) advancemoney = 0;
                         int.TryParse(this.selectpayment.Text.Trim(), out advancepaymentid);
                         mysqlstr[1] = "Lanvoza_CreatOrder '" + sqltext(userid) + "'," + countmoney + "," + otherpayment + "," + customorderswitchprice + "," + ordercustomorderprice + "," + nowsumofmoney + "," + advancemoney + "," + advancepaymentid + ",'" + sqltext(cultureid) + "'," + exchange + "," + paymentareaid + "," + paymentmodeid + "," + delivergoodsid + "," + consigneeid + "," + paymentnumber + ",'" + sqltext(Session.SessionID) + "','" + sqltext(text) + "','" + sqltext(senddate) + "'";
                     }
@@ -473,7 +476,7 @@ namespace lanvoza.NET.Newindex
                         this.myshop.insertorderext(dtxx, createorderid);
 
                         //开始增加分销分佣金的切入点
-                        string[] agencel = myshop.fantionGetvalues("select agentone,agenttwo,agentthree,agent from lanvoza_user  where userid='" + userid + "'", 4);
+                        string[] agencel = myshop.fantionGetvalues("select agentone,agenttwo,agentthree,agent from lanvoza_user  where userid='" + sqltext(userid) + "'", 4);
                         string agenth1 = "0";
                         string agenth2 = "0";
                         string agenth3 = "0";
@@ -522,7 +525,7 @@ namespace lanvoza.NET.Newindex
                                 string mailshotcontent = hishopcheck.hishopconvert_XML2Html(hishopwebconfig.lanvoza_static_Gethishopwebconfig("ordermail_text")).Replace("[hishopusername]", userid).Replace("[hishoporderid]", createorderid).Replace("[hishopcountmoney]", countmoney.ToString("c"));
                                 try
                                 {
-                                    ctab.lanvoza_sendMail(this.myshop.fantionGetvalue("select mail from lanvoza_user where userid='" + userid + "'"), mailshotcontent, mailbiaoti);
+                                    ctab.lanvoza_sendMail(this.myshop.fantionGetvalue("select mail from lanvoza_user where userid='" + sqltext(userid) + "'"), mailshotcontent, mailbiaoti);
                                 }
                                 catch { }
                                 if (hishopwebconfig.lanvoza_static_Gethishopwebconfig("message_new_order") != "" && hishopwebconfig.lanvoza_static_Gethishopwebconfig("message_new_order") == "1")
