@@ -49,7 +49,7 @@ public class add2order_delivergoods : lanvoza.NET.Newindex.cs.myascx
                 break;
             default:  //在线支付时就按总额来判断配送方式
                 int count1 = (int)myshop.fantionGetvalue_object("select count(*) from lanvoza_gwc t1 join lanvoza_goods t2  on t1.goodsid=t2.goodsid where t2.goodskind=0 and t1.islipin=0 and t1.sessionid='" + Session.SessionID + "'");
-                int count2 = (int)myshop.fantionGetvalue_object("select count(*) from lanvoza_gwc t1 join lanvoza_gwcyouhui t2 on t1.gwcyouhuiid=t2.id join lanvoza_gift t3 on t1.goodsid=t3.id where (t2.youhuitype=0 or t2.youhuitype=1 or t2.youhuiid=2) and t3.goodskind=0 and t1.islipin=1 and t1.sessionid='" + Session.SessionID + "'");
+                int count2 = (int)myshop.fantionGetvalue_object("select count(*) from lanvoza_gwc t1 join lanvoza_gwcyouhui t2 on t1.gwcyouhuiid=t2.id join lanvoza_gift t3 on t1.goodsid=t3.id where (t2.youhuitype=0 or t2.youhuitype=1 or t2.youhuitype=2) and t3.goodskind=0 and t1.islipin=1 and t1.sessionid='" + Session.SessionID + "'");
                 if ((count1 + count2) == 0)
                 {
                     delivergoods.DataSource = myshop.fanctiondataset("select id,delivertype from lanvoza_delivergoods where type=2 and areaid like '%," + safeareaid + ",%'");
