@@ -177,7 +177,7 @@ namespace lanvoza.NET.Newindex
                     qq = afqq.lanvoza_get_qq;
                     if (qq != "")
                     {
-                        qqsql = "qq='" + qq + "',";
+                        qqsql = "qq='" + qq.Replace("'", "''") + "',";
                     }
                 }
                 string mysql = "update lanvoza_user set " + namesql + dizhisql + mailsql + telsql + youbiansql + qqsql + "userid=userid where id=" + Session["id"].ToString();
