@@ -92,7 +92,7 @@ namespace lanvoza.NET
 				DataRowView rv=(DataRowView)e.Item.DataItem;
 				Label question=(Label)e.Item.FindControl("question");
 				Label answer=(Label)e.Item.FindControl("answer");
-				question.Text="问: "+rv.Row["question"].ToString()+"<font color=DarkGray>[整理时间: "+rv.Row["datetime"].ToString()+"]<font>";
+				question.Text="问: "+rv.Row["question"].ToString().Replace("<","&lt;").Replace(">","&gt;").Replace("&lt;br&gt;","<br>")+"<font color=DarkGray>[整理时间: "+rv.Row["datetime"].ToString()+"]<font>";
 				if(rv.Row["answer"].ToString()=="")
 				{
 					answer.Text="尚未回复";

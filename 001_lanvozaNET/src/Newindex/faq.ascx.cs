@@ -93,7 +93,7 @@ namespace lanvoza.NET.Newindex
 				Label question=(Label)e.Item.FindControl("question");
 				Label answer=(Label)e.Item.FindControl("answer");
 		
-				question.Text=rm.GetString("row3")+TheDataRowView.Row["question"].ToString()+"<font color=DarkGray>"+rm.GetString("row4")+TheDataRowView.Row["datetime"].ToString()+"]<font>";
+				question.Text=rm.GetString("row3")+TheDataRowView.Row["question"].ToString().Replace("<","&lt;").Replace(">","&gt;").Replace("&lt;br&gt;","<br>")+"<font color=DarkGray>"+rm.GetString("row4")+TheDataRowView.Row["datetime"].ToString()+"]<font>";
 				if (TheDataRowView.Row["answer"].ToString()=="")
 				{
 					answer.Text=rm.GetString("row5");
