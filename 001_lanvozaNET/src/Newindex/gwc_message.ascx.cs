@@ -22,8 +22,8 @@ namespace lanvoza.NET.Newindex
                 }
                 else
                 {
-                    this.message.Text = "<a href='loggin.aspx?returnurl=" + Request.FilePath + "'>" + rm.GetString("loggin") + "</a> ";
-                    this.message.Text += "<a href='reguser.aspx?returnurl=" + Request.Url.ToString() + "'>" + rm.GetString("reguser") + "</a> <br>";
+                    this.message.Text = "<a href='loggin.aspx?returnurl=" + Server.UrlEncode(Request.FilePath) + "'>" + rm.GetString("loggin") + "</a> ";
+                    this.message.Text += "<a href='reguser.aspx?returnurl=" + Server.UrlEncode(Request.Url.ToString()) + "'>" + rm.GetString("reguser") + "</a> <br>";
                 }
             }
         }
