@@ -178,8 +178,8 @@ namespace Shop.Tests
             var r = c.PostAsync(site.Url(p + "findpass2.aspx"), new FormUrlEncodedContent(Hidden(html).Concat(new[] {
                 new System.Collections.Generic.KeyValuePair<string, string>("findpass2_answer$answer", "cat"),
                 new System.Collections.Generic.KeyValuePair<string, string>("findpass2_click$next2", "x") }))).Result;
-            var newpass = Regex.Match(r.RequestMessage.RequestUri.Query, "newpass=(\\d{6})").Groups[1].Value;
-            Assert.Contains(newpass, r.Content.ReadAsStringAsync().Result);
+            Assert.DoesNotContain("newpass", r.RequestMessage.RequestUri.Query);
+            var newpass = Regex.Match(r.Content.ReadAsStringAsync().Result, "[^\\d](\\d{6})\\s*<").Groups[1].Value;
             LogIn(c, p, user, newpass);
             Assert.True(LoggedIn(c, p));
         }

@@ -133,7 +133,7 @@ namespace lanvoza.NET.Newindex
 				string newpass2=FormsAuthentication.HashPasswordForStoringInConfigFile(newpass,"md5");
                 sf.fanctiondatabase("update lanvoza_user set pass='"+newpass2+"' where userid='"+theid+"'");
 
-				Response.Redirect("findpass3.aspx?newpass="+newpass);
+				Server.Transfer("findpass3.aspx?newpass="+newpass,false);
 			}
 			else
 			{
@@ -141,8 +141,11 @@ namespace lanvoza.NET.Newindex
 				{
 					fe.lanvoza_set_err=rm.GetString("err_5");
 				}
-				this.ViewState["findpassnum"]=(int)this.ViewState["findpassnum"]+1;
-				if(this.ViewState["findpassnum"].ToString()=="10")
+				string numkey="findpassnum_"+theid;
+				int findpassnum=(HttpRuntime.Cache[numkey]==null?0:(int)HttpRuntime.Cache[numkey])+1;
+				HttpRuntime.Cache.Insert(numkey,findpassnum,null,System.Web.Caching.Cache.NoAbsoluteExpiration,TimeSpan.FromMinutes(Session.Timeout));
+				this.ViewState["findpassnum"]=findpassnum;
+				if(findpassnum>=10)
 				{
 					Response.Write(lanvoza.NET.check.hishopcheck.lanvoza_JS_Isok_Gotouri(rm.GetString("err_6"),"findpass.aspx"));
 					Response.End();
