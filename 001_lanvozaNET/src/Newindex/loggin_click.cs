@@ -270,6 +270,11 @@ namespace lanvoza.NET.Newindex
 								else
 								{
 									string returnurl=Request.QueryString["returnurl"];
+									string returnpath=returnurl.Split('?')[0].Replace("\\","/").Replace("\t","").Replace("\r","").Replace("\n","").Trim();
+									if (returnpath.IndexOf(':')!=-1 || returnpath.StartsWith("//"))
+									{
+										returnurl="default.aspx";
+									}
 									if (System.IO.Path.GetFileName(Request.QueryString["returnurl"]).ToLower()=="search.aspx")	
 									{
 										Response.Redirect("default.aspx",true);
