@@ -192,6 +192,9 @@ namespace Shop.Tests
                 Assert.Contains("alert('校验失败')", back);
                 Assert.Contains("alert('返回的参数不全')", site.Get(c, "DefaultStyle/payreturn.aspx?paytype=8848&orderid=" + order));
                 Assert.Equal(0d, One("select state from lanvoza_order where id=@o", ("@o", int.Parse(order))));
+                // a gateway that takes the order id's last six digits gets a shorter id padded
+                site.Sql("update lanvoza_paymentmode set type=6 where id=@m", ("@m", mode));
+                Assert.Contains("name=v_oid  value='" + order.PadLeft(6, '0') + "'", site.Get(c, "DefaultStyle/paysend.aspx?orderid=" + order));
             }
             finally { site.Sql("delete lanvoza_paymentmode where id=@m delete lanvoza_delivergoods where id=@d", ("@m", mode), ("@d", deliver)); }
         }

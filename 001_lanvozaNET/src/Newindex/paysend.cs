@@ -65,6 +65,7 @@ namespace lanvoza.NET.Newindex
 
 		private void pay_ipay(string[] userinfo,string[] orderinfo,string[] payinfo,string orderid)
 		{
+			orderid=orderid.PadLeft(6,'0');
 			string voucher=System.Web.Security.FormsAuthentication.HashPasswordForStoringInConfigFile(payinfo[2]+orderid.Substring(orderid.Length-6,6)+double.Parse(orderinfo[3]).ToString(".00")+payinfo[4],"md5");
 			string mystring="<form method='post' action='"+payinfo[3]+"' name='post'>";
 			mystring=mystring+"<input type='hidden' id=v_amount name=v_amount value="+double.Parse(orderinfo[3]).ToString("f2")+">";
@@ -140,6 +141,7 @@ namespace lanvoza.NET.Newindex
 		}
 		private void pay_1stpay(string[] userinfo,string[] orderinfo,string[] payinfo,string orderid)
 		{
+			orderid=orderid.PadLeft(6,'0');
 			string mystring="<form method='post' action='"+payinfo[3]+"' target='_blank' name='post'>";
 			mystring=mystring+"<input type=hidden id=softwareid name=softwareid value=46>";
 			mystring=mystring+"<input type='hidden' id=username name=username value='"+payinfo[2]+"'>";
@@ -160,6 +162,7 @@ namespace lanvoza.NET.Newindex
 		
 		private void pay_oips(string[] userinfo,string[] orderinfo,string[] payinfo,string orderid)
 		{
+			orderid=orderid.PadLeft(6,'0');
 			hishoppay mypayer=new hishoppay();
 			string mystring="<form method=Post action='"+payinfo[3]+"'>";
 			mystring=mystring+"<input type=hidden name=code value='"+payinfo[2]+"'>";
@@ -227,6 +230,7 @@ namespace lanvoza.NET.Newindex
 		}
 		private void pay_payex(string[] userinfo,string[] orderinfo,string[] payinfo,string orderid)
 		{
+			orderid=orderid.PadLeft(6,'0');
 			//付款请求连接串参数
 			
 			//3. date 订单日期
