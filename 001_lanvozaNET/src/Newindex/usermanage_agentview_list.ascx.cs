@@ -90,6 +90,10 @@ namespace lanvoza.NET.Newindex
         private void DataGrid1_PageIndexChanged(object source, System.Web.UI.WebControls.DataGridPageChangedEventArgs e)
         {
             DataGrid1.CurrentPageIndex = e.NewPageIndex;
+            if (ViewState["strsql"] != null)
+            {
+                strsql = ViewState["strsql"].ToString();
+            }
             this.lanvoza_bind_list();
         }
 
@@ -99,6 +103,7 @@ namespace lanvoza.NET.Newindex
             {
                 this.DataGrid1.CurrentPageIndex = 0;
                 strsql = " and t1.goodsname like '%" + (value ?? "").Replace("'", "''") + "%' ";
+                ViewState["strsql"] = strsql;
             }
         }
 
@@ -116,6 +121,7 @@ namespace lanvoza.NET.Newindex
                 {
                     strsql = " and 1=0 ";
                 }
+                ViewState["strsql"] = strsql;
             }
         }
     }
