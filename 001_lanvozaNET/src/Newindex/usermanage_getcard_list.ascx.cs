@@ -25,6 +25,7 @@ namespace lanvoza.NET.Newindex
         string Sgetcarddate;
         DateTime Dgetcarddate;
         hishoporder myorder;
+        private static readonly object cardLock = new object();
         private void Page_Load(object sender, System.EventArgs e)
         {
             if ((Session["userid"] != null) && (Session["id"] != null) && (Session["isok"].ToString() == "ok"))
@@ -85,6 +86,8 @@ namespace lanvoza.NET.Newindex
 
                     }
                     objReadera.Close();
+                    lock (cardLock)
+                    {
                     /*Ö´ÐÐÈ¡¿¨´úÂë¹ý³Ì*/
 
                     sql = "select DISTINCT t1.id,t1.goodsid,t1.goodsnum,t1.orderid,t1.goodsname from lanvoza_orderitem t1 join lanvoza_order t2 on t1.orderid=t2.id " +
@@ -104,7 +107,7 @@ namespace lanvoza.NET.Newindex
 
                                     int affected = myshop.fanctiondatabase("update lanvoza_card set state=1,orderitemid=" +
                                             objReader[0].ToString() + ",userid='" + Session["userid"].ToString().Replace("'", "''") + "',datetime2=getdate(),userip='" +
-                                            Request.UserHostAddress + "' from (select top 1 id from lanvoza_card where state=0 and istemp=0 and goodsid=" + objReader[1].ToString() + " ) as t1 where lanvoza_card.id=t1.id", true);
+                                            Request.UserHostAddress + "' from (select top 1 id from lanvoza_card where state=0 and istemp=0 and goodsid=" + objReader[1].ToString() + " ) as t1 where lanvoza_card.id=t1.id and lanvoza_card.state=0", true);
 
                                     if (affected == 0)
                                     {
@@ -135,6 +138,7 @@ namespace lanvoza.NET.Newindex
                         }
                     }
                     objReader.Close();
+                    }
 
                     bindlist();
                     if (err != "" && ue != null)
