@@ -130,6 +130,7 @@ using System.Web.SessionState;
 		private void InitializeComponent()
 		{    
          addconsignee.Click += new System.EventHandler(addconsignee_Click);
+         ImageButton1.Click += new System.Web.UI.ImageClickEventHandler(addconsignee_Click);
 			this.Load += new System.EventHandler(this.Page_Load);
 		}
 		#endregion
