@@ -54,7 +54,7 @@ using System.Web.SessionState;
       {
          if(Session["userid"]!=null)
          {
-            string sqlstr="select * from lanvoza_usermore where userid='"+Session["userid"].ToString()+"' order by id desc";
+            string sqlstr="select * from lanvoza_usermore where userid='"+sqlsafe(Session["userid"].ToString())+"' order by id desc";
             System.Data.SqlClient.SqlDataReader dr=myshop.fanctiondatareader(sqlstr);
             nowuserlist.DataSource=dr;
             nowuserlist.DataBind();
@@ -170,7 +170,7 @@ using System.Web.SessionState;
          }
          if(errstr=="" || errstr==null)
          {
-            int isint=myshop.fantionCompareEepeat("select id from lanvoza_usermore where name='"+sqlsafe(name)+"' and userid='"+Session["userid"].ToString()+"' and id<>"+((TableRow)e.Item).Cells[0].Text);
+            int isint=myshop.fantionCompareEepeat("select id from lanvoza_usermore where name='"+sqlsafe(name)+"' and userid='"+sqlsafe(Convert.ToString(Session["userid"]))+"' and id<>"+((TableRow)e.Item).Cells[0].Text);
             if(isint==0)
             {
                string sqlstr="update lanvoza_usermore set name='"+sqlsafe(name)+"',youbian='"+sqlsafe(youbian)+"',tel='"+sqlsafe(tel)+"',mail='"+sqlsafe(mail)+"',address='"+sqlsafe(address)+"' where id="+((TableRow)e.Item).Cells[0].Text+" and userid='"+sqlsafe(Convert.ToString(Session["userid"]))+"'";
