@@ -61,7 +61,7 @@ namespace lanvoza.NET.Newindex
 		{
 			if(Session["userid"]!=null && Session["userid"].ToString()!="")
 			{
-				pointlist.DataSource=myshop.fanctiondataset("select * from lanvoza_pointxx where userid='"+Session["userid"].ToString()+"' order by id desc");
+				pointlist.DataSource=myshop.fanctiondataset("select * from lanvoza_pointxx where userid='"+Session["userid"].ToString().Replace("'","''")+"' order by id desc");
 				pointlist.DataBind();
 			}
 		}
