@@ -102,6 +102,7 @@ namespace lanvoza.NET.Newindex
 		private void InitializeComponent()
 		{    
 			this.addRuestion.Click += new System.EventHandler(this.addRuestion_Click);
+			this.ImageButton1.Click += new System.Web.UI.ImageClickEventHandler(this.addRuestion_Click);
 			this.Load += new System.EventHandler(this.Page_Load);
 
 		}
