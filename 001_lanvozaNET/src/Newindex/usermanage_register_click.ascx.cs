@@ -101,10 +101,16 @@ namespace lanvoza.NET.Newindex
 		private void InitializeComponent()
 		{    
 			this.addRuestion.Click += new System.EventHandler(this.addRuestion_Click);
+			this.ImageButton1.Click += new System.Web.UI.ImageClickEventHandler(this.ImageButton1_Click);
 			this.Load += new System.EventHandler(this.Page_Load);
 
 		}
 		#endregion
+
+		private void ImageButton1_Click(object sender, System.Web.UI.ImageClickEventArgs e)
+		{
+			addRuestion_Click(sender, e);
+		}
 
 		private void addRuestion_Click(object sender, System.EventArgs e)
 		{
