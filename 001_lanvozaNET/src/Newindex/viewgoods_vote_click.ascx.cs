@@ -60,6 +60,7 @@ namespace lanvoza.NET.Newindex{
 					if (hishopwebconfig.lanvoza_static_Gethishopwebconfig("commenton_isreguser")!="1")
 					{
 						click.Enabled=false;
+						ImageButton1.Enabled=false;
 						if (vve!=null)
 						{
 							vve.lanvoza_set_err="您尚未登陆,请先[<a href='reguser.aspx?returnurl=viewgoods.aspx?goodsid="+Request.QueryString["goodsid"]+"#vote'>注册</a>]或[<a href='loggin.aspx?returnurl=viewgoods.aspx?goodsid="+Request.QueryString["goodsid"]+"#vote'>登陆</a>]";
@@ -109,6 +110,12 @@ namespace lanvoza.NET.Newindex{
 
 		private void onclick(){
 			string Msg;
+			if (!(Session["userid"]!=null && Session["id"]!=null && Session["isok"].ToString()=="ok") && hishopwebconfig.lanvoza_static_Gethishopwebconfig("commenton_isreguser")!="1")
+			{
+				Response.Write(hishopcheck.lanvoza_JS_Isok_Gotouri("您尚未登陆,请先注册或登陆", "viewgoods.aspx?goodsid="+Request.QueryString["goodsid"]));
+				Response.End();
+				return;
+			}
 			string auditing="1";
 			#region 是否审核
 			if (hishopwebconfig.lanvoza_static_Gethishopwebconfig("commentonverify")!="")
