@@ -363,7 +363,8 @@ namespace lanvoza.NET.Newindex
                         //检查是否属于本人操作
                         bool isback = false;
                         // Ownership check: an admin view or an admin session may see any order.
-                        // Otherwise the session user id must equal the order's userid.
+                        // Otherwise the session store id must own the order, or the session user
+                        // id must equal the order's userid.
                         if (isadminview)
                         {
                             isback = true;
@@ -372,7 +373,11 @@ namespace lanvoza.NET.Newindex
                         {
                             isback = true;
                         }
-                        else if (Session["userid"].ToString() == getordervalue[0])
+                        else if (Session["stoneid"] != null && Session["stoneid"].ToString() == myshop.fantionGetvalue("select stoneid from lanvoza_order where id=" + Request.QueryString["orderid"]))
+                        {
+                            isback = true;
+                        }
+                        else if (Session["userid"] != null && Session["userid"].ToString() == getordervalue[0])
                         {
                             isback = true;
                         }
@@ -652,6 +657,10 @@ namespace lanvoza.NET.Newindex
                 // different column order: 0 name, 1 youbian, 2 address, 3 tel, 4 mail. There is no
                 // qq column, so the qq control is not filled for these consignees.
                 userinfo =myshop.fantionGetvalues("select name,youbian,address,tel,mail from lanvoza_usermore where id=" + consigneeid, 5);
+                if (userinfo[0] == "err")
+                {
+                    return;
+                }
 
                 if (vcname != null)
                 {
