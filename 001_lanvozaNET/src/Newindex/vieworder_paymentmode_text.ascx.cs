@@ -20,7 +20,7 @@ namespace lanvoza.NET.Newindex
 		public string lanvoza_get_set_text
 		{
 			get{return text.Text;}
-			set{text.Text=value.Replace("~/", this.Page.ResolveUrl("/"));}
+			set{text.Text=value.Replace("~/", this.Page.ResolveUrl("~/"));}
 		}
 
 		#region Web 窗体设计器生成的代码
