@@ -211,6 +211,10 @@ namespace Shop.Tests
             site.Get(c, $"DefaultStyle/view-addvote.aspx?action=add&voteid={cat.Vote}&selectvoteid={cat.OptionA}");
             Assert.Equal(0, site.Sql("select num from lanvoza_voteselect where id=@i", ("@i", cat.OptionA)).Rows[0][0]);
             Assert.Equal(1, site.Sql("select num from lanvoza_voteselect where id=@i", ("@i", cat.OptionB)).Rows[0][0]);
+            // with its results hidden, the vote page opened from a typed link (no referrer) links back to nowhere
+            site.Sql("update lanvoza_vote set visiblejeiguo=0 where id=@v", ("@v", cat.Vote));
+            try { Assert.Contains("<a href=''>", site.Get(site.Client(), $"DefaultStyle/view-addvote.aspx?action=add&voteid={cat.Vote}&selectvoteid=-1")); }
+            finally { site.Sql("update lanvoza_vote set visiblejeiguo=1 where id=@v", ("@v", cat.Vote)); }
         }
 
         [Fact]

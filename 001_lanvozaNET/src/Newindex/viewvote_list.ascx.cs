@@ -76,7 +76,10 @@ namespace lanvoza.NET.Newindex
                     else
                     {
                         Repeater1.Visible = false;
-                        vt.lanvoza_set_title = "<a href='" + referrerhref() + "'>" + rm.GetString("votezhuti_text_2") + "</a>";
+                        if (vt != null)
+                        {
+                            vt.lanvoza_set_title = "<a href='" + referrerhref() + "'>" + rm.GetString("votezhuti_text_2") + "</a>";
+                        }
                     }
                 }
 
@@ -87,6 +90,10 @@ namespace lanvoza.NET.Newindex
 
 		private string referrerhref()
 		{
+			if (Request.UrlReferrer == null)
+			{
+				return "";
+			}
 			return HttpUtility.HtmlEncode(Request.UrlReferrer.ToString()).Replace("'", "&#39;");
 		}
 
