@@ -349,7 +349,8 @@ namespace lanvoza.NET.hishopadministrator
 									xml.Load(temp[j]);
 									foreach(XmlNode xn in xml.GetElementsByTagName("Field"))
 									{
-										xn[dr["value"].ToString()].InnerText=dr["value2"].ToString();
+										XmlNode mxn=xn[dr["value"].ToString()];
+										if(mxn!=null) mxn.InnerText=dr["value2"].ToString();
 									}
 									xml.Save(temp[j]);
 								}
