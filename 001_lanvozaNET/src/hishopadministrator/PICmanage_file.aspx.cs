@@ -128,11 +128,11 @@ namespace lanvoza.NET.hishopadministrator
 				Err.Visible=true;
 				if(Request.QueryString["key"]!=null)
 				{
-					Err.Text="在当前扩展名 "+exts+" 下未找到您要搜索的附件";
+					Err.Text="在当前扩展名 "+HttpUtility.HtmlEncode(exts)+" 下未找到您要搜索的附件";
 				}
 				else
 				{
-					Err.Text="没有扩展名为 "+exts+" 的文件存在";
+					Err.Text="没有扩展名为 "+HttpUtility.HtmlEncode(exts)+" 的文件存在";
 				}
 				DataList1.Visible=false;
 			}
@@ -154,11 +154,11 @@ namespace lanvoza.NET.hishopadministrator
 				labelpagenum.Text="总共找到 "+recordscount+" 个附件,分 "+pagecount+" 页,当前是第 "+nownum+" 页";
 				for(int i=1;i<=pagecount;i++)
 				{
-					labelpagenum.Text=labelpagenum.Text+"<a href='picmanage_file.aspx?ext="+exts;
+					labelpagenum.Text=labelpagenum.Text+"<a href='picmanage_file.aspx?ext="+HttpUtility.UrlEncode(exts).Replace("'","%27");
 					labelpagenum.Text+="&nowpage="+i;
 					if(Request.QueryString["key"]!=null)
 					{
-						labelpagenum.Text+="&key="+Request.QueryString["key"];
+						labelpagenum.Text+="&key="+HttpUtility.UrlEncode(Request.QueryString["key"]).Replace("'","%27");
 					}
 					labelpagenum.Text=labelpagenum.Text+"'>["+i+"]</a>";
 				}
