@@ -70,6 +70,7 @@ namespace lanvoza.NET.hishopadministrator
         this.ViewState.Add("strsql","select * from LANVOZA_stoneuser where "+searchtype.SelectedValue+" like '%"+keyword+"%' order by id desc");
         }
       //执行数据绑定
+      DataGrid1.CurrentPageIndex=0;
       databind();
     }
 
