@@ -77,6 +77,7 @@ namespace lanvoza.NET.hishopadministrator
 
 		private void seach_Click(object sender, System.EventArgs e)
 		{
+			DataGrid1.CurrentPageIndex=0;
 			if(this.ViewState["strsql"]!=null&&this.ViewState["strsql"].ToString()!="")
 			{
 				//点过搜索，在页面跳转时，继续按上次搜索的产品显示
@@ -194,6 +195,10 @@ namespace lanvoza.NET.hishopadministrator
 		{
 			shop.shopfanction s=new shop.shopfanction();
 			s.fanctiondatabase("delete LANVOZA_stonegoods where id="+e.Item.Cells[0].Text);
+			if(DataGrid1.Items.Count==1&&DataGrid1.CurrentPageIndex>0)
+			{
+				DataGrid1.CurrentPageIndex--;
+			}
 			tables.ctables ct=new tables.ctables();
 			if(ct.dgoods(e.Item.Cells[1].Text)=="ok")
 			{
