@@ -230,7 +230,7 @@ namespace lanvoza.NET.hishopadministrator
 			string[] cacheddex2={"test1"};
 			CacheItemRemovedCallback onRemove=new CacheItemRemovedCallback(removeback);
 			CacheDependency dep=new CacheDependency(null,cacheddex2);
-			Cache.Insert("table",dtable,dep,DateTime.Now,TimeSpan.Zero,CacheItemPriority.BelowNormal,onRemove);
+			Cache.Insert("table",dtable,dep,Cache.NoAbsoluteExpiration,TimeSpan.Zero,CacheItemPriority.BelowNormal,onRemove);
 			Cache.Insert("mytest","asdfasdjfalskdjf");
 		}
 
