@@ -398,6 +398,7 @@ namespace lanvoza.NET.hishopadministrator
                 //name,fanwei,goodstypeid,zhuantitext,type,rowtype
                 string[] mymsgstr = myshop.fantionGetvalues("select name,fanwei,goodstypeid,zhuantitext,type,rowtype from lanvoza_zhuanti where id=" + e.Item.Cells[0].Text, 6);
                 SqlDataReader objReader = myshop.fanctiondatareader("select fanwei from lanvoza_zhuantixx where zhuantiid=" + e.Item.Cells[0].Text);
+                this.fanwei.ClearSelection();
                 while (objReader.Read())
                 {
                     if (this.fanwei.Items.FindByValue(objReader[0].ToString()) != null)
