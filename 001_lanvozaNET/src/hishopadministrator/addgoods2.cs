@@ -690,7 +690,7 @@ namespace lanvoza.NET.hishopadministrator {
                 string myid;
                 myid = fieldgoodstypeid.Text;//扩展属性对应的ID
                 System.Data.SqlClient.SqlDataReader myfieldname;
-                myfieldname = myshopfanction.fanctiondatareader("select fieldname from lanvoza_goodstable where goodstypeid=" + myid + " order by id");
+                myfieldname = myshopfanction.fanctiondatareader("select fieldname from lanvoza_goodstable where goodstypeid=" + myid + " and classtype=" + fieldclasstype.Text + " and ((type=0 and isuserselect=0) or (type>0 and type<10))  order by id");
                 int indexgrid;
                 indexgrid = 0;
                 string houtoperate = "insert into [" + myclasstablename + "] ( goodsid,";
