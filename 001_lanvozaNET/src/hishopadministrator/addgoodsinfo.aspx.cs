@@ -444,6 +444,7 @@ namespace lanvoza.NET.hishopadministrator
                         fanwei.Items.FindByValue(gquerys[0].ToString()).Selected = true;
                     }
                 }
+                gquerys.Close();
                 if (rowtype.Items.FindByValue(myzhuanti[5]) != null)
                 {
                     rowtype.Items.FindByValue(myzhuanti[5]).Selected = true;
