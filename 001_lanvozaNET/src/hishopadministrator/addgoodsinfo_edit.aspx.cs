@@ -91,6 +91,7 @@ namespace lanvoza.NET.hishopadministrator
                         if (fanwei.Items.FindByValue(re[0].ToString()) != null)
                             fanwei.Items.FindByValue(re[0].ToString()).Selected = true;
                     }
+                    re.Close();
                     // An unknown stored layout or target type leaves the radio list unselected
                     // instead of throwing.
                     if (rowtype.Items.FindByValue(values[5]) != null)
@@ -429,6 +430,8 @@ namespace lanvoza.NET.hishopadministrator
         public void datagrid3_page(Object sender, DataGridPageChangedEventArgs e)
         {
             this.DataGrid3.CurrentPageIndex = e.NewPageIndex;
+            if (ViewState["strsql"] != null)
+                strsql = (string)ViewState["strsql"];
             databind();
         }
 
@@ -442,6 +445,7 @@ namespace lanvoza.NET.hishopadministrator
             {
                 Label1.Visible = false;
                 strsql = "select goodsname,id,goodsid from lanvoza_goods where goodsname like '%" + sqlstr(goodsname.Text) + "%' order by goodsid desc";
+                ViewState["strsql"] = strsql;
                 this.DataGrid3.CurrentPageIndex = 0;
                 this.databind();
             }
