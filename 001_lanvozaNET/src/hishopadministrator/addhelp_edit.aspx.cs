@@ -96,6 +96,7 @@ namespace lanvoza.NET.hishopadministrator
 						{
 							System.IO.Directory.CreateDirectory(Server.MapPath("../upimages/HelpImages/"+selecthelp+"/"));
 						}
+						if(System.IO.Directory.Exists(Server.MapPath("../"+Session["upimagesurl"].ToString())))
 						System.IO.Directory.Move(Server.MapPath("../"+Session["upimagesurl"].ToString()),Server.MapPath("../"+UserName));
 					}
 					cc=sf.fanctiondatabase("update lanvoza_helpxx set helpclassid="+selecthelp+",helpbiaoti='"+biaotitext.Replace("'","''")+"',helptext='"+helptext+"' where id="+helpid.Text);
