@@ -136,6 +136,7 @@ namespace lanvoza.NET.hishopadministrator
                 myred = myshop.fanctiondatareader("select id from lanvoza_vote where name='" + sqlstr(diaochaname) + "'");
                 if (!(myred.Read()) || (myred[0].ToString() == ((TableRow)e.Item).Cells[0].Text))
                 {
+                    myred.Close();
                     string reee = myshop.fanctiondatabase("update lanvoza_vote set name='" + sqlstr(diaochaname) + "',visible=" + zxk + ",visiblejeiguo=" + jieguoshifouxianshi + " where id='" + ((TableRow)e.Item).Cells[0].Text + "'");
                     if (reee == "ok")
                     {
@@ -209,7 +210,8 @@ namespace lanvoza.NET.hishopadministrator
                 myred = myshop.fanctiondatareader("select * from lanvoza_voteselect where (voteid is null) and voteselect='" + sqlstr(newselect) + "'");
                 if (!(myred.Read()))
                 {
-                    string retur = myshop.fanctiondatabase("insert into lanvoza_voteselect (voteselect) values ('" + sqlstr(newselect) + "')");
+                    myred.Close();
+                    string retur = myshop.fanctiondatabase("update lanvoza_voteselect set voteselect='" + sqlstr(newselect) + "' where id='" + ((TableRow)e.Item).Cells[0].Text + "'");
                     if (retur != "ok")
                     {
                         neirongerr.Visible = true;
@@ -271,6 +273,7 @@ namespace lanvoza.NET.hishopadministrator
                 }
                 else
                 {
+                    myred.Close();
                     string reee = myshop.fanctiondatabase("insert into lanvoza_voteselect (voteselect) values ('" + sqlstr(select.Text.Trim()) + "')");
                     if (reee != "ok")
                     {
@@ -442,6 +445,7 @@ namespace lanvoza.NET.hishopadministrator
         public void viewselectcommand(object sender, CommandEventArgs e)
         {
             diaochaselect.Visible = true;
+            ViewState["voteid"] = e.CommandName;
             myred = myshop.fanctiondatareader("select * from lanvoza_voteselect where voteid='" + e.CommandName + "'");
             diaochaselect.DataSource = myred;
             diaochaselect.DataBind();
@@ -454,7 +458,7 @@ namespace lanvoza.NET.hishopadministrator
         public void diaochaselectbind()
         {
             //获取当前选择的调查的ID号
-            string voteid = ((TableRow)diaochaselect.Items[0]).Cells[0].Text;
+            string voteid = (string)ViewState["voteid"];
             myred = myshop.fanctiondatareader("select * from lanvoza_voteselect where voteid='" + voteid + "'");
             diaochaselect.DataSource = myred;
             diaochaselect.DataBind();
@@ -531,7 +535,7 @@ namespace lanvoza.NET.hishopadministrator
             //并判断用户输入的调查内容与己存储的调查内容是否重复
             if (newvoteselect.Text.Trim() != "")
             {
-                myred = myshop.fanctiondatareader("select * from lanvoza_voteselect where voteid='" + ((TableRow)diaochaselect.Items[0]).Cells[0].Text + "' and voteselect='" + sqlstr(newvoteselect.Text.Trim()) + "'");
+                myred = myshop.fanctiondatareader("select * from lanvoza_voteselect where voteid='" + (string)ViewState["voteid"] + "' and voteselect='" + sqlstr(newvoteselect.Text.Trim()) + "'");
                 if (myred.Read())
                 {
                     myred.Close();
@@ -541,7 +545,7 @@ namespace lanvoza.NET.hishopadministrator
                 else
                 {
                     myred.Close();
-                    string retur = myshop.fanctiondatabase("insert into lanvoza_voteselect (voteid,voteselect) values ('" + ((TableRow)diaochaselect.Items[0]).Cells[0].Text + "','" + sqlstr(newvoteselect.Text.Trim()) + "')");
+                    string retur = myshop.fanctiondatabase("insert into lanvoza_voteselect (voteid,voteselect) values ('" + (string)ViewState["voteid"] + "','" + sqlstr(newvoteselect.Text.Trim()) + "')");
                     if (retur == "ok")
                     {
                         Label3.Visible = true;
