@@ -63,6 +63,10 @@ namespace lanvoza.NET.hishopadministrator
 				{
 					RadioButtonList1.Items.Add("子分类");
 				}
+				if(goodstype3==1)
+				{
+					RadioButtonList1.Items.Add("次子分类");
+				}
 				if(this.goods==1)
 				{
 					RadioButtonList1.Items.Add("商品");
