@@ -119,6 +119,7 @@ namespace lanvoza.NET.hishopadministrator
 		 {
 			
             
+		 Session.Remove("nowimagestring");
 		 str=fantion.fantionGetvalues("select pass,id,Authorityid from lanvoza_adminuser where visible=1 and userid='"+userid.Replace("'","''")+"'",3);
           if (str[0]=="err")
 		  {
