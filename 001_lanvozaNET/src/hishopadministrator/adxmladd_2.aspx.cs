@@ -40,7 +40,7 @@ namespace lanvoza.NET.hishopadministrator
       if (!this.Page.IsPostBack)
       {
        Session["upimagesurl"]="upimages/AdsImages/TEMP/";
-       Nowadstype.Text="当前广告位："+Request.QueryString["Adstype"].Trim();
+       Nowadstype.Text="当前广告位："+Server.HtmlEncode(Request.QueryString["Adstype"].Trim());
        ViewState.Add("xmlfile",Request.QueryString["xmlfile"]);
        databind();
       }
