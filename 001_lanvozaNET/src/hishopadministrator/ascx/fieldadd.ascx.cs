@@ -404,6 +404,11 @@ namespace lanvoza.NET.hishopadministrator.ascx
                 this.Err.Visible = true;
                 this.Err.Text = "请输入不为空的选项值!";
             }
+            else if (!System.Text.RegularExpressions.Regex.IsMatch(defaultmoney.Text.Trim(), "^-?[0-9]+(\\.[0-9]+)?\\z"))
+            {
+                this.Err.Visible = true;
+                this.Err.Text = "默认价值必须为一个数字";
+            }
             else
             {
                 string insertid;
@@ -482,6 +487,11 @@ namespace lanvoza.NET.hishopadministrator.ascx
             {
                 this.Err.Visible = true;
                 this.Err.Text = "请输入不为空的选项值!";
+            }
+            else if (!System.Text.RegularExpressions.Regex.IsMatch(defaultmoney.Text.Trim(), "^-?[0-9]+(\\.[0-9]+)?\\z"))
+            {
+                this.Err.Visible = true;
+                this.Err.Text = "默认价值必须为一个数字";
             }
             else
             {
@@ -919,6 +929,13 @@ namespace lanvoza.NET.hishopadministrator.ascx
 
         private void xiugai_Click(object sender, System.EventArgs e)
         {
+            int fieldsizevalue;
+            if (!int.TryParse(fieldsize.Text.Trim(), out fieldsizevalue))
+            {
+                this.Err.Visible = true;
+                this.Err.Text = "长度必须为一个整数";
+                return;
+            }
             bool isupstring = false;
             if (oldfieldtype.Text != "文本" && oldfieldtype.Text != "备注")
             {
