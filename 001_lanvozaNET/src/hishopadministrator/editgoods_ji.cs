@@ -758,11 +758,17 @@ namespace lanvoza.NET.hishopadministrator
                 {
                     System.IO.Directory.Delete(Server.MapPath("../" + thepath), true);
                 }
-                System.IO.Directory.Move(Server.MapPath("../" + Session["upimagesurl"].ToString()), Server.MapPath("../" + thepath));
-                fanction.fanctiondatabase("update lanvoza_file set fileurl=REPLACE(fileurl,'" + Session["upimagesurl"].ToString() + "','" + thepath + "') where fileurl like '" + Session["upimagesurl"].ToString() + "%'");
-                fanction.fanctiondatabase("update lanvoza_file set fileurl=REPLACE(fileurl,'" + Session["upimagesurl"].ToString().Replace("upimages/", "upimages//") + "','" + thepath.Replace("upimages/", "upimages//") + "') where fileurl like '" + Session["upimagesurl"].ToString().Replace("upimages/", "upimages//") + "%'");
-                thegoodsimage = thegoodsimage.Replace(Session["upimagesurl"].ToString(), thepath);
-                thegoodsbigimage = thegoodsbigimage.Replace(Session["upimagesurl"].ToString(), thepath);
+                if (Session["upimagesurl"] != null)
+                {
+                    if (System.IO.Directory.Exists(Server.MapPath("../" + Session["upimagesurl"].ToString())))
+                    {
+                        System.IO.Directory.Move(Server.MapPath("../" + Session["upimagesurl"].ToString()), Server.MapPath("../" + thepath));
+                    }
+                    fanction.fanctiondatabase("update lanvoza_file set fileurl=REPLACE(fileurl,'" + Session["upimagesurl"].ToString() + "','" + thepath + "') where fileurl like '" + Session["upimagesurl"].ToString() + "%'");
+                    fanction.fanctiondatabase("update lanvoza_file set fileurl=REPLACE(fileurl,'" + Session["upimagesurl"].ToString().Replace("upimages/", "upimages//") + "','" + thepath.Replace("upimages/", "upimages//") + "') where fileurl like '" + Session["upimagesurl"].ToString().Replace("upimages/", "upimages//") + "%'");
+                    thegoodsimage = thegoodsimage.Replace(Session["upimagesurl"].ToString(), thepath);
+                    thegoodsbigimage = thegoodsbigimage.Replace(Session["upimagesurl"].ToString(), thepath);
+                }
 
             }
 
@@ -792,7 +798,10 @@ namespace lanvoza.NET.hishopadministrator
             else
             {
                 thegoodstext2 = CreatHtmlnow1.settext;
-                thegoodstext2 = thegoodstext2.Replace(Session["upimagesurl"].ToString(), thepath);
+                if (Session["upimagesurl"] != null)
+                {
+                    thegoodstext2 = thegoodstext2.Replace(Session["upimagesurl"].ToString(), thepath);
+                }
                 thegoodstext2 = lanvoza.NET.check.hishopcheck.hishopconver_CreatHtml2db(thegoodstext2);
             }
 
