@@ -168,15 +168,15 @@ namespace lanvoza.NET.hishopadministrator
                     }
                     if (gn3 != "" && gn2 != "" && gt != "")
                     {
-                        Session["upimagesurl"] = "upimages/ProductPic/" + Goodstypeid + "/" + Goodstype2id + "/" + Goodstype3id + "/" + goodsid.Text + "/";  //商品日记图片上传路径
+                        Session["upimagesurl"] = ViewState["upimagesurl"] = "upimages/ProductPic/" + Goodstypeid + "/" + Goodstype2id + "/" + Goodstype3id + "/" + goodsid.Text + "/";  //商品日记图片上传路径
                     }
                     else if (gt != "" && gn2 != "")
                     {
-                        Session["upimagesurl"] = "upimages/ProductPic/" + Goodstypeid + "/" + Goodstype2id + "/" + goodsid.Text + "/";  //商品日记图片上传路径
+                        Session["upimagesurl"] = ViewState["upimagesurl"] = "upimages/ProductPic/" + Goodstypeid + "/" + Goodstype2id + "/" + goodsid.Text + "/";  //商品日记图片上传路径
                     }
                     else if (gt != "")
                     {
-                        Session["upimagesurl"] = "upimages/ProductPic/" + Goodstypeid + "/" + goodsid.Text + "/";  //商品日记图片上传路径
+                        Session["upimagesurl"] = ViewState["upimagesurl"] = "upimages/ProductPic/" + Goodstypeid + "/" + goodsid.Text + "/";  //商品日记图片上传路径
                     }
                     moreimageslist.Enabled = false;
                     Button3.Enabled = false;
@@ -361,6 +361,7 @@ namespace lanvoza.NET.hishopadministrator
                     newgoodsimageurl = goodsimages.Text.Trim();
                 }
                 string newpath;
+                string oldpath = ViewState["upimagesurl"] as string;
                 if (goodtype2 == "-1" && goodstype3 == "-1")
                 {
                     newpath = "upimages/ProductPic/" + goodstype;
@@ -402,21 +403,27 @@ namespace lanvoza.NET.hishopadministrator
                         c.lanvoza_file2db(newgoodsimageurl);//把该文件加入文件记录表
                         c.lanvoza_file2db(oldgoodssizeimagesurl);//把该文件加入文件记录表
                     }
+                    if (oldpath != null)
+                    {
                     //判断路径是否存在
+                    if (Directory.Exists(Server.MapPath("../" + oldpath)))
+                    {
                     if (Directory.Exists(Server.MapPath("../" + newpath)))//如果目录存在的存在则删除
                     {
                         Directory.Delete(Server.MapPath("../" + newpath), true);
                     }
-                    Directory.Move(Server.MapPath("../" + Session["upimagesurl"].ToString()), Server.MapPath("../" + newpath));//整个目录移动到下一个目录
+                    Directory.Move(Server.MapPath("../" + oldpath), Server.MapPath("../" + newpath));//整个目录移动到下一个目录
+                    }
 
                     //将目录转移以后数据库中文件的连接也应该发生变化
-                    s.fanctiondatabase("update lanvoza_file set fileurl=REPLACE(fileurl,'" + Session["upimagesurl"].ToString() + "','" + newpath + "') where fileurl like '" + Session["upimagesurl"].ToString() + "%'");
-                    s.fanctiondatabase("update lanvoza_file set fileurl=REPLACE(fileurl,'" + Session["upimagesurl"].ToString().Replace("upimages/", "upimages//") + "','" + newpath.Replace("upimages/", "upimages//")
-                        + "') where fileurl like '" + Session["upimagesurl"].ToString().Replace("upimages/", "upimages//") + "%'");
+                    s.fanctiondatabase("update lanvoza_file set fileurl=REPLACE(fileurl,'" + oldpath + "','" + newpath + "') where fileurl like '" + oldpath + "%'");
+                    s.fanctiondatabase("update lanvoza_file set fileurl=REPLACE(fileurl,'" + oldpath.Replace("upimages/", "upimages//") + "','" + newpath.Replace("upimages/", "upimages//")
+                        + "') where fileurl like '" + oldpath.Replace("upimages/", "upimages//") + "%'");
                     //以上的两行是改变相对路径的问题
                     //改变当前页面的图片路径
-                    newgoodsimageurl = newgoodsimageurl.Replace(Session["upimagesurl"].ToString(), newpath);
-                    oldgoodssizeimagesurl = oldgoodssizeimagesurl.Replace(Session["upimagesurl"].ToString(), newpath);
+                    newgoodsimageurl = newgoodsimageurl.Replace(oldpath, newpath);
+                    oldgoodssizeimagesurl = oldgoodssizeimagesurl.Replace(oldpath, newpath);
+                    }
                 }
                 #endregion
                 #region   管理更多图片
@@ -446,7 +453,7 @@ namespace lanvoza.NET.hishopadministrator
                 else
                 {
                     gn2 = CreatHtmlnow1.settext;
-                    gn2 = gn2.Replace(Session["upimagesurl"].ToString(), newpath);//和编辑器以及上传文件夹有关系
+                    if (oldpath != null) gn2 = gn2.Replace(oldpath, newpath);//和编辑器以及上传文件夹有关系
                     gn2 = hishopcheck.hishopconver_CreatHtml2db(gn2);
                 }
                 sql = "update lanvoza_goods set goodsname='" + sqltext(goodname) + "',goodstypeid=" + goodstype + ",goodstype2id=" + goodtype2 + ",goodstype3id=" + goodstype3 + ",goodsinc='" + sqltext(gooodsinc) + "',themoney=" + themoney + ",goodsmoney=" + goodsadio1 + ",goodsmoney2=" + goodsmoney3.ToString(".00") + ",goodsadio=" + goodsadio2.ToString(".0") + ",goodstext='" + gt + "',goodstext2='" + gn2 + "',visible='" + onoffbuy + "',goodstime=getdate(),goodsimage='" + sqltext(newgoodsimageurl) + "',goodstop='" + recommob + "',goodsbigimage='" + sqltext(oldgoodssizeimagesurl) + "',goodstexttype=" + goodstextinputtype.SelectedIndex + " where goodsid='" + sqltext(goodsid.Text) + "'";
