@@ -181,18 +181,18 @@ namespace lanvoza.NET.hishopadministrator
 		private  void creatjs(string filename,string url)
 		{
 			System.Net.HttpWebRequest request;
-			System.Net.HttpWebResponse response;
-			StreamReader sr;
+			System.Net.HttpWebResponse response = null;
+			StreamReader sr = null;
 			StreamWriter sw;
 
 			hishopwebconfig h =new hishopwebconfig(Server.MapPath("../web.config"));
 
-			sw = new StreamWriter(filename,false,System.Text.Encoding.GetEncoding(h.lanvoza_getattribute("globalization","requestEncoding")));
-
 			request =(System.Net.HttpWebRequest)System.Net.WebRequest.Create(url);
-			response=(System.Net.HttpWebResponse)request.GetResponse();
-			sr=new StreamReader(response.GetResponseStream(),System.Text.Encoding.GetEncoding(h.lanvoza_getattribute("globalization","requestEncoding")));
 			System.Text.StringBuilder mystu=new StringBuilder();
+			try
+			{
+				response=(System.Net.HttpWebResponse)request.GetResponse();
+				sr=new StreamReader(response.GetResponseStream(),System.Text.Encoding.GetEncoding(h.lanvoza_getattribute("globalization","requestEncoding")));
 			while(sr.Peek()>=0)
 			{
 				string val=sr.ReadLine();
@@ -213,11 +213,22 @@ namespace lanvoza.NET.hishopadministrator
 				mystu.Append("document.write('" + val + "');");
 			}
 
-			sr.Close();
-			response.Close();
+			}
+			finally
+			{
+				if(sr!=null) sr.Close();
+				if(response!=null) response.Close();
+			}
 
-			sw.Write(mystu);
-			sw.Close();
+			sw = new StreamWriter(filename,false,System.Text.Encoding.GetEncoding(h.lanvoza_getattribute("globalization","requestEncoding")));
+			try
+			{
+				sw.Write(mystu);
+			}
+			finally
+			{
+				sw.Close();
+			}
 		}
 
 		private void DataGrid1_DeleteCommand(object source, System.Web.UI.WebControls.DataGridCommandEventArgs e)
