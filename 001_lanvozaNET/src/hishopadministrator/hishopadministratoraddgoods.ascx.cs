@@ -627,7 +627,7 @@ namespace lanvoza.NET.hishopadministrator
                         v.ValidationExpression="\\d\\d\\d\\d-\\d{1,2}-\\d{1,2}";
                         v.ControlToValidate=boxtext.ID;
                         v.ErrorMessage="扩展属性 "+drv["fieldnamechina"].ToString()+" :请输入正确的日期格式,如: 2003-8-8";
-                        boxtext.MaxLength=9;
+                        boxtext.MaxLength=10;
                         e.Item.Cells[2].Controls.Add(boxtext);
                         e.Item.Cells[2].Controls.Add(v);
                         e.Item.Cells[2].Controls.Add(tt);
