@@ -403,8 +403,10 @@ BODY
             var o = Id("insert into lanvoza_order (orderid,userid,state,countmoney,type,datetime) values (7103,'jack',3,50,0,dateadd(second,-2,getdate()))");
             site.Sql("insert into lanvoza_orderitem (orderid,goodsid,goodsnum,islipin,goodsname,goodsmoney2,themoney) values (@o,@g,1,0,'Game card',50,40)", ("@o", int.Parse(o)), ("@g", g));
             var answer = BehindText(@"var p = Admin(""manage_card_stock.aspx""); Run(p, ""Page_Load"", this, EventArgs.Empty);
-  foreach (DataGridItem i in F<DataGrid>(p, ""DataGrid2"").Items) if (i.Cells[0].Text == """ + g + @""") Response.Write(i.Cells[2].Text + ""|"" + i.Cells[3].Text + ""|"" + i.Cells[7].Text + ""|"");");
+  foreach (DataGridItem i in F<DataGrid>(p, ""DataGrid2"").Items) if (i.Cells[0].Text == """ + g + @""") Response.Write(i.Cells[2].Text + ""|"" + i.Cells[3].Text + ""|"" + i.Cells[7].Text + ""|"");
+  Response.Write(""total="" + F<Label>(p, ""nowallmoney"").Text + "";"");");
             Assert.Matches(@"^2\|1\|1\(<b>1</b>\| <font color='000099'>\D*50\.00</font>/<font color='ff0000'>\D*10\.00</font>\)\|", answer);
+            Assert.Matches(@"\|total=\D*[1-9][\d,]*\.\d\d;", answer); // today's sales total, up to this moment
         }
     }
 }

@@ -149,7 +149,7 @@ namespace lanvoza.NET.hishopadministrator
 				{
 					strfromdate="  t2.datetime >='"+starttime.ToString("yyyy-MM-dd")+"' and ";
 				}
-				strtodate=" t2.datetime <='"+endtime.ToString("yyyy-MM-dd")+"' ";
+				strtodate=" t2.datetime <='"+endtime.ToString("yyyy-MM-dd HH:mm:ss")+"' ";
 				
 				e.Item.Cells[4].Text=myshop.fantionGetvalue("select sum(t1.goodsnum) from lanvoza_orderitem t1 join lanvoza_order t2 on t2.id=t1.orderid where  "+strfromdate+strtodate+" and  t1.goodsid="+dr["goodsid"].ToString());
 				if(e.Item.Cells[4].Text=="")
@@ -184,14 +184,14 @@ namespace lanvoza.NET.hishopadministrator
 				
 				//当月销售量
 				DateTime d = new DateTime(endtime.Year, endtime.Month, 1, 0, 0, 0, 0);
-				e.Item.Cells[5].Text=myshop.fantionGetvalue("select sum(t1.goodsnum) from lanvoza_orderitem t1 join lanvoza_order t2 on t2.id=t1.orderid where t1.goodsid="+dr["goodsid"].ToString()+" and t2.datetime<'"+endtime.ToString("yyyy-MM-dd")+"' and t2.datetime>'"+d.Date.ToString("yyyy-MM-dd")+"'");
+				e.Item.Cells[5].Text=myshop.fantionGetvalue("select sum(t1.goodsnum) from lanvoza_orderitem t1 join lanvoza_order t2 on t2.id=t1.orderid where t1.goodsid="+dr["goodsid"].ToString()+" and t2.datetime<'"+endtime.ToString("yyyy-MM-dd HH:mm:ss")+"' and t2.datetime>'"+d.Date.ToString("yyyy-MM-dd")+"'");
 				if(e.Item.Cells[5].Text=="")
 				{
 					e.Item.Cells[5].Text="-";
 				}
 				else
 				{
-					myobject=myshop.fantionGetvalues_object("select sum(t1.goodsnum),sum(t1.goodsmoney2*t1.goodsnum),sum(t1.goodsmoney2*t1.goodsnum-t1.themoney*goodsnum)  from lanvoza_orderitem t1 join lanvoza_order t2 on t2.id=t1.orderid where t2.state>=2 and t1.goodsid="+dr["goodsid"].ToString()+" and t2.datetime<'"+endtime.ToString("yyyy-MM-dd")+"' and t2.datetime>'"+d.Date.ToString("yyyy-MM-dd")+"'",3);
+					myobject=myshop.fantionGetvalues_object("select sum(t1.goodsnum),sum(t1.goodsmoney2*t1.goodsnum),sum(t1.goodsmoney2*t1.goodsnum-t1.themoney*goodsnum)  from lanvoza_orderitem t1 join lanvoza_order t2 on t2.id=t1.orderid where t2.state>=2 and t1.goodsid="+dr["goodsid"].ToString()+" and t2.datetime<'"+endtime.ToString("yyyy-MM-dd HH:mm:ss")+"' and t2.datetime>'"+d.Date.ToString("yyyy-MM-dd")+"'",3);
 					if(myobject[0]!=null && !Convert.IsDBNull(myobject[0]))
 					{
 						e.Item.Cells[5].Text+="(<b>"+ (int) myobject[0]  +"</b>";
@@ -213,7 +213,7 @@ namespace lanvoza.NET.hishopadministrator
 				
 				//当周销售量
 				int noweekday=hishopcheck.lanvoza_getweek(endtime.DayOfWeek);
-				e.Item.Cells[6].Text=myshop.fantionGetvalue("select sum(t1.goodsnum) from lanvoza_orderitem t1 join lanvoza_order t2 on t2.id=t1.orderid where  t1.goodsid="+dr["goodsid"].ToString()+" and t2.datetime<'"+endtime.ToString("yyyy-MM-dd")+"' and t2.datetime>'"+System.DateTime.Now.AddDays(noweekday*-1).Date.ToString("yyyy-MM-dd")+"'");
+				e.Item.Cells[6].Text=myshop.fantionGetvalue("select sum(t1.goodsnum) from lanvoza_orderitem t1 join lanvoza_order t2 on t2.id=t1.orderid where  t1.goodsid="+dr["goodsid"].ToString()+" and t2.datetime<'"+endtime.ToString("yyyy-MM-dd HH:mm:ss")+"' and t2.datetime>'"+endtime.AddDays(noweekday*-1).Date.ToString("yyyy-MM-dd")+"'");
 				if(e.Item.Cells[6].Text=="")
 				{
 					e.Item.Cells[6].Text="-";
@@ -221,7 +221,7 @@ namespace lanvoza.NET.hishopadministrator
 				else
 				{
 
-					myobject=myshop.fantionGetvalues_object("select sum(t1.goodsnum),sum(t1.goodsmoney2*t1.goodsnum),sum(t1.goodsmoney2*t1.goodsnum-t1.themoney*goodsnum)  from lanvoza_orderitem t1 join lanvoza_order t2 on t2.id=t1.orderid where t2.state>=2 and t1.goodsid="+dr["goodsid"].ToString()+" and t2.datetime<'"+endtime.ToString("yyyy-MM-dd")+"' and t2.datetime>'"+System.DateTime.Now.AddDays(noweekday*-1).Date.ToString("yyyy-MM-dd")+"'",3);
+					myobject=myshop.fantionGetvalues_object("select sum(t1.goodsnum),sum(t1.goodsmoney2*t1.goodsnum),sum(t1.goodsmoney2*t1.goodsnum-t1.themoney*goodsnum)  from lanvoza_orderitem t1 join lanvoza_order t2 on t2.id=t1.orderid where t2.state>=2 and t1.goodsid="+dr["goodsid"].ToString()+" and t2.datetime<'"+endtime.ToString("yyyy-MM-dd HH:mm:ss")+"' and t2.datetime>'"+endtime.AddDays(noweekday*-1).Date.ToString("yyyy-MM-dd")+"'",3);
 					if(myobject[0]!=null && !Convert.IsDBNull(myobject[0]))
 					{
 						e.Item.Cells[6].Text+="(<b>"+ (int) myobject[0]  +"</b>";
@@ -293,6 +293,7 @@ namespace lanvoza.NET.hishopadministrator
 			this.nowtype.Text="统计选定日期所有";
 			this.ViewState["fromdate"]=DateTime.Parse(System_SelectFromdate1.lanvoza_get_fromdate);
 			this.ViewState["todate"]=DateTime.Parse(System_SelectTodate1.lanvoza_get_todate).AddHours(23).AddMinutes(59).AddSeconds(59);
+			this.ViewState["strsql"]=null;
 			databind();
 
 		}
@@ -373,11 +374,11 @@ namespace lanvoza.NET.hishopadministrator
 			Object[] myresult;
 			if(d1==DateTime.MinValue)
 			{
-				myresult=myshop.fantionGetvalues_object("select sum(t1.goodsmoney2*t1.goodsnum),sum(t1.goodsmoney2*t1.goodsnum-t1.themoney*goodsnum) from lanvoza_orderitem t1 join lanvoza_order t2 on t2.id=t1.orderid where t2.state>=2 and t2.datetime<'"+d2.ToString("yyyy-MM-dd")+"'",2);
+				myresult=myshop.fantionGetvalues_object("select sum(t1.goodsmoney2*t1.goodsnum),sum(t1.goodsmoney2*t1.goodsnum-t1.themoney*goodsnum) from lanvoza_orderitem t1 join lanvoza_order t2 on t2.id=t1.orderid where t2.state>=2 and t2.datetime<'"+d2.ToString("yyyy-MM-dd HH:mm:ss")+"'",2);
 			}
 			else
 			{
-				myresult=myshop.fantionGetvalues_object("select sum(t1.goodsmoney2*t1.goodsnum),sum(t1.goodsmoney2*t1.goodsnum-t1.themoney*goodsnum) from lanvoza_orderitem t1 join lanvoza_order t2 on t2.id=t1.orderid where t2.state>=2 and t2.datetime<'"+d2.ToString("yyyy-MM-dd")+"' and t2.datetime>'"+d1.ToString("yyyy-MM-dd")+"'",2);
+				myresult=myshop.fantionGetvalues_object("select sum(t1.goodsmoney2*t1.goodsnum),sum(t1.goodsmoney2*t1.goodsnum-t1.themoney*goodsnum) from lanvoza_orderitem t1 join lanvoza_order t2 on t2.id=t1.orderid where t2.state>=2 and t2.datetime<'"+d2.ToString("yyyy-MM-dd HH:mm:ss")+"' and t2.datetime>'"+d1.ToString("yyyy-MM-dd HH:mm:ss")+"'",2);
 			}
 			if(myresult[0]!=null && !Convert.IsDBNull(myresult[0]))
 			{
