@@ -347,9 +347,9 @@ namespace lanvoza.NET.hishopadministrator
                 System.Data.DataRowView mydataitem = (System.Data.DataRowView)e.Item.DataItem;
  
                 // 得到每个 支付方式和用户名
-                e.Item.Cells[1].Text = MyHtmlEncoderFanction.fantionGetvalue(
-                    "select name from lanvoza_user where userid='" + sqlstr(mydataitem["userid"].ToString()) + "'") + "(" +
-                    mydataitem["userid"].ToString() + ")";
+                e.Item.Cells[1].Text = HttpUtility.HtmlEncode(MyHtmlEncoderFanction.fantionGetvalue(
+                    "select name from lanvoza_user where userid='" + sqlstr(mydataitem["userid"].ToString()) + "'")) + "(" +
+                    HttpUtility.HtmlEncode(mydataitem["userid"].ToString()) + ")";
  
                 e.Item.Cells[3].Text = MyHtmlEncoderFanction.fantionGetvalue(
                         "select name from lanvoza_paymentmode where id=" + mydataitem["paymentmode"].ToString());
