@@ -77,6 +77,7 @@ namespace lanvoza.NET.hishopadministrator
             }
             else
             {
+                this.class2list.Visible = true;
                 this.class2list.DataTextField = "goodstype2";
                 this.class2list.DataValueField = "id";
                 SqlDataReader reader = this.myshop.fanctiondatareader("select id,goodstype2 from lanvoza_type2 where goodstypeid=" + int.Parse(this.classlist.SelectedItem.Value));
@@ -89,6 +90,7 @@ namespace lanvoza.NET.hishopadministrator
                 {
                     this.class2list.Enabled = false;
                     this.class3list.Visible = false;
+                    this.dropDownclass3List.Items.Clear();
                 }
                 else
                 {
