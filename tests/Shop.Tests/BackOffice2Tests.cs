@@ -343,6 +343,8 @@ void Page_Load(object s,EventArgs e){ Session[""isadmin""]=1; Session[""userid""
  C<TextBox>(p,""thevalue"").Text=""手写贺卡""; C<TextBox>(p,""themoney"").Text=""3""; p.Validate(); Click(p,""addnewselect_Click"");
  C<TextBox>(p,""biaoti"").Text=""" + title + @"""; C<RadioButtonList>(p,""selecttype"").SelectedValue=""0""; p.Validate(); Click(p,""Button1_Click""); return """";");
             var id = Id("select id from lanvoza_customorder where biaoti=@b", ("@b", title));
+            // an option of another order option doesn't stop the same value here
+            var other = Id("insert into lanvoza_customorderxx (customorderid,thevalue) values (@c,N'烫金贺卡') select @@identity", ("@c", id + 100000));
             try
             {
                 Behind(@"Page p=Admin(""~/hishopadministrator/set_customorder_edit.aspx""); Load(p);
@@ -353,7 +355,7 @@ void Page_Load(object s,EventArgs e){ Session[""isadmin""]=1; Session[""userid""
                 Assert.Contains("手写贺卡", html);
                 Assert.Contains("烫金贺卡", html);
             }
-            finally { site.Sql("update lanvoza_customorder set visible=0 where id=@c", ("@c", id)); }
+            finally { site.Sql("update lanvoza_customorder set visible=0 where id=@c delete lanvoza_customorderxx where id=@o", ("@c", id), ("@o", other)); }
         }
 
         [Fact]

@@ -175,7 +175,7 @@ namespace lanvoza.NET.hishopadministrator
 		{
         if (thevalue.Text!="" && themoney.Text!="" && validator_themoney.IsValid && Request.QueryString["id"]!=null && hishopcheck.hishopcheck_isnum(Request.QueryString["id"]))
 		{
-		if (myshop.fantionCompareEepeat("select id from lanvoza_customorderxx where thevalue='"+thevalue.Text.Replace("'","''")+"'")!=1)
+		if (myshop.fantionCompareEepeat("select id from lanvoza_customorderxx where customorderid="+Request.QueryString["id"]+" and thevalue='"+thevalue.Text.Replace("'","''")+"'")!=1)
 		{
 		decimal themoney1;
 		string isbai="0";
