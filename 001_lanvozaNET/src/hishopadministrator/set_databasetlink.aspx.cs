@@ -43,8 +43,10 @@ namespace lanvoza.NET.hishopadministrator
 					string regexpress="password=(?<ok>.*);user id=";
 					Regex r = new Regex(regexpress);
 					Match m = r.Match(d["value"].ToString());
+					if (m.Success){
 					string  mypass=m.Result("${ok}");
-					this.Label2.Text=d["value"].ToString().Replace(mypass,"[密码己隐藏]");
+					this.Label2.Text=mypass==""?d["value"].ToString():d["value"].ToString().Replace(mypass,"[密码己隐藏]");
+					}
 
 				}  
 			}
@@ -138,8 +140,10 @@ namespace lanvoza.NET.hishopadministrator
 			string regexpress="password=(?<ok>.*);user id=";
 			Regex r = new Regex(regexpress);
 			Match m = r.Match(d["value"].ToString());
+			if (m.Success){
 			string  mypass=m.Result("${ok}");
-			this.Label2.Text=d["value"].ToString().Replace(mypass,"[密码己隐藏]");
+			this.Label2.Text=mypass==""?d["value"].ToString():d["value"].ToString().Replace(mypass,"[密码己隐藏]");
+			}
 			 }  
 		}
 		catch (Exception insert) 
