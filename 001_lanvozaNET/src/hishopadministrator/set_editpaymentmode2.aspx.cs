@@ -623,6 +623,7 @@ namespace lanvoza.NET.hishopadministrator
 				case "3":
 				case "4":
 				case "5":
+				case "8":
 					sql=addtype3_4mode(_name,_images,_areaid);
 					break;
 				case "6":
@@ -756,7 +757,7 @@ namespace lanvoza.NET.hishopadministrator
 			string _addreee=sqlstr(west_addree.Text.Trim());
 			string _payee=sqlstr(west_payee.Text.Trim());
 			string _text=hishopcheck.hishopconver_CreatHtml2db(CreatHtmlnow1.settext.Trim());
-			string _SQL="update lanvoza_paymentmode set areaid='"+ _areaid +"',dizhi='"+ _addreee +"',payee='"+ _payee +"',images='"+ _images +"',text='"+ _text +"',datetime=getdate() where id="+modeid.Text;
+			string _SQL="update lanvoza_paymentmode set areaid='"+ _areaid +"',name='"+_name+"',dizhi='"+ _addreee +"',payee='"+ _payee +"',images='"+ _images +"',text='"+ _text +"',datetime=getdate() where id="+modeid.Text;
 			return _SQL;
 		}
 
