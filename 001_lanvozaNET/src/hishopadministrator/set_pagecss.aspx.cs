@@ -341,10 +341,10 @@ namespace lanvoza.NET.hishopadministrator {
                 System.IO.File.Move(Server.MapPath("../style/" + stylename + "/" + background_image.Text), Server.MapPath("../style/" + stylename + "/cssimages/" + System.IO.Path.GetFileName(Server.MapPath("../" + background_image.Text))));
                 background_image.Text = "cssimages/" + System.IO.Path.GetFileName(Server.MapPath("../" + background_image.Text));
                 msg.fanctiondatabase("update lanvoza_file set fileurl='" + background_image.Text.Replace("'", "''") + "' where fileurl='cssimages/TEMP/" + System.IO.Path.GetFileName(Server.MapPath(background_image.Text)).Replace("'", "''") + "'");
-            } else {
+            } else if (background_image.Text != oldbackground_image.Text) {
                 background_image.Text = "";
             }
-            if (IsInFolder(Server.MapPath("../style/" + stylename + "/" + oldbackground_image.Text), Server.MapPath("../style/" + stylename + "/")) && System.IO.File.Exists(Server.MapPath("../style/" + stylename + "/" + oldbackground_image.Text))) {
+            if (background_image.Text != oldbackground_image.Text && IsInFolder(Server.MapPath("../style/" + stylename + "/" + oldbackground_image.Text), Server.MapPath("../style/" + stylename + "/")) && System.IO.File.Exists(Server.MapPath("../style/" + stylename + "/" + oldbackground_image.Text))) {
                 System.IO.File.Delete(Server.MapPath("../style/" + stylename + "/" + oldbackground_image.Text));
             }
 
