@@ -145,6 +145,9 @@ namespace lanvoza.NET.hishopadministrator
         ICON_adiotime.Text=mytables.lanvoza_xml_get("ICON_adiotime","../style/"+stylename+"/images.xml","imageslist");
 		img_ICON_adiotime.ImageUrl="../"+ICON_adiotime.Text;
 
+        ICON_stone.Text=mytables.lanvoza_xml_get("ICON_stone","../style/"+stylename+"/images.xml","imageslist");
+		img_ICON_stone.ImageUrl="../"+ICON_stone.Text;
+
 
 		}
 
