@@ -6,6 +6,7 @@ namespace lanvoza.NET.hishopadministrator
 	using System.Web.UI.WebControls;
 	using System.Web.UI.HtmlControls;
 	using System.IO;
+	using System.Globalization;
 
 	public class set_paymentmode2 : System.Web.UI.Page
 	{
@@ -660,6 +661,17 @@ namespace lanvoza.NET.hishopadministrator
 				adderr.Text=eror;
 				return;
 			}
+
+			string _paymoney="";
+			try
+			{
+				_paymoney=decimal.Parse(paymoney.Text.Trim(),NumberStyles.Float,CultureInfo.InvariantCulture).ToString(CultureInfo.InvariantCulture);
+			}
+			catch(Exception)
+			{
+				adderr.Text="支付金额必须为数字";
+				return;
+			}
 			
 		
 			switch(Radioselectmode.SelectedItem.Value)
@@ -703,6 +715,11 @@ namespace lanvoza.NET.hishopadministrator
 			}
 				
 			eror=fanction.fanctiondatabase(sql);
+			if(eror!="ok")
+			{
+				adderr.Text="在添加新支付方式到数据库时出现以下错误:<br>" + eror;
+				return;
+			}
 
 			string paymodenum=fanction.fantionGetvalue("select top 1 id from lanvoza_paymentmode order by id desc");
 
@@ -722,7 +739,7 @@ namespace lanvoza.NET.hishopadministrator
 			{
 				_isbai="1";
 			}
-			fanction.fanctiondatabase("update lanvoza_paymentmode set isbai="+_isbai+",paymoney="+paymoney.Text.Trim()+" where id="+paymodenum);
+			fanction.fanctiondatabase("update lanvoza_paymentmode set isbai="+_isbai+",paymoney="+_paymoney+" where id="+paymodenum);
 
 			string paytypes=",";
 			if (paytype_0.Checked)
@@ -769,13 +786,13 @@ namespace lanvoza.NET.hishopadministrator
 			string _youbian=youbian.Text.Trim();
 		
 		
-			yb=_youbian;
+			yb=sqlstr(_youbian);
 			eb=sqlstr(huikuandizhi.Text.Trim());
 			pe=sqlstr(payee.Text.Trim());
 
 			string texts=lanvoza.NET.check.hishopcheck.hishopconver_CreatHtml2db(CreatHtmlnow1.settext);
 			
-			sql="insert into lanvoza_paymentmode (areaid,type,name,dizhi,payee,youbian,images,text,datetime) values ('"+_areaid+"',0,'"+_name+"','"+eb+"','"+pe+"',"+yb+",'"+_images+"','"+texts+"',getdate())";
+			sql="insert into lanvoza_paymentmode (areaid,type,name,dizhi,payee,youbian,images,text,datetime) values ('"+_areaid+"',0,'"+_name+"','"+eb+"','"+pe+"','"+yb+"','"+_images+"','"+texts+"',getdate())";
 			
 
 			return sql;
