@@ -258,8 +258,8 @@ namespace lanvoza.NET.hishopadministrator
                     enorder.Checked = false;
                 else
                     enorder.Checked = true;
-                // When enadvance has never been saved it follows enorder. Once the key exists, any
-                // stored value, "0" included, shows the box checked.
+                // When enadvance has never been saved it follows enorder. Once the key exists, only
+                // a stored "1" shows the box checked.
                 if (mywebconfig.lanvoza_getLanvozaWebConfig("enadvance") == null)
                 {
                     if (mywebconfig.lanvoza_getLanvozaWebConfig("enorder") == "0")
@@ -268,7 +268,7 @@ namespace lanvoza.NET.hishopadministrator
                         enadvance.Checked = true;
                 }
                 else
-                    enadvance.Checked = true;
+                    enadvance.Checked = mywebconfig.lanvoza_getLanvozaWebConfig("enadvance") == "1";
                 if (mywebconfig.lanvoza_getLanvozaWebConfig("issoftkeyboard") == "1")
                     issoftkeyboard.Checked = true;
                 else
@@ -601,10 +601,13 @@ namespace lanvoza.NET.hishopadministrator
 
 
             ctables1.configset("regtype", regtype.SelectedValue, "LanvozaWebSet.config");
-            // The global agent defaults are also saved here, so the main save stores whatever the
-            // price boxes show, including values loaded for a product type.
-            ctables1.configset("defaultgoodsmoney", defaultgoodsmoney.Text.Trim(), "LanvozaWebSet.config");
-            ctables1.configset("defaultgoodsmoney2", defaultgoodsmoney2.Text.Trim(), "LanvozaWebSet.config");
+            // The global agent defaults are also saved here, but only in global mode, so prices
+            // loaded for a product type are not stored as defaults.
+            if (selectagentmoney.SelectedValue == "0")
+            {
+                ctables1.configset("defaultgoodsmoney", defaultgoodsmoney.Text.Trim(), "LanvozaWebSet.config");
+                ctables1.configset("defaultgoodsmoney2", defaultgoodsmoney2.Text.Trim(), "LanvozaWebSet.config");
+            }
             ctables1.configset("defaultwidth", defaultwidth.Text.Trim(), "LanvozaWebSet.config");
             ctables1.configset("defaulthigh", defaulthigh.Text.Trim(), "LanvozaWebSet.config");
             if (toothersystem_stat.Checked)
