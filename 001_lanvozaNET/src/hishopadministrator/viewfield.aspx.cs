@@ -195,6 +195,7 @@ namespace lanvoza.NET.hishopadministrator
 				{
 					db.dfield(enumdr["id"].ToString(),(int)enumdr["classtype"]);
 				}
+				enumdr.Close();
 			}
 			else
 			{			
