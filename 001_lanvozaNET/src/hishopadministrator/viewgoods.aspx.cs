@@ -99,7 +99,10 @@ namespace lanvoza.NET.hishopadministrator
 			}
 			
 
-			this.sort="goodstime DESC";
+			if(this.sort==null||this.sort=="")
+			{
+				this.sort=nowsort.Text;
+			}
 			
 			DataGrid1.VirtualItemCount = Convert.ToInt32(myshop.fantionGetvalue(this.ViewState["strsqlcount"].ToString()));
 			nowviewgoodsnum.Text=this.DataGrid1.VirtualItemCount.ToString();
@@ -118,7 +121,12 @@ namespace lanvoza.NET.hishopadministrator
 				lowernumber=DataGrid1.CurrentPageIndex*DataGrid1.PageSize;
 			}
 			int upnumber=DataGrid1.PageSize;
-			DataSet ds=myshop.fanctionN2Ndataset(this.ViewState["strsql"].ToString(),lowernumber,upnumber);
+			string thesql=this.ViewState["strsql"].ToString();
+			if(this.sort!="" && thesql.LastIndexOf(" order by ")>=0)
+			{
+				thesql=thesql.Substring(0,thesql.LastIndexOf(" order by "))+" order by "+this.sort;
+			}
+			DataSet ds=myshop.fanctionN2Ndataset(thesql,lowernumber,upnumber);
 			
 			if(ds.Tables[0].Rows.Count>0)
 			{
