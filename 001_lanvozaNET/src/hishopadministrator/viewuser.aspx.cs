@@ -62,6 +62,7 @@ namespace lanvoza.NET.hishopadministrator
 				this.strsql="select * from lanvoza_user where admin=0 order by id desc";
 			}
 			myds = myfan.fanctionN2Ndataset(strsql,currentpage,pagesize);
+			DataGrid1.Visible = true;
 			if(myds.Tables[0].Rows.Count<=0)
 			{
 				DataGrid1.Visible = false;
@@ -70,7 +71,7 @@ namespace lanvoza.NET.hishopadministrator
 			}
 
             myds.Tables[0].DefaultView.Sort = sort;
-			DataGrid1.DataSource=myds;
+			DataGrid1.DataSource=myds.Tables[0].DefaultView;
 			
 			DataGrid1.DataBind();
 
