@@ -68,7 +68,7 @@ namespace lanvoza.NET.hishopadministrator
 					{
 						id.Text=myreader["id"].ToString();
 						this.pass.Text="[密码己隐藏]";
-						this.password.Text=myreader["pass"].ToString();
+						this.password.Text="";
 						youbian.Text=myreader["youbian"].ToString();
 						dizhi.Text=myreader["dizhi"].ToString();
 						qq.Text=myreader["qq"].ToString();
@@ -120,7 +120,9 @@ namespace lanvoza.NET.hishopadministrator
 			string mypassword;
 			if(pass.Text=="[密码己隐藏]")
 			{
-				mypassword=password.Text;
+				SqlDataReader passreader=myshop.fanctiondatareader("select pass from lanvoza_user where id='"+sqlquote(id.Text)+"'");
+				mypassword=passreader.Read() ? passreader["pass"].ToString() : "";
+				passreader.Close();
 			}
 			else
 			{
