@@ -77,6 +77,8 @@ namespace lanvoza.NET.hishopadministrator
 					this.delivergoodsmode.DataBind();
 					System.Data.SqlClient.SqlDataReader thisds;
 					thisds=shop.fanctiondatareader("select goodsid from lanvoza_youhuigoods where youhuiid="+youhuiid.Text);
+					try
+					{
 					while(thisds.Read())
 					{
 						if(delivergoodsmode.Items.FindByValue(thisds[0].ToString())!=null)
@@ -84,6 +86,11 @@ namespace lanvoza.NET.hishopadministrator
 							delivergoodsmode.Items.FindByValue(thisds[0].ToString()).Selected=true;						
 						}
 					}					
+					}
+					finally
+					{
+						thisds.Close();
+					}
 				}
 				else
 				{
