@@ -150,7 +150,7 @@ namespace lanvoza.NET.hishopadministrator {
 								shopfanction mysh=new shopfanction();
 								string stime=System.Convert.ToDateTime(tb3.Text).ToString();
 								string etime=System.Convert.ToDateTime(tb4.Text).ToString();
-								sqlstr="update  lanvoza_youhui set youhuiname='"+ tb1.Text.Replace("'","''") +"',youhuimoney=" + System.Convert.ToInt32(tb2.Text) +",youhuitime='"+ stime + "',youhuitime2='"+ etime +"',youhuizengsongtype="+ddltipe+" where id=" + e.Item.Cells[0].Text;
+								sqlstr="update  lanvoza_youhui set youhuiname='"+ tb1.Text.Replace("'","''") +"',youhuimoney=" + System.Convert.ToDouble(tb2.Text).ToString(System.Globalization.CultureInfo.InvariantCulture) +",youhuitime='"+ stime + "',youhuitime2='"+ etime +"',youhuizengsongtype="+ddltipe+" where id=" + e.Item.Cells[0].Text;
 								string cl=mysh.fanctiondatabase(sqlstr);
 								if (cl!="ok"){
 									Label5.Visible =true;
