@@ -82,12 +82,12 @@ namespace lanvoza.NET.hishopascx.ascx
 			DbDataRecord MyRead=(DbDataRecord)e.Item.DataItem;
 			Label Label1;
             string present = MyRead["linkspresent"].ToString();
-            if (present.Length > 7 && "http://,HTTP://,Http://".IndexOf(present.Substring(0, 7)) < 0)
+            if (present.Length > 7 && !present.StartsWith("http://", StringComparison.OrdinalIgnoreCase) && !present.StartsWith("https://", StringComparison.OrdinalIgnoreCase))
             {
                 present = ResolveUrl("~/" +present);
             }
             string uri = MyRead["linksuri"].ToString();
-            if (uri.Length > 7&&"http://,HTTP://,Http://".IndexOf(uri.Substring(0, 7)) < 0)
+            if (uri.Length > 7 && !uri.StartsWith("http://", StringComparison.OrdinalIgnoreCase) && !uri.StartsWith("https://", StringComparison.OrdinalIgnoreCase))
             {
                 uri = ResolveUrl("~/" + uri);
             }
