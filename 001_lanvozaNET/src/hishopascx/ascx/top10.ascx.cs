@@ -114,8 +114,11 @@ namespace lanvoza.NET.hishopascx.ascx
 			}
 			if (separatoricon !="")
 			{
-				Literal literal1 = (Literal)this.Page.FindControl("separatoricon");
-				literal1.Text = separatoricon;
+				Literal literal1 = (Literal)e.Item.FindControl("separatoricon");
+				if (literal1 != null)
+				{
+					literal1.Text = separatoricon;
+				}
 			}
 		}
 		public int showimage
