@@ -355,6 +355,8 @@ namespace lanvoza.NET.hishopascx
         if (strsql != null)
           myset = myfc.fanctiondataset(strsql);
 
+        if (myset.Tables[0].Rows.Count == 0)
+          break;
         Datalist_8.Visible = true;
 
         // Layouts 8, 9 and 10 need at least one row in the first table. Rows[0] throws on an empty
@@ -398,6 +400,8 @@ namespace lanvoza.NET.hishopascx
         if (strsql != null)
           myset = myfc.fanctiondataset(strsql);
 
+        if (myset.Tables[0].Rows.Count == 0)
+          break;
         Datalist_9.Visible = true;
 
         DataRow rowtwo = myset.Tables[0].Rows[0];
@@ -434,6 +438,8 @@ namespace lanvoza.NET.hishopascx
         if (strsql != null)
           myset = myfc.fanctiondataset(strsql);
 
+        if (myset.Tables[0].Rows.Count == 0)
+          break;
         Datalist_10.Visible = true;
 
         DataRow rowthree = myset.Tables[0].Rows[0];
@@ -541,8 +547,10 @@ namespace lanvoza.NET.hishopascx
     }
 
         // Rebinds the whole control after the layout-specific work, so binding expressions in the
-        // markup are evaluated last.
-        this.DataBind();
+        // markup are evaluated last. This is skipped when a list was bound from a reader that is
+        // now closed.
+        if (strsql == null || listnum < 1 || (listnum >= 8 && listnum <= 10) || listnum > 12)
+            this.DataBind();
    
     }
     #region Web 窗体设计器生成的代码
