@@ -67,8 +67,12 @@ namespace lanvoza.NET.hishopascx
                 {
                     if (orderlistvisible)
                     {
-                        // Indexing [0] throws when no row has this stoneid.
-                        Label1.Text = s.Select("stoneid='" + nowstone + "'")[0]["stonename"].ToString();
+                        // The name comes from the first row with this stoneid, if any.
+                        DataRow[] stonerows = s.Select("stoneid='" + nowstone + "'");
+                        if (stonerows.Length > 0)
+                        {
+                            Label1.Text = stonerows[0]["stonename"].ToString();
+                        }
                     }
                     else
                     {
