@@ -135,9 +135,17 @@ namespace lanvoza.NET.hishopascx
         private void update_Click(object sender, EventArgs e)
         {
             string fantionsql = "update lanvoza_stoneuser set stonename='" + sqltext(this.stonename.Text.Trim()) + "',compayname='" + sqltext(this.compayname.Text.Trim()) + "',compayaddree='" + sqltext(this.compayaddree.Text.Trim()) + "',idcard='" + sqltext(this.idcard.Text.Trim()) + "',email='" + sqltext(this.email.Text.Trim()) + "',qq='" + sqltext(this.qq.Text.Trim()) + "',msn='" + sqltext(this.msn.Text.Trim()) + "',web='" + sqltext(this.web.Text.Trim()) + "',tel='" + sqltext(this.tel.Text.Trim()) + "',reckoning_addre='" + sqltext(this.reckoning_addre.Text.Trim()) + "',reckoning_youbian='" + sqltext(this.reckoning_youbian.Text.Trim()) + "',reckoning_name='" + sqltext(this.reckoning_name.Text.Trim()) + "',money=" + sqlmoney(this.money.SelectedValue) + " where userid='" + sqltext(this.userid) + "'";
-            new shopfanction().fanctiondatabase(fantionsql);
-            base.Response.Write(hishopcheck.lanvoza_JS_Isok_Gotouri("修改成功!", "editstone.aspx"));
-            base.Response.End();
+            string str2 = new shopfanction().fanctiondatabase(fantionsql);
+            if (str2 == "ok")
+            {
+                base.Response.Write(hishopcheck.lanvoza_JS_Isok_Gotouri("修改成功!", "editstone.aspx"));
+                base.Response.End();
+            }
+            else
+            {
+                this.ERR.Visible = true;
+                this.ERR.Text = "在修改商家时出现以下错误:" + str2;
+            }
         }
 
         protected override void OnInit(EventArgs e)
