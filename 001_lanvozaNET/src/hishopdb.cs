@@ -170,7 +170,7 @@ namespace lanvoza.NET
             int nownum = listnum - myset.Tables[0].Rows.Count;
             if (nownum > 0)
             {
-                myset.Merge(myshop.fanctionN2Ndataset("select top " + nownum + " id,goodsid,goodsname,goodstext,goodsimage,goodsmoney,goodsmoney2,goodsyouhuiadio,goodsyouhuitime,goodsyouhuitime2,goodsmoneyvip,agentonemoney,agenttwomoney,agentthreemoney from lanvoza_goods  where " + sqltype + " visible=1 order by  goodsid desc", startnum, nownum));
+                myset.Merge(myshop.fanctionN2Ndataset("select top " + (nownum + startnum) + " id,goodsid,goodsname,goodstext,goodsimage,goodsmoney,goodsmoney2,goodsyouhuiadio,goodsyouhuitime,goodsyouhuitime2,goodsmoneyvip,agentonemoney,agenttwomoney,agentthreemoney from lanvoza_goods  where " + sqltype + " visible=1 order by  goodsid desc", startnum, nownum));
             }
             return myset;
         }
