@@ -548,7 +548,7 @@ namespace lanvoza.NET
 								theagenttwomoney=decimal.Negate(theagenttwomoney);
 							}
 							theagenttwomoney=theagenttwomoney-theagentthreemoney;
-							if(jiaorjian && theagenttwomoney<0)
+							if((jiaorjian && theagenttwomoney<0) || (!jiaorjian && theagenttwomoney>0))
 							{
 								theagenttwomoney=0;
 							}
@@ -723,7 +723,7 @@ namespace lanvoza.NET
 		/// <returns>查询结果列</returns>
 		public DataSet lanvoza_get_orderlist(int page,int num,float state)
 		{
-			return myshop.fanctiondataset("lanvoza_GetRecordFromPage 'lanvoza_order','id',"+num.ToString()+","+page.ToString()+",0,1,'state="+state.ToString("f0")+"','*'");
+			return myshop.fanctiondataset("lanvoza_GetRecordFromPage 'lanvoza_order','id',"+num.ToString()+","+page.ToString()+",0,1,'state="+state.ToString(System.Globalization.CultureInfo.InvariantCulture)+"','*'");
 		}
 
 		/// <summary>
@@ -779,7 +779,7 @@ namespace lanvoza.NET
 			{
 				this.myshop.fanctiondatabase("update lanvoza_goods set stocknum=stocknum+"+
 					dset.Tables[0].Rows[i]["goodsnum"].ToString()+
-					" where stocknum<>-1 and goodsid="+
+					" where stocknum<>-1 and goodskind<>1 and goodsid="+
 					dset.Tables[0].Rows[i]["goodsid"].ToString());
 			}
 		}
