@@ -125,6 +125,7 @@ namespace lanvoza.NET
                 }
                 else
                 {
+                    reader.Close();
                     this.Response.Redirect("default.aspx", true);
                 }
             }
