@@ -239,7 +239,10 @@ namespace lanvoza.NET.shop
             catch (System.Exception error)
             {
                 // dr is null here if the failure happened before the last statement ran.
-                dr.Close();
+                if (dr != null)
+                {
+                    dr.Close();
+                }
                 myTrans.Rollback();
                 result = error.Message;
             }
@@ -442,10 +445,9 @@ namespace lanvoza.NET.shop
                 string line;
                 while ((line = sr.ReadLine()) != null)
                 {
-                    // Any line whose trimmed text starts with "go" ends a batch, including
-                    // ordinary lines such as "goto" or a column named "goods". Text after GO on
-                    // that line is dropped.
-                    if (line.Trim().ToLower().StartsWith("go"))
+                    // A line whose trimmed text is "go", or starts with "go" and a space, ends a
+                    // batch. Text after GO on that line is dropped.
+                    if (line.Trim().ToLower() == "go" || line.Trim().ToLower().StartsWith("go "))
                     {
                         GoCounts++;
                         cmd.CommandText = Query.ToString();
@@ -496,8 +498,8 @@ namespace lanvoza.NET.shop
 
         /// <summary>
         /// Returns an empty table whose schema matches lanvoza_customorderxx. The "top 1" row is
-        /// never loaded, because FillSchema reads only metadata. The connection opened here is not
-        /// closed.
+        /// never loaded, because FillSchema reads only metadata. The connection opened here is
+        /// closed before returning.
         /// </summary>
         public System.Data.DataTable creattable()
         {
@@ -509,6 +511,9 @@ namespace lanvoza.NET.shop
             System.Data.SqlClient.SqlDataAdapter da = new System.Data.SqlClient.SqlDataAdapter("select top 1 * from lanvoza_customorderxx", customonrderxx_conn);
 
             da.FillSchema(mytable, System.Data.SchemaType.Mapped);
+            da.Dispose();
+            customonrderxx_conn.Close();
+            customonrderxx_conn.Dispose();
             return mytable;
         }
 
