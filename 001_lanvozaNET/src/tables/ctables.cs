@@ -64,9 +64,10 @@ namespace lanvoza.NET.tables {
 			DateTime nowtime=DateTime.Now;
 			string sqlstr="INSERT INTO lanvoza_type "
 				+" (goodstype, goodsadio, goodstime,sort,style) VALUES ('"
-				+tablename+"', '-1', getdate(),"+nowtype+",'"+hishopwebconfig.lanvoza_static_Gethishopwebconfig("-1")+"') select @@identity";
+				+tablename.Replace("'","''")+"', '-1', getdate(),"+nowtype+",'"+hishopwebconfig.lanvoza_static_Gethishopwebconfig("-1")+"') select @@identity";
 			//创建基础表 包括复杂解析表和商品类别表
 			string tableid=shopfanction.fantionGetvalue(sqlstr);
+			if(tableid=="err") return rm.GetString("ctable_return_3");
 			sqlstr="CREATE TABLE [dbo].["+tableid+"] ( "+
 				"[goodsid] int NOT NULL PRIMARY KEY"+
 				" ) ON [PRIMARY]";//创建新表
@@ -407,11 +408,11 @@ namespace lanvoza.NET.tables {
 							mydr.ReadEndElement();
 							mydr.Read();
 							mydr.ReadStartElement("thedefault");
-							thedefault=mydr.ReadString();
-							if(thedefault=="True") {
-								thedefault="1";
+							string selectdefault=mydr.ReadString();
+							if(selectdefault=="True") {
+								selectdefault="1";
 							} else {
-								thedefault="0";
+								selectdefault="0";
 							}
 							mydr.ReadEndElement();
 							mydr.Read();
@@ -423,7 +424,7 @@ namespace lanvoza.NET.tables {
 							}
 							mydr.ReadEndElement();
 							mydr.Read();
-							myshopfanction.fanctiondatabase("insert into lanvoza_goodstableSelect (thevalue,thedefault,showthevalue,istemp,sessionid) values ('"+select+"',"+thedefault+","+showthevalue+",1,'"+mycontext.Session.SessionID+"')");
+							myshopfanction.fanctiondatabase("insert into lanvoza_goodstableSelect (thevalue,thedefault,showthevalue,istemp,sessionid) values ('"+select+"',"+selectdefault+","+showthevalue+",1,'"+mycontext.Session.SessionID+"')");
 						}
 					}
 					string returnret=cfield(goodstypeid,fieldname,fieldtype,fieldtypechina,Convert.ToInt32(fieldsize),fieldnamechina,fieldtext,type,issearch,isuserselect,thedefault,isnull,classtype);
@@ -887,7 +888,7 @@ namespace lanvoza.NET.tables {
 			if(adio!="-1") {
 				lanvoza.NET.shop.shopfanction myshopfanction=new lanvoza.NET.shop.shopfanction();
 				double adio2=Convert.ToDouble(adio);
-				myshopfanction.fanctiondatabase("update lanvoza_goods set goodmoney2=goodsmoney*"+adio2+"/10,goodsadio="+adio2.ToString(".0")+" where "+type+"id="+typeid);
+				myshopfanction.fanctiondatabase("update lanvoza_goods set goodsmoney2=goodsmoney*"+adio2+"/10,goodsadio="+adio2.ToString(".0")+" where "+type+"id="+typeid);
 			}
 		}
 		/// <summary>
@@ -2121,7 +2122,7 @@ namespace lanvoza.NET.tables {
 					if(topn=="-1") {
 						strsql="select count(*) from lanvoza_goodsExpselect join lanvoza_goods on lanvoza_goodsExpselect.goodsid=lanvoza_goods.goodsid where ";
 					} else {
-						strsql="select top "+topn+" count(*) from lanvoza_goodsExpselect join lanvoza_goods on lanvoza_goodsExpselect.goodsid=lanvoza_goods.goodsid where ";
+						strsql="select top "+topn+" lanvoza_goods.goodsid from lanvoza_goodsExpselect join lanvoza_goods on lanvoza_goodsExpselect.goodsid=lanvoza_goods.goodsid where ";
 					}
 				}
 				//goodskey
@@ -2531,7 +2532,7 @@ namespace lanvoza.NET.tables {
 						myimage.Dispose();
 					}
 					lanvoza.NET.shop.shopfanction shopfanction=new lanvoza.NET.shop.shopfanction();
-					string returnvalue=shopfanction.fantionGetvalue("insert into lanvoza_file (fileurl,fileext,filesize,filewidth,filehigh,datetime) values ('"+fileurl+"','"+fileext+"',"+filesize.ToString()+","+width+","+high+",getdate())  select @@identity");
+					string returnvalue=shopfanction.fantionGetvalue("insert into lanvoza_file (fileurl,fileext,filesize,filewidth,filehigh,datetime) values ('"+fileurl.Replace("'","''")+"','"+fileext.Replace("'","''")+"',"+filesize.ToString()+","+width+","+high+",getdate())  select @@identity");
 					if(returnvalue!="err") {
 						return returnvalue;
 					} else {
@@ -2599,7 +2600,7 @@ namespace lanvoza.NET.tables {
 			string[] stylename_arr=stylename.Split(':');
 			if(stylename_arr.Length>1) {
 				string filename_url=Path.GetFileName(HttpContext.Current.Request.Path).ToLower();
-				string filename_url_query=HttpContext.Current.Request.Url.Query;
+				string filename_url_query=HttpContext.Current.Request.Url.Query.Replace("'","%27").Replace("\"","%22").Replace("<","%3C").Replace(">","%3E").Replace("\\","%5C");
 				string retstr_js="<html>\r\n"+
 						"<head>\r\n"+
 						"<meta http-equiv=\"Content-Type\" content=\"text/html; charset=gb2312\">\r\n"+
