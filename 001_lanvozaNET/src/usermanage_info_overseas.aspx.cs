@@ -95,6 +95,7 @@ namespace lanvoza.NET
 						this.diqu_2.Visible=true;
 						this.shengfen_2.Text=shopdatareader["shengfen"].ToString();
 						this.diqu_2.Text=shopdatareader["diqu"].ToString();
+						shopdatareader.Close();
 						
 					}
 					else
