@@ -428,6 +428,10 @@ namespace lanvoza.NET
 				chage_image_id.Text=rowid;
 				shopfanction fc_lanvoza=new shopfanction();
 				string[] getvalue =fc_lanvoza.fantionGetvalues("select images,selectimages from lanvoza_type2 where id="+rowid,2);
+				images.Text="";
+				oldimages.Text="";
+				selectimages.Text="";
+				oldselectimages.Text="";
 				if (getvalue[0]!=null)
 				{
 					if (getvalue[0]!="-1")
