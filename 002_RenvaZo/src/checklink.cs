@@ -93,6 +93,8 @@ namespace RenvaZo
 		{
 			mythread=new Thread(new ThreadStart(setjindu));
 			mythread2=new Thread(new ThreadStart(check));
+			mythread.IsBackground=true;
+			mythread2.IsBackground=true;
 			mythread.Start();
 			mythread2.Start();
 			mythread2.Name="线程2";
@@ -152,7 +154,18 @@ namespace RenvaZo
 			for(int i=0;i<=100;i++)
 			{
 				Thread.Sleep(600);
-				progressBar1.PerformStep();
+				if(this.IsDisposed || !this.IsHandleCreated)
+				{
+					return;
+				}
+				try
+				{
+					this.BeginInvoke(new MethodInvoker(progressBar1.PerformStep));
+				}
+				catch(InvalidOperationException)
+				{
+					return;
+				}
 			}
 		}
 		private void timer1_Tick(object sender, System.EventArgs e)
