@@ -15,7 +15,7 @@
 </asp:Panel>
 <asp:Panel id="Panel2" runat="server">
 <asp:TextBox id="goodsname" runat="server"></asp:TextBox> <asp:Button id="sousuo" runat="server" Text="ËÑË÷" CausesValidation="False"></asp:Button> <asp:Label id="Label1" runat="server"></asp:Label>
-<asp:DataGrid id="DataGrid3" runat="server" AutoGenerateColumns="False" AllowPaging="True" PageSize="50">
+<asp:DataGrid id="DataGrid3" runat="server" AutoGenerateColumns="False" AllowPaging="True" PageSize="50" OnPageIndexChanged="datagrid3_page">
 <Columns>
 <asp:TemplateColumn><ItemTemplate><input type="checkbox" name="selectgoods" value='<%# DataBinder.Eval(Container.DataItem,"goodsid") %>'></ItemTemplate></asp:TemplateColumn>
 <asp:BoundColumn DataField="goodsname" HeaderText="ÉÌÆ·"></asp:BoundColumn>
