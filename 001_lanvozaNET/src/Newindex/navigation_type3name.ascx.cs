@@ -16,7 +16,7 @@ namespace lanvoza.NET.Newindex
 		{
 			if (!Page.IsPostBack)
 			{
-                string filename = System.IO.Path.GetFileNameWithoutExtension(Request.Url.ToString()).ToLower();
+                string filename = System.IO.Path.GetFileNameWithoutExtension(Request.Url.AbsolutePath).ToLower();
                 if (filename == "defaulttype3" || filename == "viewgoods")
 				{
 					hishopclasstype myclasstype=new hishopclasstype();
