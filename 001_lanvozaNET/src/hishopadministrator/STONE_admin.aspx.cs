@@ -171,6 +171,7 @@ namespace lanvoza.NET.hishopadministrator
         this.ViewState.Add("strsql","SELECT * FROM LANVOZA_stoneuser lanvoza_stoneuser_1 WHERE (id IN  (SELECT t2.stoneid FROM LANVOZA_stoneuser t1 INNER JOIN    LANVOZA_order t2 ON t1.id = t2.stoneid  GROUP BY t2.stoneid, t1.money     HAVING (SUM(t2.stonemoney) > t1.money))) oRDER BY id DESC");
         }
       }
+      DataGrid1.CurrentPageIndex=0;
       databind();
     }
 
@@ -190,6 +191,9 @@ namespace lanvoza.NET.hishopadministrator
         mydr.Close();
         //删除监管记录
         fan.fanctiondatabase("delete LANVOZA_stonegoods where stoneid="+e.Item.Cells[0].Text);
+      }
+      if(DataGrid1.Items.Count==1&&DataGrid1.CurrentPageIndex>0){
+        DataGrid1.CurrentPageIndex--;
       }
       databind();
     }

@@ -273,6 +273,7 @@ namespace lanvoza.NET.hishopadministrator
 					
 				}
 			}
+			DataGrid1.CurrentPageIndex=0;
 			databind();
 		}
 }
