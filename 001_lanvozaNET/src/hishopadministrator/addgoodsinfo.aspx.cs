@@ -437,6 +437,7 @@ namespace lanvoza.NET.hishopadministrator
                 myzhuanti = myshop.fantionGetvalues("select name,fanwei,goodstypeid,zhuantitext,type,rowtype from lanvoza_zhuanti where id=" + e.Item.Cells[0].Text + "", 6);
                 SqlDataReader gquerys;
                 gquerys = myshop.fanctiondatareader("select fanwei from lanvoza_zhuantixx where zhuantiid=" + e.Item.Cells[0].Text + "");
+                this.fanwei.ClearSelection();
                 while(gquerys.Read())
                 {
                     if (fanwei.Items.FindByValue(gquerys[0].ToString()) != null)
