@@ -573,7 +573,7 @@ namespace lanvoza.NET
 								theagentonemoney=decimal.Negate(theagentonemoney);
 							}
 							theagentonemoney=theagentonemoney-theagenttwomoney-theagentthreemoney;
-							if(jiaorjian && theagentonemoney<0)
+							if((jiaorjian && theagentonemoney<0) || (!jiaorjian && theagentonemoney>0))
 							{
 								theagentonemoney=0;
 							}
