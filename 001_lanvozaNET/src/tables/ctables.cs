@@ -457,7 +457,7 @@ namespace lanvoza.NET.tables {
 			} else {
 				nowtype=1;
 			}
-			string sqlstr="insert into lanvoza_type2 (goodstypeid,goodstype2,goodsadio,goodstime,sort) values ("+goodstypeid+",'"+goodstype2+"',-1,getdate(),"+nowtype+") select @@identity";
+			string sqlstr="insert into lanvoza_type2 (goodstypeid,goodstype2,goodsadio,goodstime,sort) values ("+goodstypeid+",'"+goodstype2.Replace("'","''")+"',-1,getdate(),"+nowtype+") select @@identity";
 			string tableid=shopfanction.fantionGetvalue(sqlstr);
 			if(tableid=="err") {return tableid;}
 			//创建图片目录
