@@ -427,7 +427,7 @@ namespace lanvoza.NET.hishopadministrator
 						rev.ValidationExpression="\\d\\d\\d\\d-\\d{1,2}-\\d{1,2}";
 						rev.ControlToValidate=newtextbox1.ID;
 						rev.ErrorMessage="扩展属性 "+rowView["fieldnamechina"].ToString()+" :请输入正确的日期格式,如: 2003-8-8";
-						newtextbox1.MaxLength=9;
+						newtextbox1.MaxLength=10;
 						newtextbox1.Text=value;
 						e.Item.Cells[2].Controls.Add(newtextbox1);
 						e.Item.Cells[2].Controls.Add(rev);
