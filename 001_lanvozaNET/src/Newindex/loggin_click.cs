@@ -158,6 +158,7 @@ namespace lanvoza.NET.Newindex
 						}
 						return;
 					}
+					Session.Remove("thenowimagestring");
 				}
 				if (!lanvoza.NET.check.hishopcheck.hishopcheck_isusername(username)  || userpass.Length>16)
 				{
