@@ -49,7 +49,7 @@ namespace lanvoza.NET.Newindex
 
 
             }
-           Literal1.Text =Literal1.Text.Replace("~/", this.Page.ResolveUrl("/"));
+           Literal1.Text =Literal1.Text.Replace("~/", this.Page.ResolveUrl("~/"));
         }
 
         public int type

@@ -15,7 +15,7 @@ namespace lanvoza.NET.Newindex
 
 		public string lanvoza_set_text2
 		{
-			set{ this.text2.Text=value.Replace("~/",this.Page.ResolveUrl("/"));}
+			set{ this.text2.Text=value.Replace("~/",this.Page.ResolveUrl("~/"));}
 		}
 
 		#region Web 窗体设计器生成的代码

@@ -27,7 +27,7 @@ namespace lanvoza.NET.Newindex
             {
                 // "~/" in the stored text is resolved against the site root so that embedded paths
                 // work from any page.
-                text.Text = value.Replace("~/", this.Page.ResolveUrl("/"));
+                text.Text = value.Replace("~/", this.Page.ResolveUrl("~/"));
             }
             get
             {
