@@ -203,15 +203,15 @@ namespace lanvoza.NET.hishopadministrator
                     //记录session
                     if (thegoodstype3name != "" & thegoodstype2name != "" & thegoodstypename != "")
                     {
-                        Session["upimagesurl"] = "upimages/ProductPic/" + goodstypeid + "/" + goodstype2id + "/" + goodstype3id + "/" + goodsid.Text + "/";
+                        Session["upimagesurl"] = ViewState["upimagesurl"] = "upimages/ProductPic/" + goodstypeid + "/" + goodstype2id + "/" + goodstype3id + "/" + goodsid.Text + "/";
                     }
                     else if (thegoodstypename != "" & thegoodstype2name != "")
                     {
-                        Session["upimagesurl"] = "upimages/ProductPic/" + goodstypeid + "/" + goodstype2id + "/" + goodsid.Text + "/";
+                        Session["upimagesurl"] = ViewState["upimagesurl"] = "upimages/ProductPic/" + goodstypeid + "/" + goodstype2id + "/" + goodsid.Text + "/";
                     }
                     else if (thegoodstypename != "")
                     {
-                        Session["upimagesurl"] = "upimages/ProductPic/" + goodstypeid + "/" + goodsid.Text + "/";
+                        Session["upimagesurl"] = ViewState["upimagesurl"] = "upimages/ProductPic/" + goodstypeid + "/" + goodsid.Text + "/";
                     }
 
 
@@ -758,16 +758,16 @@ namespace lanvoza.NET.hishopadministrator
                 {
                     System.IO.Directory.Delete(Server.MapPath("../" + thepath), true);
                 }
-                if (Session["upimagesurl"] != null)
+                if (ViewState["upimagesurl"] != null)
                 {
-                    if (System.IO.Directory.Exists(Server.MapPath("../" + Session["upimagesurl"].ToString())))
+                    if (System.IO.Directory.Exists(Server.MapPath("../" + ViewState["upimagesurl"].ToString())))
                     {
-                        System.IO.Directory.Move(Server.MapPath("../" + Session["upimagesurl"].ToString()), Server.MapPath("../" + thepath));
+                        System.IO.Directory.Move(Server.MapPath("../" + ViewState["upimagesurl"].ToString()), Server.MapPath("../" + thepath));
                     }
-                    fanction.fanctiondatabase("update lanvoza_file set fileurl=REPLACE(fileurl,'" + Session["upimagesurl"].ToString() + "','" + thepath + "') where fileurl like '" + Session["upimagesurl"].ToString() + "%'");
-                    fanction.fanctiondatabase("update lanvoza_file set fileurl=REPLACE(fileurl,'" + Session["upimagesurl"].ToString().Replace("upimages/", "upimages//") + "','" + thepath.Replace("upimages/", "upimages//") + "') where fileurl like '" + Session["upimagesurl"].ToString().Replace("upimages/", "upimages//") + "%'");
-                    thegoodsimage = thegoodsimage.Replace(Session["upimagesurl"].ToString(), thepath);
-                    thegoodsbigimage = thegoodsbigimage.Replace(Session["upimagesurl"].ToString(), thepath);
+                    fanction.fanctiondatabase("update lanvoza_file set fileurl=REPLACE(fileurl,'" + ViewState["upimagesurl"].ToString() + "','" + thepath + "') where fileurl like '" + ViewState["upimagesurl"].ToString() + "%'");
+                    fanction.fanctiondatabase("update lanvoza_file set fileurl=REPLACE(fileurl,'" + ViewState["upimagesurl"].ToString().Replace("upimages/", "upimages//") + "','" + thepath.Replace("upimages/", "upimages//") + "') where fileurl like '" + ViewState["upimagesurl"].ToString().Replace("upimages/", "upimages//") + "%'");
+                    thegoodsimage = thegoodsimage.Replace(ViewState["upimagesurl"].ToString(), thepath);
+                    thegoodsbigimage = thegoodsbigimage.Replace(ViewState["upimagesurl"].ToString(), thepath);
                 }
 
             }
@@ -798,9 +798,9 @@ namespace lanvoza.NET.hishopadministrator
             else
             {
                 thegoodstext2 = CreatHtmlnow1.settext;
-                if (Session["upimagesurl"] != null)
+                if (ViewState["upimagesurl"] != null)
                 {
-                    thegoodstext2 = thegoodstext2.Replace(Session["upimagesurl"].ToString(), thepath);
+                    thegoodstext2 = thegoodstext2.Replace(ViewState["upimagesurl"].ToString(), thepath);
                 }
                 thegoodstext2 = lanvoza.NET.check.hishopcheck.hishopconver_CreatHtml2db(thegoodstext2);
             }
