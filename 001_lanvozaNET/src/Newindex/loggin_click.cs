@@ -158,6 +158,7 @@ namespace lanvoza.NET.Newindex
 						}
 						return;
 					}
+					Session.Remove("thenowimagestring");
 				}
 				if (!lanvoza.NET.check.hishopcheck.hishopcheck_isusername(username)  || userpass.Length>16)
 				{
@@ -270,6 +271,11 @@ namespace lanvoza.NET.Newindex
 								else
 								{
 									string returnurl=Request.QueryString["returnurl"];
+									string returnpath=returnurl.Split('?')[0].Replace("\\","/").Replace("\t","").Replace("\r","").Replace("\n","").Trim();
+									if (returnpath.IndexOf(':')!=-1 || returnpath.StartsWith("//"))
+									{
+										returnurl="default.aspx";
+									}
 									if (System.IO.Path.GetFileName(Request.QueryString["returnurl"]).ToLower()=="search.aspx")	
 									{
 										Response.Redirect("default.aspx",true);
