@@ -1,2 +1,2 @@
-<%@ Control Language="c#" AutoEventWireup="false" Codebehind="usermanage_point_list.cs.cs" Inherits="lanvoza.NET.Newindex.usermanage_point_list" %>
+<%@ Control Language="c#" AutoEventWireup="false" Codebehind="usermanage_point_list.ascx.cs" Inherits="lanvoza.NET.Newindex.usermanage_point_list" %>
 <asp:DataGrid id="pointlist" runat="server" AutoGenerateColumns="False" AllowPaging="True" PageSize="20"><Columns><asp:BoundColumn DataField="id" Visible="False"></asp:BoundColumn><asp:BoundColumn DataField="type" HeaderText="类型"></asp:BoundColumn><asp:BoundColumn DataField="point" HeaderText="积分"></asp:BoundColumn><asp:HyperLinkColumn HeaderText="说明"></asp:HyperLinkColumn><asp:BoundColumn DataField="datetime" HeaderText="时间"></asp:BoundColumn></Columns></asp:DataGrid>

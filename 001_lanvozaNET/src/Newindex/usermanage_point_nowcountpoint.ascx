@@ -1,2 +1,2 @@
-<%@ Control Language="c#" AutoEventWireup="false" Codebehind="usermanage_point_nowcountpoint.cs.cs" Inherits="lanvoza.NET.Newindex.usermanage_point_nowcountpoint" %>
+<%@ Control Language="c#" AutoEventWireup="false" Codebehind="usermanage_point_nowcountpoint.ascx.cs" Inherits="lanvoza.NET.Newindex.usermanage_point_nowcountpoint" %>
 <asp:Literal id="nowcountpoint" runat="server"></asp:Literal>
