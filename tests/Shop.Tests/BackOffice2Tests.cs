@@ -9,7 +9,7 @@ using Xunit;
 namespace Shop.Tests
 {
     /// <summary>
-    /// Back office, part 2 (issue 11). The pages stay behind the maker's licence check (every one answers with the login
+    /// Back office, part 2. The pages stay behind the maker's licence check (every one answers with the login
     /// redirect); the jobs behind it are run by a throwaway harness page written into the test shop's scratch web root:
     /// it sets the administrator session, builds the real admin page (BuildManager), its control tree and Init wiring,
     /// fills controls and calls the page's own handlers by reflection; the storefront then shows the result over HTTP.
