@@ -324,15 +324,15 @@ namespace lanvoza.NET.Newindex
 											DropDownList mydrop=(DropDownList)userselect.Items[i].Cells[1].Controls[0];
 											string mygoodsexpselectid=mydrop.SelectedValue.Trim();
 
-                                            string[] goodsTableInfo = mycls.fantionGetvalues("select t1.fieldnamechina,t1.id from lanvoza_goodstable t1 join lanvoza_goodsexpselect t2 on t2.goodstableid = t1.id where t2.id=" + mygoodsexpselectid, 2);//@fieldnamechina,@id
-											string[] mymontyanddisplay=mycls.fantionGetvalues("select t1.thevalue,t1.money,case t2.showthevalue WHEN 1 THEN '1' ELSE '0' END as show from lanvoza_goodsexpselect t1 join lanvoza_goodstableSelect t2 on t1.goodstableselectid=t2.id  where t1.id="+mygoodsexpselectid,3);//@mymoney,@mymontyvlaue,@show
+                                            string[] goodsTableInfo = mycls.fantionGetvalues("select t1.fieldnamechina,t1.id from lanvoza_goodstable t1 join lanvoza_goodsexpselect t2 on t2.goodstableid = t1.id where t2.id=@goodsexpselectid", 2, new System.Data.SqlClient.SqlParameter("@goodsexpselectid", mygoodsexpselectid));//@fieldnamechina,@id
+											string[] mymontyanddisplay=mycls.fantionGetvalues("select t1.thevalue,t1.money,case t2.showthevalue WHEN 1 THEN '1' ELSE '0' END as show from lanvoza_goodsexpselect t1 join lanvoza_goodstableSelect t2 on t1.goodstableselectid=t2.id  where t1.id=@goodsexpselectid",3,new System.Data.SqlClient.SqlParameter("@goodsexpselectid",mygoodsexpselectid));//@mymoney,@mymontyvlaue,@show
 											if(gwcid=="")
 											{
-												mycls.fanctiondatabase("insert into lanvoza_gwc_userselect (goodstableid,goodsexpselectid,fieldname,thevalue,money,sessionid,istemp,showthevalue) values ("+goodsTableInfo[1]+","+mygoodsexpselectid+",'"+SqlText(goodsTableInfo[0])+"','"+ SqlText(mymontyanddisplay[0])+"',"+ mymontyanddisplay[1]+",'"+sessionid+"',1,"+mymontyanddisplay[2]+")");
+												mycls.fanctiondatabase("insert into lanvoza_gwc_userselect (goodstableid,goodsexpselectid,fieldname,thevalue,money,sessionid,istemp,showthevalue) values ("+goodsTableInfo[1]+",@goodsexpselectid,'"+SqlText(goodsTableInfo[0])+"','"+ SqlText(mymontyanddisplay[0])+"',"+ mymontyanddisplay[1]+",'"+sessionid+"',1,"+mymontyanddisplay[2]+")",new System.Data.SqlClient.SqlParameter("@goodsexpselectid",mygoodsexpselectid));
 											}
 											else
 											{
-												mycls.fanctiondatabase("insert into lanvoza_gwc_userselect (gwcid,goodstableid,goodsexpselectid,fieldname,thevalue,money,sessionid,istemp,showthevalue) values ("+gwcid+","+ goodsTableInfo[1] + ","+ mygoodsexpselectid+",'"+SqlText(goodsTableInfo[0])+"','"+ SqlText(mymontyanddisplay[0])+"',"+ mymontyanddisplay[1]+",'"+sessionid+"',0,"+mymontyanddisplay[2]+")");
+												mycls.fanctiondatabase("insert into lanvoza_gwc_userselect (gwcid,goodstableid,goodsexpselectid,fieldname,thevalue,money,sessionid,istemp,showthevalue) values ("+gwcid+","+ goodsTableInfo[1] + ",@goodsexpselectid,'"+SqlText(goodsTableInfo[0])+"','"+ SqlText(mymontyanddisplay[0])+"',"+ mymontyanddisplay[1]+",'"+sessionid+"',0,"+mymontyanddisplay[2]+")",new System.Data.SqlClient.SqlParameter("@goodsexpselectid",mygoodsexpselectid));
 											}
 											returntext+=goodsTableInfo[0]+":";
 											if(mymontyanddisplay[2]=="1")
@@ -662,7 +662,7 @@ namespace lanvoza.NET.Newindex
 				}
 				else
 				{
-					mystring=mycls.fantionGetvalues("select name,youbian,tel,address from lanvoza_usermore where id="+thisdrop.SelectedValue,4);
+					mystring=mycls.fantionGetvalues("select name,youbian,tel,address from lanvoza_usermore where id=@id",4,new System.Data.SqlClient.SqlParameter("@id",thisdrop.SelectedValue));
 				}
 				field_11_name=mystring[0];
 				field_11_youbian=mystring[1];

@@ -22,7 +22,7 @@ namespace lanvoza.NET.shop
         /// Runs one non-query statement. Returns "ok" on success or the exception message on
         /// failure, so callers must compare the text against "ok" rather than expect an exception.
         /// </summary>
-        public string fanctiondatabase(string strsql)
+        public string fanctiondatabase(string strsql, params System.Data.SqlClient.SqlParameter[] sqlparams)
         {
             string result = "ok";
             System.Data.SqlClient.SqlConnection myconn = new System.Data.SqlClient.SqlConnection(conntmp);
@@ -30,6 +30,7 @@ namespace lanvoza.NET.shop
             {
                 myconn.Open();
                 System.Data.SqlClient.SqlCommand mycommand = new System.Data.SqlClient.SqlCommand(strsql, myconn);
+                mycommand.Parameters.AddRange(sqlparams);
                 mycommand.ExecuteNonQuery();
                 mycommand.Dispose();
             }
@@ -100,12 +101,13 @@ namespace lanvoza.NET.shop
         /// makes that close release the connection as well; a reader that is never closed keeps the
         /// connection open.
         /// </summary>
-        public System.Data.SqlClient.SqlDataReader fanctiondatareader(string strsql)
+        public System.Data.SqlClient.SqlDataReader fanctiondatareader(string strsql, params System.Data.SqlClient.SqlParameter[] sqlparams)
         {
             System.Data.SqlClient.SqlConnection myconn = new System.Data.SqlClient.SqlConnection(conntmp);
             myconn.Open();
 
             System.Data.SqlClient.SqlCommand mycomm = new System.Data.SqlClient.SqlCommand(strsql, myconn);
+            mycomm.Parameters.AddRange(sqlparams);
             return mycomm.ExecuteReader(System.Data.CommandBehavior.CloseConnection);
         }
 
@@ -259,12 +261,12 @@ namespace lanvoza.NET.shop
         /// row. n must be at least the column count, or indexing past the array throws out of the
         /// loop and the reader is never closed.
         /// </summary>
-        public string[] fantionGetvalues(string strsql, int n)
+        public string[] fantionGetvalues(string strsql, int n, params System.Data.SqlClient.SqlParameter[] sqlparams)
         {
             string[] result = new string[n];
             result[0] = "err";
             int i=0;
-            System.Data.SqlClient.SqlDataReader r = fanctiondatareader(strsql);
+            System.Data.SqlClient.SqlDataReader r = fanctiondatareader(strsql, sqlparams);
             if (r.Read())
             {
                 do
