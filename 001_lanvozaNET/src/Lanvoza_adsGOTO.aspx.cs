@@ -19,7 +19,7 @@ namespace lanvoza.NET
 				rm=new System.Resources.ResourceManager("lanvoza.NET.Lanvoza_adsGOTO_lanvoza",typeof(Lanvoza_adsGOTO).Assembly);
 
 				//代码开始执行
-				if(Request.QueryString["adsid"]!=null && check.hishopcheck.hishopcheck_isnum(Request.QueryString["adsid"]) && Request.QueryString["url"]!=null && Request.QueryString["url"].Trim()!=""){
+				if(Request.QueryString["adsid"]!=null && check.hishopcheck.hishopcheck_isnum(Request.QueryString["adsid"]) && Request.QueryString["url"]!=null && Request.QueryString["url"].Trim()!="" && new shop.shopfanction().fantionGetvalues("select navigateurl from Lanvoza_adsxml where id=@id",1,new System.Data.SqlClient.SqlParameter("@id",Request.QueryString["adsid"]))[0]==Request.QueryString["url"]){
 					shop.shopfanction fantion=new lanvoza.NET.shop.shopfanction();
 					string isok=fantion.fanctiondatabase("update Lanvoza_adsxml set clicknum=clicknum+1 where id="+Request.QueryString["adsid"]);
 					if(isok=="ok"){

@@ -238,6 +238,9 @@ namespace Shop.Tests
             Assert.Equal(HttpStatusCode.Found, r.StatusCode);
             Assert.Equal("http://ads.example/landing", r.Headers.Location.ToString());
             Assert.Equal(1, site.Sql("select clicknum from lanvoza_adsxml where id=@a", ("@a", cat.Ad)).Rows[0][0]);
+            var other = site.Client(false).GetAsync(site.Url($"Lanvoza_adsGOTO.aspx?adsid={cat.Ad}&url=http%3a%2f%2fother.example%2f")).Result;
+            Assert.NotEqual(HttpStatusCode.Found, other.StatusCode); // only the ad's own address is followed
+            Assert.Equal(1, site.Sql("select clicknum from lanvoza_adsxml where id=@a", ("@a", cat.Ad)).Rows[0][0]);
         }
 
         [Fact]
