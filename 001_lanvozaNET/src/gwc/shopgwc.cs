@@ -1214,7 +1214,8 @@ namespace lanvoza.NET.gwc
 			gwcyouhuiid=safenum(gwcyouhuiid);
 			shop.shopfanction dba=new lanvoza.NET.shop.shopfanction();
 			string[] dscmpo;
-			dscmpo=dba.fantionGetvalues("select goodsid,money,point from lanvoza_youhuigoods where id="+id);
+			dscmpo=dba.fantionGetvalues("select goodsid,money,point from lanvoza_youhuigoods where id="+id+" and youhuiid in (select youhuiid from lanvoza_gwcyouhui where id="+gwcyouhuiid+" and sessionid=@sessionid)",3,new System.Data.SqlClient.SqlParameter("@sessionid",sessionid));
+			if(dscmpo[0]=="err") return rm.GetString("add2gwcyouhui_err1");
 			double inmomey;
 			int inpoint=0;
 			if(dscmpo[2]!="")
@@ -1293,12 +1294,12 @@ namespace lanvoza.NET.gwc
 			gwcyouhuiid=safenum(gwcyouhuiid);
 			string tmype;
 			shop.shopfanction mydata=new lanvoza.NET.shop.shopfanction();
-			string tempss=mydata.fantionGetvalue("select youhuizengsongtype from lanvoza_gwcyouhui where id="+gwcyouhuiid);
+			string tempss=mydata.fantionGetvalues("select youhuizengsongtype from lanvoza_gwcyouhui where id="+gwcyouhuiid+" and sessionid=@sessionid",1,new System.Data.SqlClient.SqlParameter("@sessionid",sessionid))[0];
 			if (tempss=="1" || tempss=="0")
 			{
                 string[] chagewcstring=new string[2];
 				chagewcstring[0]="update lanvoza_gwcyouhui set visible=1 where id="+gwcyouhuiid;
-				chagewcstring[1]="delete lanvoza_gwc where id="+id;
+				chagewcstring[1]="delete lanvoza_gwc where id="+id+" and gwcyouhuiid="+gwcyouhuiid;
 				tmype=mydata.fanctionTransaction(chagewcstring,2);
 				if(tmype=="ok")
 				{
