@@ -380,6 +380,25 @@ BODY
         }
 
         [Fact]
+        public void AUserPasswordSetInTheBackOfficeIsStoredTheWayTheLoginReadsIt()
+        {
+            // loggin_click compares the MD5 of what is typed when isshapass is set, else the text itself
+            string Md5(string t) => BitConverter.ToString(System.Security.Cryptography.MD5.Create().ComputeHash(System.Text.Encoding.UTF8.GetBytes(t))).Replace("-", "");
+            var u = Id("insert into lanvoza_user (userid,pass,isshapass,mail,name,visible,admin) values ('ivan','plain',0,'i@example.com','Ivan',1,0)");
+            BehindText(@"var p = Admin(""viewuser.aspx""); Run(p, ""Page_Load"", this, EventArgs.Empty);
+  var grid = F<DataGrid>(p, ""DataGrid1"");
+  foreach (DataGridItem i in grid.Items) if (i.Cells[0].Text == """ + u + @""") grid.SelectedIndex = i.ItemIndex;
+  F<TextBox>(p, ""newpass"").Text = ""reset1""; Run(p, ""upnewpass_Click"", this, EventArgs.Empty);");
+            Assert.Equal("True|" + Md5("reset1"), One("select isshapass from lanvoza_user where id=@u", ("@u", int.Parse(u))) + "|" + One("select pass from lanvoza_user where id=@u", ("@u", int.Parse(u))));
+            site.Sql("update lanvoza_user set isshapass=0,pass='plain' where id=@u", ("@u", int.Parse(u)));
+            Assert.Contains("更新成功", BehindText(@"var p = Admin(""viewuser_xx.aspx""); Run(p, ""Page_Load"", this, EventArgs.Empty);
+  F<DropDownList>(p, ""shengfen"").SelectedIndex = 1; Run(p, ""shengfen_SelectedIndexChanged"", this, EventArgs.Empty);
+  F<TextBox>(p, ""pass"").Text = ""typed2""; Run(p, ""button1_Click"", this, EventArgs.Empty);
+  Response.Write(F<Label>(p, ""Label1"").Text);", "?userid=" + u));
+            Assert.Equal("True|" + Md5("typed2"), One("select isshapass from lanvoza_user where id=@u", ("@u", int.Parse(u))) + "|" + One("select pass from lanvoza_user where id=@u", ("@u", int.Parse(u))));
+        }
+
+        [Fact]
         public void UserQuestionsAreAnsweredByHandAndWithAFastAnswer()
         {
             var q1 = Id("insert into lanvoza_question (userid,question) values ('ivy','Is it red?')");

@@ -216,7 +216,7 @@ namespace lanvoza.NET.hishopadministrator
 			{
 				
 			
-				string ss=myfan.fanctiondatabase("insert into lanvoza_adminuser (userid,pass,Authorityid) values ('"+adminname.Text.Replace("'","''")+"','"+pass.Text.Replace("'","''")+"','"+admintype.SelectedItem.Value+"')");
+				string ss=myfan.fanctiondatabase("insert into lanvoza_adminuser (userid,pass,Authorityid) values ('"+adminname.Text.Replace("'","''")+"','"+FormsAuthentication.HashPasswordForStoringInConfigFile(pass.Text.ToString(),"SHA1")+"','"+admintype.SelectedItem.Value+"')");
 				if(ss!="ok")
 				{
 					Label1.Visible=true;

@@ -362,7 +362,7 @@ namespace lanvoza.NET.hishopadministrator
 		{
 			shopfanction myfan=new shopfanction();
 			string pnewpass=System.Web.Security.FormsAuthentication.HashPasswordForStoringInConfigFile(this.newpass.Text,"md5");
-			myfan.fanctiondatabase("update lanvoza_user set pass='"+pnewpass+"' where id="+DataGrid1.SelectedItem.Cells[0].Text);
+			myfan.fanctiondatabase("update lanvoza_user set pass='"+pnewpass+"',isshapass=1 where id="+DataGrid1.SelectedItem.Cells[0].Text);
 			Panel1.Visible=false;
 			newpass.Text="";
 			Label1.Visible=true;

@@ -126,13 +126,13 @@ namespace lanvoza.NET.hishopadministrator
 			}
 			else
 			{
-				mypassword=pass.Text;
+				mypassword=System.Web.Security.FormsAuthentication.HashPasswordForStoringInConfigFile(pass.Text,"md5");
 			}
 			string displayresult;
 			int sex1;
 			if(sex.SelectedIndex==0){sex1=1;}else{sex1=0;}
 
-			displayresult=myshop.fanctiondatabase("update lanvoza_user set pass='"+sqlquote(mypassword)+"',youbian='"+sqlquote(youbian.Text)+"',dizhi='"+sqlquote(dizhi.Text)+"',qq='"+sqlquote(qq.Text)+"',tel='"+sqlquote(tel.Text)+"',images='"+sqlquote(touxiang.Text)+"',username='"+sqlquote(username.Text)+"',shengri='"+sqlquote(shengri.Text)+"',name='"+sqlquote(name.Text)+"',mail='"+sqlquote(mail.Text)+"',answer='"+sqlquote(answer.Text)+"',question='"+sqlquote(question.Text)+"',sex="+sex1+",shengfen='"+sqlquote(ssengfen)+"',diqu='"+sqlquote(sdiqu)+"' where id='"+sqlquote(id.Text)+"'");
+			displayresult=myshop.fanctiondatabase("update lanvoza_user set pass='"+sqlquote(mypassword)+"',youbian='"+sqlquote(youbian.Text)+"',dizhi='"+sqlquote(dizhi.Text)+"',qq='"+sqlquote(qq.Text)+"',tel='"+sqlquote(tel.Text)+"',images='"+sqlquote(touxiang.Text)+"',username='"+sqlquote(username.Text)+"',shengri='"+sqlquote(shengri.Text)+"',name='"+sqlquote(name.Text)+"',mail='"+sqlquote(mail.Text)+"',answer='"+sqlquote(answer.Text)+"',question='"+sqlquote(question.Text)+"',sex="+sex1+",shengfen='"+sqlquote(ssengfen)+"',diqu='"+sqlquote(sdiqu)+"',isshapass="+(pass.Text=="[密码己隐藏]"?"isshapass":"1")+" where id='"+sqlquote(id.Text)+"'");
 			if(displayresult!="ok")
 			{
 				Label1.Visible = true;
