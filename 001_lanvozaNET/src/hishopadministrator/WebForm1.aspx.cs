@@ -330,8 +330,8 @@ namespace lanvoza.NET.hishopadministrator
 			jmsg.Body="这是什么?";
 			jmsg.AddRecipient("receiver@mail.example","","");
 			
-			jmsg.MailServerPassWord="<MAIL_PASSWORD>";
-			jmsg.MailServerUserName="zhangsan";
+			jmsg.MailServerPassWord=hishopwebconfig.lanvoza_static_Gethishopwebconfig("mailpass");
+			jmsg.MailServerUserName=hishopwebconfig.lanvoza_static_Gethishopwebconfig("mailname");
 			jmsg.From="lanvoza@fentaria.example";
 			bool result=jmsg.Send("fentaria.example",true);
 
