@@ -249,7 +249,7 @@ namespace lanvoza.NET.hishopadministrator
         private void DataGrid1_SelectedIndexChanged(object sender, EventArgs e)
         {
             this.DataGrid2.EditItemIndex = -1;
-            this.bindhelp(this.nowclassid.Text, this.DataGrid1.SelectedItem.Cells[1].Text.Trim());
+            this.bindhelp(this.DataGrid1.SelectedItem.Cells[0].Text.Trim(), this.DataGrid1.SelectedItem.Cells[1].Text.Trim());
             this.nowclassid.Text = this.DataGrid1.SelectedItem.Cells[0].Text.Trim();
             this.bindhelp(this.nowclassid.Text, this.DataGrid1.SelectedItem.Cells[1].Text.Trim());
             this.bindclass();
