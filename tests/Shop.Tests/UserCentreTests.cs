@@ -232,11 +232,15 @@ namespace Shop.Tests
         public void QuestionsBeyondTheShopsLimitAreRefused()
         {
             var user = Uid("ql"); var c = Member(user);
-            for (int i = 0; i < 10; i++) site.Sql("insert into lanvoza_question (userid,question) values (@u,@q)", ("@u", user), ("@q", "问" + i)); // userquestionnum is 10
+            for (int i = 0; i < 9; i++) site.Sql("insert into lanvoza_question (userid,question) values (@u,@q)", ("@u", user), ("@q", "问" + i)); // userquestionnum is 10
+            site.Sql("insert into lanvoza_question (userid,question,type) values (@u,'缺货登记',1)", ("@u", user)); // a stock request is not a question
+            site.Post(c, "DefaultStyle/usermanage_question.aspx", site.Get(c, "DefaultStyle/usermanage_question.aspx"),
+                ("usermanage_question_text$sendRuestion", "第十个"), ("usermanage_question_click$addRuestion", "提交")); // taken; the list then shows the limit
             var html = site.Post(c, "DefaultStyle/usermanage_question.aspx", site.Get(c, "DefaultStyle/usermanage_question.aspx"),
                 ("usermanage_question_text$sendRuestion", "第十一个"), ("usermanage_question_click$addRuestion", "提交"));
             Assert.DoesNotContain("提交成功", html);
-            Assert.Equal(10, Convert.ToInt32(site.Sql("select count(*) from lanvoza_question where userid=@u", ("@u", user)).Rows[0][0]));
+            Assert.Equal(10, Convert.ToInt32(site.Sql("select count(*) from lanvoza_question where type=0 and userid=@u", ("@u", user)).Rows[0][0]));
+            Assert.Equal(1, Convert.ToInt32(site.Sql("select count(*) from lanvoza_question where question='第十个' and userid=@u", ("@u", user)).Rows[0][0]));
         }
     }
 }

@@ -111,7 +111,7 @@ namespace lanvoza.NET.Newindex
 		private void addRuestion_Click(object sender, System.EventArgs e)
 		{
 			// 判断
-			string r=myshop.fantionGetvalue("select count(*) from lanvoza_question where userid='"+Session["userid"].ToString().Replace("'","''")+"'");
+			string r=myshop.fantionGetvalue("select count(*) from lanvoza_question where type=0 and userid='"+Session["userid"].ToString().Replace("'","''")+"'");
 			
 			if(int.Parse(r)>=int.Parse(hishopwebconfig.lanvoza_static_Gethishopwebconfig("userquestionnum")))
 			{
