@@ -447,8 +447,12 @@ void Page_Load(object s,EventArgs e){ Session[""isadmin""]=1; Session[""userid""
  p=Admin(""~/hishopadministrator/addhelp.aspx""); Load(p);
  C<TextBox>(p,""helpclassname"").Text=""配送说明""; Click(p,""addhelpclass_Click"");
  C<DropDownList>(p,""selecthelpclass"").Items.FindByText(""配送说明"").Selected=true; C<TextBox>(p,""biaoti"").Text=""几天送到"";
- Set(Get(p,""CreatHtmlnow1""),""settext"",""三天内送到""); Click(p,""addhelpxx_Click""); return r+C<Label>(p,""addhelpxxerr"").Text;", "?Adstype=left&xmlfile=leftads1");
+ Set(Get(p,""CreatHtmlnow1""),""settext"",""三天内送到""); Click(p,""addhelpxx_Click""); r+=C<Label>(p,""addhelpxxerr"").Text;
+ p=Admin(""~/hishopadministrator/addhelp.aspx""); // not loaded: as on a first load that found no class
+ C<TextBox>(p,""helpclassname"").Text=""退换说明""; Click(p,""addhelpclass_Click"");
+ C<DataGrid>(p,""DataGrid1"").SelectedIndex=0; Click(p,""DataGrid1_SelectedIndexChanged""); return r+C<Label>(p,""datagrid2err"").Text;", "?Adstype=left&xmlfile=leftads1");
             Assert.Contains("添加新调查成功", r);
+            Assert.EndsWith("当前退换说明分类没有项目存在", r);
             Assert.Equal(1, site.Sql("select count(*) from lanvoza_adsxmlxx t join lanvoza_adsxml a on a.id=t.adsid where a.xmlfile='leftads1' and t.thistemp=0").Rows[0][0]);
             Assert.Equal(1, site.Sql("select count(*) from lanvoza_links where linkspresent=@p", ("@p", "友情甲站")).Rows[0][0]);
             var home = Page(site.Client(), "DefaultStyle/default.aspx");
@@ -468,6 +472,8 @@ void Page_Load(object s,EventArgs e){ Session[""isadmin""]=1; Session[""userid""
  p=Admin(""~/hishopadministrator/addadminstrators.aspx""); Load(p);
  C<TextBox>(p,""adminname"").Text=""editor1""; C<TextBox>(p,""pass"").Text=""pw123456"";
  C<DropDownList>(p,""admintype"").Items.FindByText(""商品编辑"").Selected=true; Click(p,""Button1_Click"");
+ p=Admin(""~/hishopadministrator/addadminstrators.aspx""); Load(p); C<CheckBox>(p,""sha"").Checked=false;
+ C<TextBox>(p,""adminname"").Text=""editor2""; C<TextBox>(p,""pass"").Text=""pw654321""; Click(p,""Button1_Click"");
  return C<Label>(p,""Label1"").Text;");
             Assert.Equal("", r);
             var role = Id("select id from lanvoza_Authority where name=@n", ("@n", "商品编辑"));
@@ -477,6 +483,8 @@ void Page_Load(object s,EventArgs e){ Session[""isadmin""]=1; Session[""userid""
             var c = site.Client();
             var form = Page(c, "Mobileadmin/MobileWebForm1.aspx");
             Assert.Contains("登陆成功", site.Post(c, "Mobileadmin/MobileWebForm1.aspx", form, ("loginuserid", "editor1"), ("loginpassword", "pw123456"), ("Command1", "登录")));
+            c = site.Client(); // the login hashes what is typed, with the hash box left unticked too
+            Assert.Contains("登陆成功", site.Post(c, "Mobileadmin/MobileWebForm1.aspx", Page(c, "Mobileadmin/MobileWebForm1.aspx"), ("loginuserid", "editor2"), ("loginpassword", "pw654321"), ("Command1", "登录")));
         }
 
         [Fact]
