@@ -1326,6 +1326,7 @@ namespace RenvaZo
 		/// </summary>
 		private void notifyIcon1_DoubleClick(object sender, System.EventArgs e)
 		{
+			this.Show();
 			this.WindowState = FormWindowState.Normal;
 			this.Activate();
 			notifyIcon1.Visible = false;
@@ -1364,6 +1365,7 @@ namespace RenvaZo
 			{
 				string userid="";
 				DataTable tb=(DataTable)orderlist.DataSource;
+				if(tb==null) return;
 				foreach(DataRow r in tb.Rows)
 				{
 					if((bool)r["isselect"])
@@ -1501,6 +1503,7 @@ namespace RenvaZo
 			{
 				string userid="";
 				DataTable tb=(DataTable)dataGrid2.DataSource;
+				if(tb==null) return;
 				foreach(DataRow r in tb.Rows)
 				{
 					if((bool)r["isselect"])
@@ -1630,6 +1633,7 @@ namespace RenvaZo
 			// handler is called directly to make sure the list is reloaded.
 			tabControl1.SelectedIndex=to;
 			this.tabControl1_SelectedIndexChanged(tabControl1,EventArgs.Empty);
+			this.Show();
 			this.WindowState = FormWindowState.Normal;
 			this.Activate();
 			notifyIcon1.Visible = false;
@@ -1678,6 +1682,7 @@ namespace RenvaZo
 		/// </summary>
 		private void menuItem7_Click(object sender, System.EventArgs e)
 		{
+			this.Show();
 			this.WindowState = FormWindowState.Normal;
 			this.Activate();
 			notifyIcon1.Visible = false;
@@ -1811,24 +1816,33 @@ namespace RenvaZo
 		{
 			if(this.userid!=null)
 			{
-				RenvaZo.Link2Lanvoza.RenvaZoService myws = this.OpenWebService();
-				DataSet ds=myws.lanvoza_get_userxx(userid);
-				myws.Dispose();
-				if(ds!=null)
+				try
 				{
-                    // These labels are set from a worker thread, not through Invoke as the grid
-                    // binding is, and only the first row of the result is read.
-                    user_name.Text = ds.Tables[0].Rows[0]["name"].ToString();
-                    this.user_address.Text = ds.Tables[0].Rows[0]["dizhi"].ToString();
-                    this.user_mail.Text = ds.Tables[0].Rows[0]["mail"].ToString();
-                    this.user_msn.Text = ds.Tables[0].Rows[0]["msn"].ToString();
-                    this.user_qq.Text = ds.Tables[0].Rows[0]["qq"].ToString();
-                    this.user_tel.Text = ds.Tables[0].Rows[0]["tel"].ToString();
-					ds.Dispose();
+					RenvaZo.Link2Lanvoza.RenvaZoService myws = this.OpenWebService();
+					DataSet ds=myws.lanvoza_get_userxx(userid);
+					myws.Dispose();
+					if(ds!=null && ds.Tables[0].Rows.Count>0)
+					{
+						// The labels are set on the window's thread through Invoke, as the grid
+						// binding is, and only the first row of the result is read.
+						this.Invoke(new MethodInvoker(delegate {
+							user_name.Text = ds.Tables[0].Rows[0]["name"].ToString();
+							this.user_address.Text = ds.Tables[0].Rows[0]["dizhi"].ToString();
+							this.user_mail.Text = ds.Tables[0].Rows[0]["mail"].ToString();
+							this.user_msn.Text = ds.Tables[0].Rows[0]["msn"].ToString();
+							this.user_qq.Text = ds.Tables[0].Rows[0]["qq"].ToString();
+							this.user_tel.Text = ds.Tables[0].Rows[0]["tel"].ToString();
+						}));
+						ds.Dispose();
+					}
+				}
+				catch
+				{
+					servicestate = false;
 				}
 			}			
 			// The lookup thread aborts itself after filling the panel; if the service returns no
-			// data set the labels keep the previous customer's values.
+			// customer or can't be reached, the labels keep the previous customer's values.
 			System.Threading.Thread.CurrentThread.Abort();
 		}
 		/// <summary>

@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.IO;
 using System.Linq;
 using System.Web.Services.Protocols;
 using RenvaZo.Link2Lanvoza;
@@ -126,6 +127,30 @@ namespace Shop.Tests
             Assert.Equal("zs@msn.example", r["msn"]);
             Assert.Equal("12345", r["qq"]);
             Assert.Equal("0755-1234", r["tel"]);
+        }
+
+        /// <summary>Runs tests/RenvaZoWindow/Check.cs on the built client under Xvfb, looking up the given customers through
+        /// <paramref name="service"/> (none: the client's default address, where no shop answers).</summary>
+        string[] Window(string service, params string[] users)
+        {
+            var dir = Path.Combine(Path.GetTempPath(), "rzwindow" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            try
+            {
+                File.Copy(Path.Combine(Site.Root, "002_RenvaZo/bin/RenvaZo.exe"), Path.Combine(dir, "RenvaZo.exe"));
+                Site.Run("mcs", $"-nologo -r:{dir}/RenvaZo.exe -r:System.Windows.Forms -out:{dir}/check.exe {Site.Root}/tests/RenvaZoWindow/Check.cs");
+                if (service != null) File.WriteAllText(Path.Combine(dir, "check.exe.config"), $"<configuration><appSettings><add key=\"RenvaZo.Link2Lanvoza.RenvaZoService\" value=\"{service}\"/></appSettings></configuration>");
+                return Site.Run("xvfb-run", $"-a mono {dir}/check.exe " + string.Join(" ", users)).Split('\n').Select(l => l.Trim()).Where(l => l != "").ToArray();
+            }
+            finally { Directory.Delete(dir, true); }
+        }
+
+        [Fact]
+        public void TheWindowComesBackFromTheTrayAndOutlivesAnEmptyListAnUnknownCustomerAndNoService()
+        {
+            var shown = new[] { "closed False", "tray True", "menu True", "clean ok" }; // closing hides it; clearing the selected with no list
+            Assert.Equal(shown.Concat(new[] { "lookup ok" }), Window(null, "nobody"));
+            Assert.Equal(shown.Concat(new[] { "lookup ok", "lookup ok 张三" }), Window(shop.Site.Url("WebService/RenvaZo.asmx"), "nobody", Customer()));
         }
     }
 }
