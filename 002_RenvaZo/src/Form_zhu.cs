@@ -1485,8 +1485,11 @@ namespace RenvaZo
 				DataTable tb=(DataTable)dataGrid2.DataSource;
 				// The row is looked up by the hidden id column. Select takes a filter expression,
 				// so answer_id must hold the numeric id set by dataGrid2_MouseUp.
-				tb.Select("id="+answer_id.Text)[0].Delete();
-				tb.AcceptChanges();
+				if(tb!=null)
+				{
+					tb.Select("id="+answer_id.Text)[0].Delete();
+					tb.AcceptChanges();
+				}
 
 				answer_text.Text="";
 				answer_panel1.Visible=false;

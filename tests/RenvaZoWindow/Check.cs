@@ -1,6 +1,7 @@
 // Drives RenvaZo's main window (Form_zhu) under Xvfb for RenvaZoTests: its own handlers, called as its menus, tray icon and
 // lists call them, with the connection check of Form1_Load left out. Each argument is a customer to look up (as a click on a
-// user name does) through the service address of check.exe.config, as the administrator. Prints what the window shows.
+// user name does) through the service address of check.exe.config, as the administrator; with that address an answer is
+// sent as well. Prints what the window shows.
 using System;
 using System.Reflection;
 using System.Threading;
@@ -11,6 +12,7 @@ static class Check
     const BindingFlags F = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
     static object Call(object o, string n, params object[] a) { return o.GetType().GetMethod(n, F).Invoke(o, a); }
     static void Set(object o, string n, object v) { o.GetType().GetField(n, F).SetValue(o, v); }
+    static Control Get(object o, string n) { return (Control)o.GetType().GetField(n, F).GetValue(o); }
 
     static void Main(string[] users)
     {
@@ -33,7 +35,13 @@ static class Check
             });
             lookup.Start();
             while (lookup.IsAlive) Application.DoEvents(); // the lookup sets the labels through the window's thread
-            Console.WriteLine("lookup " + (error ?? "ok " + ((Label)f.GetType().GetField("user_name", F).GetValue(f)).Text));
+            Console.WriteLine("lookup " + (error ?? "ok " + Get(f, "user_name").Text));
+        }
+        if (System.IO.File.Exists(AppDomain.CurrentDomain.SetupInformation.ConfigurationFile)) // a shop to answer to
+        {
+            Get(f, "answer_id").Text = "0"; Get(f, "answer_text").Text = "已发货";
+            try { Call(f, "answer_send_Click", f, EventArgs.Empty); Console.WriteLine("answer ok"); } // the list cleared meanwhile
+            catch (TargetInvocationException e) { Console.WriteLine("answer " + e.InnerException.GetType().Name); }
         }
         f.Dispose();
     }

@@ -150,7 +150,7 @@ namespace Shop.Tests
         {
             var shown = new[] { "closed False", "tray True", "menu True", "clean ok" }; // closing hides it; clearing the selected with no list
             Assert.Equal(shown.Concat(new[] { "lookup ok" }), Window(null, "nobody"));
-            Assert.Equal(shown.Concat(new[] { "lookup ok", "lookup ok 张三" }), Window(shop.Site.Url("WebService/RenvaZo.asmx"), "nobody", Customer()));
+            Assert.Equal(shown.Concat(new[] { "lookup ok", "lookup ok 张三", "answer ok" }), Window(shop.Site.Url("WebService/RenvaZo.asmx"), "nobody", Customer()));
         }
     }
 }
